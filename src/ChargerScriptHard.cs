@@ -1,0 +1,322 @@
+using UnityEngine;
+
+/// <summary>
+/// Harder charger variant: the same behaviour as ChargerScript but slightly faster (1.4 base, or
+/// 1.2 on a path).
+/// </summary>
+public class ChargerScriptHard : EnemyScript {
+
+	private float OneMinus;
+	public float angle;
+	
+	public bool chargerL = false;
+	
+	private Transform StartP;
+	private Transform ControlP;
+	private Transform ControlP2;
+	private Transform EndP;
+	
+	private float StartX;
+	private float StartY;
+	private float ControlX;
+	private float ControlY;
+	private float ControlX2;
+	private float ControlY2;
+	private float EndX;
+	private float EndY;
+	
+	private float CurveX;
+	private float CurveY;
+	
+	private float BezierDistance;
+	private float BezierTime;
+	
+	bool sombool;
+
+	int currentPoint = -1;
+
+	float xMov = 0;
+
+	public override void AnimateHit(float val)
+	{
+
+		Material too = new Material(originalMat);
+				
+		if (val != -1)
+		{
+			// val 0 gives a brightness of 5 (overbright flash), and 0.25 or more gives 0 or less.
+			// -1 restores the shared material.
+			float ff = 5 - 20*val;
+			too.SetColor("_Color", new Color(ff, ff, ff, 1));
+			myTransform.FindChild("chargerBot").renderer.material = too;
+		}
+		else
+		{
+
+			myTransform.FindChild("chargerBot").renderer.material = originalMat;
+		}
+	}
+	public override void StartCorutines()
+    {
+    }
+    protected override void SetVariables()
+    {
+
+		if(!chargerL)
+		{
+			// Spawns 9 to 20 units on either side at random, with Y from -15 to 15.
+			float X = Random.Range(9f,20f);
+			
+			if (Random.Range(0,10) > 4)
+			{
+				X = -X;
+			}
+			float Y = Random.Range(-15f,15f);
+			
+			myTransform.position = new Vector3(X,Y,0);
+		}
+		else
+		{
+
+		}
+		originalMat = myTransform.FindChild("chargerBot").renderer.sharedMaterial;
+		lifePoints = 1;
+		startLife= lifePoints;
+		hitDmg = 9 + LevelManager.Level /40f;
+		
+		WeaponDmg = 0;
+		pointValue = Random.Range(10,13);
+		// For example, level 40 gives 2.4. Speed is capped at 6, which is reached from level 184.
+		Speed = 1.4f + LevelManager.Level /40f;
+		Speed = Mathf.Clamp(Speed, 0,6);
+
+		textPos = Vector3.up*0.5f;
+		
+		angle = Mathf.Atan2(
+		myTransform.position.y,
+		myTransform.position.x)
+		
+	* 180/Mathf.PI;
+		if (angle < 0)
+		{
+			angle = 360 + angle;
+		}
+		if (angle >= 90)
+		{
+			angle = angle - 90;
+		}
+		else
+		{
+			angle = 270 + angle;
+		}
+		
+		myTransform.rotation = Quaternion.RotateTowards(myTransform.rotation,Quaternion.Euler(0,0,angle - 90),360);
+	}
+	public override void Move()
+	{
+		if(!sombool)
+		{
+			myTransform.position = Vector3.MoveTowards(myTransform.position, 
+		                                      	   Vector3.zero,
+			                                      	   Speed * Time.deltaTime);
+		}
+		else
+		if(currentPoint == -1)
+		{
+			myTransform.position = Vector3.MoveTowards(myTransform.position, 
+		                                      	   StartP.position,
+			                                      	   Speed * Time.deltaTime);
+			// Exact equality holds because MoveTowards lands exactly on the target once it is
+			// within one step.
+			if(myTransform.position == StartP.position)
+			{
+				currentPoint = 0;
+				GetNewPoints();
+			}
+		}
+		else
+		{
+			bool go = true;
+			while(go)
+			{
+				// t grows by deltaTime squared times Speed until the curve point is about one
+				// frame's travel ahead. Reaching t = 1 moves to the next segment.
+				BezierTime = BezierTime + Time.deltaTime * Speed *Time.deltaTime;
+				if
+					(BezierTime >= 1)
+				{
+					BezierTime = 0;
+					GetNewPoints();				
+				}
+				OneMinus = 1-BezierTime;
+				CurveX = Mathf.Pow(OneMinus, 3) * StartX + 
+				3 * Mathf.Pow(OneMinus, 2) * BezierTime * ControlX +
+				3 * OneMinus * Mathf.Pow(BezierTime,2) * ControlX2 + 
+					Mathf.Pow(BezierTime, 3) * EndX;
+					CurveY = Mathf.Pow(OneMinus, 3) * StartY + 
+					3 * Mathf.Pow(OneMinus, 2) * BezierTime * ControlY +
+					3 * OneMinus * Mathf.Pow(BezierTime,2) * ControlY2 + 
+					Mathf.Pow(BezierTime, 3) * EndY;
+				float Distance = Mathf.Sqrt
+				(
+				Mathf.Pow(
+					myTransform.position.x - CurveX,
+					2
+				) +
+				Mathf.Pow(
+					myTransform.position.y - CurveY,
+					2
+				)
+				);
+				// If deltaTime is 0 the threshold is negative, so the loop ends after one step.
+				if(Distance < Speed*Time.deltaTime-0.005f)
+				{
+					go = true;
+				}
+				else
+				{
+					go = false;
+				}
+			}
+			
+			
+			angle = Mathf.Atan2(
+			myTransform.position.y - CurveY,
+			myTransform.position.x - CurveX)
+			
+		* 180/Mathf.PI;
+		if (angle < 0)
+		{
+			angle = 360 + angle;
+		}
+		
+		if (angle >= 90)
+		{
+			angle = angle - 90;
+		}
+		else
+		{
+			angle = 270 + angle;
+		}
+		
+			
+			myTransform.position = new Vector3(CurveX, CurveY, 0);
+			myTransform.rotation = Quaternion.RotateTowards(
+			myTransform.rotation,
+			Quaternion.Euler(0,0,angle-90),
+			360);		
+		
+		}
+	}
+	void SetPoints()
+	{
+		StartX = StartP.position.x + xMov;
+		StartY = StartP.position.y;
+		EndX = EndP.position.x + xMov;
+		EndY = EndP.position.y;
+		ControlX = ControlP.position.x + xMov;
+		ControlY = ControlP.position.y;
+		ControlX2 = ControlP2.position.x + xMov;
+		ControlY2 = ControlP2.position.y;
+		calculateDistance();
+	}
+	void GetNewPoints()
+	{
+		// Child layout of each segment: 0 start, 1 and 2 controls, 3 end. currentPoint -1 only
+		// fetches the approach point.
+		if (DefPath != null)
+		{
+			if(currentPoint == -1)
+			{
+				 StartP = DefPath.transform.GetChild(0).GetChild(0);
+			}
+			else
+			{
+			// Wraps to the first segment, so the path repeats without end.
+			if( DefPath.transform.childCount <= currentPoint)
+			{			
+				currentPoint = 0;			
+			}
+			 StartP = DefPath.transform.GetChild(currentPoint).GetChild(0);
+			 ControlP = DefPath.transform.GetChild(currentPoint).GetChild(1);
+			 ControlP2 = DefPath.transform.GetChild(currentPoint).GetChild(2);
+			 EndP = DefPath.transform.GetChild(currentPoint).GetChild(3);
+			SetPoints();
+			currentPoint ++;
+			}
+		}
+	}
+	/// <summary>
+	/// 20-chord arc length estimate. The result is unused by SetPoints.
+	/// </summary>
+	float calculateDistance()
+	{		
+		float t;
+		int i = 0;
+		int quality = 20;
+		float bezierX;
+		float bezierXx;
+
+		float px1 = 0;
+
+
+		float py1 = 0;
+		float diffX;
+		float diffY;
+		float dist = 0;
+
+		for(i = 0; i <= quality; i ++)
+		{
+			t = (float)i/(float)quality;
+
+			bezierX = Mathf.Pow(1 - t, 3) * StartX +
+							3 * Mathf.Pow(1-t, 2) * t * ControlX +
+							3 * (1-t) * Mathf.Pow(t, 2) * ControlX2 +
+							Mathf.Pow(t, 3) * EndX;
+			// This duplicates the X formula, so Y is never sampled.
+			bezierXx = Mathf.Pow(1 - t, 3) * StartX +
+							3 * Mathf.Pow(1-t, 2) * t * ControlX +
+							3 * (1-t) * Mathf.Pow(t, 2) * ControlX2 +
+							Mathf.Pow(t, 3) * EndX;
+			if (i>0)
+			{
+				diffX = bezierX - px1;
+				diffY = bezierXx - py1;
+
+				dist = dist + Mathf.Sqrt(diffX*diffX + diffY*diffY);
+			}
+			px1 = bezierX;
+			py1 = bezierXx;
+		}
+		return dist;
+	}
+	public void SettPath(GameObject path , Quaternion rot2)
+	{
+		// Not clamped, unlike the speed set in SetVariables.
+		Speed = 1.2f + LevelManager.Level /40f;
+		sombool = true;
+		chargerL = true;
+		DefPath = path;
+		GetNewPoints();
+		// This angle is computed, but the facing comes from rot2 instead.
+		angle = Mathf.Atan2(myTransform.position.y - StartP.position.y
+		,
+		 myTransform.position.x - StartP.position.x)
+		 
+		* 180/Mathf.PI;
+		     
+		if (angle < 0)
+		{
+			angle = 360 + angle;
+		}
+		if (angle >= 90)
+		{
+			angle = angle - 90;
+		}
+		else
+		{
+			angle = 270 + angle;
+		}
+		myTransform.rotation = rot2;
+	}
+}
