@@ -6,7 +6,7 @@ public partial class Win : MonoBehaviour {
 	void Update () 
 	{
 		// While the achievement list is open, this branch takes all input, so the upgrade buttons,
-		// Escape and notifications are ignored until FlickerOut runs.
+		// Escape and notifications are ignored until Unflicker runs.
 		if (NotClickable) {
 
 			if (Input.GetMouseButtonDown(0) || MogaCursorScript.simulateMouseButtonDown) {
@@ -26,7 +26,7 @@ public partial class Win : MonoBehaviour {
 				StartY = EndY = 0;
 				string a = RaycastFunct (Input.mousePosition);
 				if (a == rezzz && rezzz == "Close") {
-						StartCoroutine ("FlickerOut");
+						StartCoroutine ("Unflicker");
 				} 
 			}
 
@@ -280,7 +280,7 @@ public partial class Win : MonoBehaviour {
 						}
 					} 
 					if(clickedOn2 == rtr && rtr=="Close" ){	
-						StartCoroutine("FlickerOut");
+						StartCoroutine("Unflicker");
 						NotClickable = false;
 					} 
 					if(clickedOn2 == rtr && rtr == "Play"){			

@@ -166,17 +166,4 @@ public partial class Win : MonoBehaviour
             yield return new WaitForSeconds(0.025f);
         }
     }
-
-    IEnumerator Flicker()
-    {
-        while (GameObject.Find("Hide").guiTexture.color.a < 0.55f)
-        {
-            yield return new WaitForSeconds(0.009f);
-            // Alpha grows 0.15 per step, so from 0 it goes 0.15, 0.30, 0.45, 0.60 and overshoots
-            // the 0.55 target.
-            GameObject.Find("Hide").guiTexture.color = new Color(GameObject.Find("Hide").guiTexture.color.r, GameObject.Find("Hide").guiTexture.color.g, GameObject.Find("Hide").guiTexture.color.b, GameObject.Find("Hide").guiTexture.color.a + 0.15f);
-        }
-        // Clamps the overshoot so the overlay always ends at exactly 0.55 alpha.
-        GameObject.Find("Hide").guiTexture.color = new Color(GameObject.Find("Hide").guiTexture.color.r, GameObject.Find("Hide").guiTexture.color.g, GameObject.Find("Hide").guiTexture.color.b, 0.55f);
-    }
 }

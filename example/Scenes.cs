@@ -1,0 +1,53 @@
+// The scene table: what each scene of the game holds, since Unity's scene files are not here.
+// For each scene name: the named objects, the scripts on them, and the prefabs with the scripts
+// that the spawners' fields must carry. Other objects that the scripts find by name are made
+// blank on demand by the engine stand-in.
+using System;
+using UnityEngine;
+
+public static class Scenes
+{
+    public static void Build(string scene)
+    {
+        switch (scene)
+        {
+            case "BeginScene":
+                MainCamera().AddComponent<BeginScript>();
+                Cursor();
+                Buttons("Campain", "Survival", "Settings", "SettingsMusic", "SettingsSound", "SettingsJoyPad", "Quit", "moreApps");
+                break;
+            default:
+                Console.WriteLine("scene " + scene + " is not in the scene table");
+                break;
+        }
+    }
+
+    static GameObject MainCamera()
+    {
+        GameObject go = new GameObject("Main Camera") { tag = "MainCamera" };
+        go.AddComponent<Camera>().orthographicSize = 5;
+        go.transform.position = new Vector3(0, 0, -10);
+        return go;
+    }
+
+    // The controller's cursor, a child of the camera as the menus raycast from it along +z.
+    static void Cursor()
+    {
+        GameObject cursor = new GameObject("cursor");
+        cursor.transform.parent = Camera.main.transform;
+        cursor.transform.localPosition = Vector3.zero;
+        cursor.AddComponent<MogaCursorScript>();
+    }
+
+    // The tappable objects, each with a box collider, laid out one unit apart away from the
+    // centre, where the blank objects stand.
+    static void Buttons(params string[] names)
+    {
+        for (int i = 0; i < names.Length; i++)
+        {
+            GameObject go = new GameObject(names[i]);
+            go.AddComponent<BoxCollider>();
+            go.transform.position = new Vector3(-7.5f + i % 15, -4.5f + i / 15, 0);
+        }
+    }
+}
