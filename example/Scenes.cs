@@ -11,15 +11,57 @@ public static class Scenes
     {
         switch (scene)
         {
-            case "BeginScene":
-                MainCamera().AddComponent<BeginScript>();
-                Cursor();
-                Buttons("Campain", "Survival", "Settings", "SettingsMusic", "SettingsSound", "SettingsJoyPad", "Quit", "moreApps");
-                break;
+            case "BeginScene": BeginScene(); break;
+            case "FirstScene": FirstScene(); break;
+            case "LoadingScene": LoadingScene(); break;
+            case "StoryScene": PlayScene(); break;
+            case "PlayScene": PlayScene(); break;
+            case "FirstWinScene": FirstWinScene(); break;
+            case "WinScene": WinScene(); break;
+            case "StartScene": StartScene(); break;
             default:
                 Console.WriteLine("scene " + scene + " is not in the scene table");
                 break;
         }
+    }
+
+    // The main menu. BeginScript itself makes the persistent controller manager and billing
+    // objects from Resources.
+    static void BeginScene()
+    {
+        MainCamera().AddComponent<BeginScript>();
+        Cursor();
+        Buttons("Campain", "Survival", "Settings", "SettingsMusic", "SettingsSound", "SettingsJoyPad", "Quit", "moreApps");
+    }
+
+    // The save slots.
+    static void FirstScene()
+    {
+    }
+
+    // The loading screen.
+    static void LoadingScene()
+    {
+    }
+
+    // A level, and the tutorial level (StoryScene), which holds the same objects.
+    static void PlayScene()
+    {
+    }
+
+    // The results screen after a level.
+    static void FirstWinScene()
+    {
+    }
+
+    // The win screen and its shop.
+    static void WinScene()
+    {
+    }
+
+    // The upgrade shop before a level.
+    static void StartScene()
+    {
     }
 
     static GameObject MainCamera()

@@ -33,9 +33,7 @@ public class BeginSceneTests
         Host.Tap("Survival");
         Assert.False(Camera.main.animation.IsPlaying("MovLeft"));
 
-        Game.Start("BeginScene");
-        PlayerPrefs.SetString("Save2", "Level 3");
-        Engine.LoadScene("BeginScene");
+        Game.Start("BeginScene", () => PlayerPrefs.SetString("Save2", "Level 3"));
         Host.Tap("Survival");
         Assert.True(Camera.main.animation.IsPlaying("MovLeft"));
         Host.Event("Load");

@@ -9,7 +9,11 @@ using Xunit;
 // program starts with them, then loads a scene through the host's scene table.
 public static class Game
 {
-    public static void Start(string scene)
+    /// <summary>
+    /// Starts the program in BeginScene, as a player does, which makes the persistent objects;
+    /// then runs setup (prefs, statics) and loads the scene, running its first frame.
+    /// </summary>
+    public static void Start(string scene, Action setup = null)
     {
         Engine.Reset();
         foreach (Type t in typeof(BeginScript).Assembly.GetTypes())
@@ -19,7 +23,11 @@ public static class Game
                 if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
             if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
         }
-        Host.Start(scene);
+        Host.Start("BeginScene");
+        if (setup != null) setup();
+        if (scene == "BeginScene" && setup == null) return;
+        Engine.LoadScene(scene);
+        Host.Frame();
     }
 
     /// <summary>No script threw or logged an error.</summary>
