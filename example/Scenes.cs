@@ -49,9 +49,14 @@ public static class Scenes
     {
     }
 
-    // The results screen after a level.
+    // The results screen after a level. GradeScript's PlayPArticle is a clip event of the grade
+    // letter.
     static void FirstWinScene()
     {
+        MainCamera().AddComponent<FirstWin>();
+        Cursor();
+        new GameObject("GradeL").AddComponent<GradeScript>();
+        Buttons("RateAppYes", "RateAppNo");
     }
 
     // The win screen and its shop.
