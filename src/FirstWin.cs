@@ -391,10 +391,9 @@ public class FirstWin : MonoBehaviour {
           clickedFirst = true;
           if (BeginScript.soundOn)
             GameObject.Find("CountSound").audio.Stop();
-          // Skipping shows the final totals at once. The energy line divides by 100 and 10, while
-          // the credit in Start uses 200 and 20.
+          // Skipping shows the final totals at once.
           GameObject.Find("TotalPoints").GetComponent<TextMesh>().text = ((int)(PlayerScript.gainedPoints + PlayerScript.gainedPoints * PlayerScript.maxmultiplier / 100 + PlayerScript.gainedPoints * (LevelManager.remHealth / 100f) / 10f)).ToString("F0");
-          GameObject.Find("TotalEnergy").GetComponent<TextMesh>().text = ((int)(PlayerScript.gainedenergyPoints + PlayerScript.gainedenergyPoints * PlayerScript.maxmultiplier / 100 + PlayerScript.gainedenergyPoints * (LevelManager.remHealth / 100f) / 10f)).ToString("F0");
+          GameObject.Find("TotalEnergy").GetComponent<TextMesh>().text = ((int)(PlayerScript.gainedenergyPoints + PlayerScript.gainedenergyPoints * PlayerScript.maxmultiplier / 200 + PlayerScript.gainedenergyPoints * (LevelManager.remHealth / 100f) / 20f)).ToString("F0");
         }
       }
     }
