@@ -34,14 +34,19 @@ public static class Scenes
         Buttons("Campain", "Survival", "Settings", "SettingsMusic", "SettingsSound", "SettingsJoyPad", "Quit", "moreApps");
     }
 
-    // The save slots.
+    // The save slots, with the delete confirmation's Yes and No.
     static void FirstScene()
     {
+        MainCamera().AddComponent<First>();
+        Cursor();
+        Buttons("Save1", "Save2", "Save3", "Save1Delete", "Save2Delete", "Save3Delete", "RateAppYes", "RateAppNo", "Back", "moreApps");
     }
 
     // The loading screen.
     static void LoadingScene()
     {
+        MainCamera().AddComponent<Loading>();
+        Cursor();
     }
 
     // A level, and the tutorial level (StoryScene), which holds the same objects.
