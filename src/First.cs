@@ -221,10 +221,6 @@ public class First : MonoBehaviour
 								GameObject.Find("Save1Delete").renderer.enabled = false;
 								GameObject.Find("Save1Delete").collider.enabled = false;
 								GameObject.Find("Save1MoneyIcon").renderer.enabled = false;
-								// After a delete, PlayerScript.Reset() plus ReSave() write default
-								// stats back into the slot named by loadedSave. That slot is not
-								// necessarily the one just deleted.
-								ReSave ();
 							}
 							if(whatDel==2)
 							{
@@ -240,7 +236,6 @@ public class First : MonoBehaviour
 								GameObject.Find("Save2Delete").renderer.enabled = false;
 								GameObject.Find("Save2Delete").collider.enabled = false;
 								GameObject.Find("Save2MoneyIcon").renderer.enabled = false;
-								ReSave ();
 							}
 							if(whatDel==3)
 							{
@@ -256,7 +251,6 @@ public class First : MonoBehaviour
 								GameObject.Find("Save3Delete").renderer.enabled = false;
 								GameObject.Find("Save3Delete").collider.enabled = false;
 								GameObject.Find("Save3MoneyIcon").renderer.enabled = false;
-								ReSave ();
 							}
 						}
 						// Both Yes and No close the dialog by playing its open animation backwards
