@@ -59,9 +59,35 @@ public static class Scenes
     {
     }
 
-    // The upgrade shop before a level.
+    // The upgrade shop before a level. The achievements list scrolls inside its panel; the
+    // in-app reward plays on AdPoints.
     static void StartScene()
     {
+        StartScript shop = MainCamera().AddComponent<StartScript>();
+        Cursor();
+        new GameObject("bckg").AddComponent<bckgCameraScript>();
+        Buttons("Play", "Back", "Upgrade", "Equip", "Skills", "Invertory", "InApp", "InAppBack", "AchIcon", "Close", "moreApps",
+            "Scatter", "Barrier", "Capacity", "Critical", "Damage", "Dual", "DualTime", "EnergyBlast", "Freeze", "Mega", "Speed", "Stun",
+            "Item1", "Item2", "Item3", "Item4", "Item5", "Item6", "Item7", "aItem1", "aItem2", "aItem3", "aItem4", "aItem5", "aItem6");
+        // The shop opens on the skills: the buttons of the other panels are hidden until shown.
+        foreach (string name in new[] { "Equip", "Skills", "InAppBack" })
+        {
+            GameObject.Find(name).renderer.enabled = false;
+            GameObject.Find(name).collider.enabled = false;
+        }
+        // The skill tiles, inventory items and in-app offers are children of their menus.
+        Transform upgradeMenu = new GameObject("upgradeMenu").transform;
+        foreach (string skill in new[] { "Scatter", "Barrier", "Capacity", "Critical", "Damage", "Dual", "DualTime", "EnergyBlast", "Freeze", "Mega", "Speed", "Stun" })
+            GameObject.Find(skill).transform.parent = upgradeMenu;
+        Transform invertoryMenu = new GameObject("InvertoryMenu").transform;
+        for (int i = 1; i <= 7; i++) GameObject.Find("Item" + i).transform.parent = invertoryMenu;
+        Transform buyMenu = new GameObject("BuyMenu").transform;
+        for (int i = 1; i <= 6; i++) GameObject.Find("aItem" + i).transform.parent = buyMenu;
+        shop.achivmentHolder = new GameObject("achivmentHolder");
+        shop.achivmentHolder.transform.parent = new GameObject("achivments vlada").transform;
+        GameObject adPoints = new GameObject("AdPoints");
+        adPoints.AddComponent<InAppBuy>();
+        new GameObject("Number").transform.parent = adPoints.transform;
     }
 
     static GameObject MainCamera()

@@ -1,0 +1,174 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class StartSceneTests
+{
+    // A player reaches the shop from slot 1 of a new game, with both tutorial keys set.
+    public static void Shop(Action slot = null)
+    {
+        Game.Start("StartScene", () =>
+        {
+            PlayerPrefs.SetInt("Tutorial", 1);
+            PlayerPrefs.SetInt("Tutorial2", 1);
+            PlayerScript.Reset();
+            PlayerScript.loadedSave = 1;
+            if (slot != null) slot();
+        });
+    }
+
+    static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
+    static string Tile(string skill) { return GameObject.Find("upgradeMenu").transform.FindChild(skill).GetComponentInChildren<TextMesh>().text; }
+
+    [Fact]
+    public void BuyingSkillsWithMoneyAndEnergy()
+    {
+        Shop(() => { PlayerScript.money = 2000; PlayerScript.energyPoints = 1000; PlayerScript.playerDamage = 26; BeginScript.achievements[0] = 250; });
+        Assert.Equal("200/200", Text("progress0"));
+        Assert.Equal("250/400", Text("progress1"));
+        Assert.False(GameObject.Find("progress0").renderer.enabled);
+        Assert.Equal("2", Tile("Damage"));
+
+        Host.Tap("Speed");
+        Assert.Equal("500", Text("CostText"));
+        Host.Tap("Upgrade");
+        Assert.Equal(2.2f, PlayerScript.fireRate, 4);
+        Assert.Equal(1500, PlayerScript.money);
+        Assert.Equal("1", Tile("Speed"));
+        Assert.Equal("700", Text("CostText"));
+        Assert.True(Game.Called("UpgradeSkill(SwiftShooter)"));
+
+        Host.Tap("Barrier");
+        Assert.Equal("500", Text("CostText"));
+        Host.Tap("Upgrade");
+        Assert.Equal(110f, PlayerScript.MaxHP);
+        Assert.Equal(500, PlayerScript.energyPoints);
+        Assert.Equal(1500, PlayerScript.money);
+        Assert.True(Game.Called("UpgradeSkill(Barrier)"));
+        Host.Frame();
+        Assert.Equal("1500", Text("MoneyText"));
+        Assert.Equal("500", Text("EnergyText"));
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void ShortOfMoneyOpensTheInAppPanelAndGatedSkillsWaitForTheirRequirements()
+    {
+        Shop(() => PlayerScript.money = 100);
+        Host.Tap("Damage");
+        Host.Tap("Upgrade");
+        Assert.Equal(18, PlayerScript.playerDamage);
+        Assert.Equal(100, PlayerScript.money);
+        Assert.True(Game.Called("OpenInapp()"));
+        Assert.True(GameObject.Find("InAppBack").collider.enabled);
+
+        Shop(() => PlayerScript.money = 5000);
+        Host.Tap("Critical");
+        Assert.Equal("Swift Shooter 3", Text("Line1Text"));
+        Host.Tap("Upgrade");
+        Assert.Equal(0f, PlayerScript.criticalChance);
+        Assert.Equal(5000, PlayerScript.money);
+        Assert.False(Game.Called("OpenInapp()"));
+
+        Host.Tap("Speed");
+        for (int i = 0; i < 3; i++) Host.Tap("Upgrade");
+        Assert.Equal(5000 - 500 - 700 - 900, PlayerScript.money);
+        Host.Tap("Critical");
+        Host.Tap("Upgrade");
+        Assert.Equal(1f, PlayerScript.criticalChance);
+        Assert.Equal(5000 - 2100 - 500, PlayerScript.money);
+        Assert.True(Game.Called("UpgradeSkill(Surgeon)"));
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void EquippingAnUnlockedItem()
+    {
+        Shop(() => PlayerScript.Invertory[1].Unlocked = true);
+        Host.Tap("Invertory");
+        Host.Tap("Item3");
+        Assert.Equal("Locked", Text("UnlockedText"));
+        Host.Tap("Equip");
+        Assert.Equal(0, PlayerScript.equipped);
+
+        Host.Tap("Item2");
+        Assert.Equal("Stinger", Text("CategoryText"));
+        Host.Tap("Equip");
+        Assert.Equal(1, PlayerScript.equipped);
+        Assert.True(GameObject.Find("Item2Equip").animation.isPlaying);
+        Transform speed = GameObject.Find("upgradeMenu").transform.FindChild("Speed");
+        Assert.Equal("+2", speed.FindChild("SpeedText2").GetComponent<TextMesh>().text);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void AchievementsPanelOpensScrollsAndCloses()
+    {
+        Shop();
+        StartScript shop = Camera.main.GetComponent<StartScript>();
+        Transform panel = GameObject.Find("achivments vlada").transform;
+        Host.Tap("AchIcon");
+        Host.Wait(2);
+        Assert.True(Game.Called("ShowAchievements()"));
+        Assert.Equal(-5.275394f, panel.position.y, 4);
+        Assert.Equal(1f, shop.HolderMat.color.a);
+
+        float y = shop.achivmentHolder.transform.position.y;
+        Engine.PointerTo(640, 300);
+        Engine.PressPointer();
+        Host.Frame();
+        Engine.PointerTo(640, 380);
+        Host.Frame();
+        Engine.ReleasePointer();
+        Host.Frame();
+        Assert.True(shop.achivmentHolder.transform.position.y > y);
+
+        Host.Tap("Close");
+        Host.Wait(1);
+        Assert.Equal(-41.73747f, panel.position.y, 4);
+        Assert.Equal(0f, shop.HolderMat.color.a);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void PlayWritesTheSlotAndLoadsTheLevel()
+    {
+        Shop(() => { PlayerScript.money = 1234; PlayerScript.energyPoints = 56; PlayerScript.equipped = 0; });
+        Host.Tap("Play");
+        Assert.Equal("LoadingScene", Application.loadedLevelName);
+        Assert.Equal(1234, PlayerPrefs.GetInt("1Money"));
+        Assert.Equal(56, PlayerPrefs.GetInt("1EnergyPoints"));
+        Assert.Equal(100f, PlayerPrefs.GetFloat("1MaxHP"));
+        Assert.Equal("Level: 1\n\n1234\n\n56", PlayerPrefs.GetString("Save1"));
+        Assert.Equal(PlayerScript.saveInvertory(), PlayerPrefs.GetString("1Invertory"));
+        Assert.True(PlayerPrefs.HasKey("1Equipped"));
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void BackAndEscapeWriteTheSlotAndReturnToTheSlots()
+    {
+        Shop(() => PlayerScript.money = 77);
+        Host.Key("Escape");
+        Assert.Equal(77, PlayerPrefs.GetInt("1Money"));
+        Assert.True(First.Back);
+        Host.Event("Load2");
+        Assert.Equal("FirstScene", Application.loadedLevelName);
+
+        Shop(() => PlayerScript.money = 88);
+        Host.Tap("Back");
+        Assert.Equal(88, PlayerPrefs.GetInt("1Money"));
+        Host.Event("Load2");
+        Assert.Equal("FirstScene", Application.loadedLevelName);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void BackgroundFillsTheScreen()
+    {
+        Shop(() => { Screen.width = 960; Screen.height = 540; });
+        Rect inset = GameObject.Find("bckg").GetComponent<GUITexture>().pixelInset;
+        Assert.Equal(new Rect(0, 0, 960, 540), inset);
+        Game.NoErrors();
+    }
+}
