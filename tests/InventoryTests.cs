@@ -17,10 +17,11 @@ public class InventoryTests
             Host.Tap("Equip");
             Host.Tap("Play");
 
-            // A later start loads the slot from its keys, as First does on the slot's tap.
+            // A later start loads the slot from its keys on the slot's tap.
             PlayerScript.Reset();
-            PlayerScript.setInvertory(PlayerPrefs.GetString("1Invertory"));
-            PlayerScript.equipped = PlayerPrefs.GetInt("1Equipped");
+            Engine.LoadScene("FirstScene");
+            Host.Frame();
+            Host.Tap("Save1");
             Assert.Equal(7, PlayerScript.Invertory.Length);
             Upgrade wasp = PlayerScript.Invertory[2];
             Assert.Equal("turretsSpeed1", wasp.Name);
