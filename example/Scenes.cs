@@ -54,9 +54,29 @@ public static class Scenes
     {
     }
 
-    // The win screen and its shop.
+    // The win screen and its shop: the skills on upgradeMenu, the turrets on InvertoryMenu, the
+    // in-app packs on BuyMenu, and the achievement list, which Win moves by its parent, with its
+    // Close button, out of view until opened.
     static void WinScene()
     {
+        Win win = MainCamera().AddComponent<Win>();
+        Cursor();
+        Buttons("Play", "Back", "Skills", "Invertory", "InApp", "InAppBack", "Upgrade", "Equip", "AchIcon", "moreApps", "Close",
+            "Scatter", "Barrier", "Capacity", "Critical", "Damage", "Dual", "DualTime", "EnergyBlast", "Freeze", "Mega", "Speed", "Stun",
+            "Item1", "Item2", "Item3", "Item4", "Item5", "Item6", "Item7",
+            "aItem1", "aItem2", "aItem3", "aItem4", "aItem5", "aItem6");
+        void Under(string parent, params string[] names)
+        {
+            Transform p = GameObject.Find(parent).transform;
+            foreach (string name in names) GameObject.Find(name).transform.parent = p;
+        }
+        Under("upgradeMenu", "Scatter", "Barrier", "Capacity", "Critical", "Damage", "Dual", "DualTime", "EnergyBlast", "Freeze", "Mega", "Speed", "Stun");
+        Under("InvertoryMenu", "Item1", "Item2", "Item3", "Item4", "Item5", "Item6", "Item7");
+        Under("BuyMenu", "aItem1", "aItem2", "aItem3", "aItem4", "aItem5", "aItem6");
+        win.achivmentHolder = new GameObject("achivmentHolder");
+        Under("achivments vlada", "achivmentHolder", "Close");
+        GameObject.Find("Close").transform.localPosition = new Vector3(7, 9.5f, 0);
+        GameObject.Find("achivments vlada").transform.position = new Vector3(-0.5f, -41.73747f, -0.55f);
     }
 
     // The upgrade shop before a level.
