@@ -333,7 +333,7 @@ public partial class Win : MonoBehaviour {
 					GameObject.Find("Skills").collider.enabled=false;
 					// Restores the skill labels and colours and shows the Upgrade button again in
 					// place of Equip.
-					Line1Text.color=cyanish;
+					Line11Text.color=cyanish;
 					Line22Text.color=redish;
 					Line11Text.text="Current:";
 					Line22Text.text="Next:";

@@ -36,7 +36,7 @@ public partial class Win : MonoBehaviour
 			}
 			else
 			{
-				Line1Text.color = cyanish;
+				Line11Text.color = cyanish;
 				Line22Text.color = redish;
 				Line11Text.text = "Current:";
 				// The second term is the bonus within the current five-level tier. At ScatterLevel
@@ -67,7 +67,7 @@ public partial class Win : MonoBehaviour
 			costText.text = (400+(100*(int)(PlayerScript.MaxHP/10-9))).ToString("F0");
 			CategoryText.text = "Energy Barrier";
 			DescriptionText.text = "Increases shield capacity";
-			Line1Text.color = cyanish;
+			Line11Text.color = cyanish;
 			Line22Text.color = redish;
 			Line11Text.text = "Current:";
 			Line22Text.text = "Next:";
@@ -84,7 +84,7 @@ public partial class Win : MonoBehaviour
             costText.text = (400 + (100 * (1 + (int)((PlayerScript.MaxMana - 100) / 20)))).ToString("F0");
             CategoryText.text = "Energy Battery";
 			DescriptionText.text = "Increases energy capacity";
-			Line1Text.color = cyanish;
+			Line11Text.color = cyanish;
 			Line22Text.color = redish;
 			Line11Text.text = "Current:";
 			Line22Text.text = "Next:";
@@ -116,7 +116,7 @@ public partial class Win : MonoBehaviour
 			}
 			else
 			{
-				Line1Text.color = cyanish;
+				Line11Text.color = cyanish;
 				Line22Text.color = redish;
 				Line11Text.text = "Current:";
 				Line1Text.text = PlayerScript.criticalChance.ToString("F0") + "% chance.";
@@ -137,7 +137,7 @@ public partial class Win : MonoBehaviour
             costText.text = (500 + (200 * (PlayerScript.playerDamage - 18) / 4)).ToString("F0");
             DescriptionText.text = "Increases damage";
 			CategoryText.text = "Intense shooter";
-			Line1Text.color = cyanish;
+			Line11Text.color = cyanish;
 			Line22Text.color = redish;
 			Line11Text.text = "Current:";
 			Line22Text.text = "Next:";
@@ -154,7 +154,7 @@ public partial class Win : MonoBehaviour
             costText.text = (150 + (50 * (int)(PlayerScript.cloneDmg - 99))).ToString("F0");
             DescriptionText.text = "Activates backup turret";
 			CategoryText.text = "Salvo";
-			Line1Text.color = cyanish;
+			Line11Text.color = cyanish;
 			Line22Text.color = redish;
 			Line11Text.text = "Current:";
 			Line22Text.text = "Next:";
@@ -187,7 +187,7 @@ public partial class Win : MonoBehaviour
 			}
 			else
 			{
-				Line1Text.color = cyanish;
+				Line11Text.color = cyanish;
 				Line22Text.color = redish;
 				Line11Text.text = "Current:";
 				Line22Text.text = "Next";
@@ -207,7 +207,7 @@ public partial class Win : MonoBehaviour
             costText.text = (150 + (50 * (int)((PlayerScript.iceDmg - 60) / 5))).ToString("F0");
             DescriptionText.text = "focused blast of energy";
 			CategoryText.text = "Energy Blast";
-			Line1Text.color = cyanish;
+			Line11Text.color = cyanish;
 			Line22Text.color = redish;
 			Line11Text.text = "Current:";
 			Line22Text.text = "Next:";
@@ -237,7 +237,7 @@ public partial class Win : MonoBehaviour
 			}
 			else
 			{
-				Line1Text.color = cyanish;
+				Line11Text.color = cyanish;
 				Line22Text.color = redish;
 				Line11Text.text = "Current:";
 				Line22Text.text = "Next:";
@@ -270,7 +270,7 @@ public partial class Win : MonoBehaviour
 			}
 			else
 			{
-				Line1Text.color = cyanish;
+				Line11Text.color = cyanish;
 				Line22Text.color = redish;
 				Line11Text.text = "Current";
 				Line22Text.text = "Next:";
@@ -295,7 +295,7 @@ public partial class Win : MonoBehaviour
 			costText.text = (500+(200*(int)((PlayerScript.fireRate-2)/0.2f))).ToString("F0");
 			DescriptionText.text = "Increases fire rate";
 			CategoryText.text = "Speed";
-			Line1Text.color = cyanish;
+			Line11Text.color = cyanish;
 			Line22Text.color = redish;
 			Line11Text.text = "Current:";
 			Line22Text.text = "Next:";
@@ -324,7 +324,7 @@ public partial class Win : MonoBehaviour
 			}
 			else
 			{
-				Line1Text.color = cyanish;
+				Line11Text.color = cyanish;
 				Line22Text.color = redish;
 				Line11Text.text = "Current:";
 				Line1Text.text = PlayerScript.stunChance.ToString("F0") + "% to stun enemy";
