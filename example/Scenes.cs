@@ -64,60 +64,51 @@ public static class Scenes
         Buttons("RateAppYes", "RateAppNo");
     }
 
-    // The win screen and its shop: the skills on upgradeMenu, the turrets on InvertoryMenu, the
-    // in-app packs on BuyMenu, and the achievement list, which Win moves by its parent, with its
-    // Close button, out of view until opened.
+    // The win screen and its shop (as StartScene's).
     static void WinScene()
     {
-        Win win = MainCamera().AddComponent<Win>();
+        MainCamera().AddComponent<Win>().achivmentHolder = Shop();
+    }
+
+    // The upgrade shop before a level.
+    static void StartScene()
+    {
+        MainCamera().AddComponent<StartScript>().achivmentHolder = Shop();
+        new GameObject("bckg").AddComponent<bckgCameraScript>();
+    }
+
+    // The two shops' objects: the skills on upgradeMenu, the turrets on InvertoryMenu, the in-app
+    // packs on BuyMenu, whose reward plays on AdPoints, and the achievement list, which the shop
+    // moves by its parent, with its Close button, out of view until opened. The shop opens on the
+    // skills: the buttons of the other panels are hidden until shown. Returns the list's holder.
+    static GameObject Shop()
+    {
         Cursor();
         Buttons("Play", "Back", "Skills", "Invertory", "InApp", "InAppBack", "Upgrade", "Equip", "AchIcon", "moreApps", "Close",
             "Scatter", "Barrier", "Capacity", "Critical", "Damage", "Dual", "DualTime", "EnergyBlast", "Freeze", "Mega", "Speed", "Stun",
             "Item1", "Item2", "Item3", "Item4", "Item5", "Item6", "Item7",
             "aItem1", "aItem2", "aItem3", "aItem4", "aItem5", "aItem6");
-        void Under(string parent, params string[] names)
-        {
-            Transform p = GameObject.Find(parent).transform;
-            foreach (string name in names) GameObject.Find(name).transform.parent = p;
-        }
-        Under("upgradeMenu", "Scatter", "Barrier", "Capacity", "Critical", "Damage", "Dual", "DualTime", "EnergyBlast", "Freeze", "Mega", "Speed", "Stun");
-        Under("InvertoryMenu", "Item1", "Item2", "Item3", "Item4", "Item5", "Item6", "Item7");
-        Under("BuyMenu", "aItem1", "aItem2", "aItem3", "aItem4", "aItem5", "aItem6");
-        win.achivmentHolder = new GameObject("achivmentHolder");
-        Under("achivments vlada", "achivmentHolder", "Close");
-        GameObject.Find("Close").transform.localPosition = new Vector3(7, 9.5f, 0);
-        GameObject.Find("achivments vlada").transform.position = new Vector3(-0.5f, -41.73747f, -0.55f);
-    }
-
-    // The upgrade shop before a level. The achievements list scrolls inside its panel; the
-    // in-app reward plays on AdPoints.
-    static void StartScene()
-    {
-        StartScript shop = MainCamera().AddComponent<StartScript>();
-        Cursor();
-        new GameObject("bckg").AddComponent<bckgCameraScript>();
-        Buttons("Play", "Back", "Upgrade", "Equip", "Skills", "Invertory", "InApp", "InAppBack", "AchIcon", "Close", "moreApps",
-            "Scatter", "Barrier", "Capacity", "Critical", "Damage", "Dual", "DualTime", "EnergyBlast", "Freeze", "Mega", "Speed", "Stun",
-            "Item1", "Item2", "Item3", "Item4", "Item5", "Item6", "Item7", "aItem1", "aItem2", "aItem3", "aItem4", "aItem5", "aItem6");
-        // The shop opens on the skills: the buttons of the other panels are hidden until shown.
         foreach (string name in new[] { "Equip", "Skills", "InAppBack" })
         {
             GameObject.Find(name).renderer.enabled = false;
             GameObject.Find(name).collider.enabled = false;
         }
-        // The skill tiles, inventory items and in-app offers are children of their menus.
-        Transform upgradeMenu = new GameObject("upgradeMenu").transform;
-        foreach (string skill in new[] { "Scatter", "Barrier", "Capacity", "Critical", "Damage", "Dual", "DualTime", "EnergyBlast", "Freeze", "Mega", "Speed", "Stun" })
-            GameObject.Find(skill).transform.parent = upgradeMenu;
-        Transform invertoryMenu = new GameObject("InvertoryMenu").transform;
-        for (int i = 1; i <= 7; i++) GameObject.Find("Item" + i).transform.parent = invertoryMenu;
-        Transform buyMenu = new GameObject("BuyMenu").transform;
-        for (int i = 1; i <= 6; i++) GameObject.Find("aItem" + i).transform.parent = buyMenu;
-        shop.achivmentHolder = new GameObject("achivmentHolder");
-        shop.achivmentHolder.transform.parent = new GameObject("achivments vlada").transform;
-        GameObject adPoints = new GameObject("AdPoints");
-        adPoints.AddComponent<InAppBuy>();
-        new GameObject("Number").transform.parent = adPoints.transform;
+        Under("upgradeMenu", "Scatter", "Barrier", "Capacity", "Critical", "Damage", "Dual", "DualTime", "EnergyBlast", "Freeze", "Mega", "Speed", "Stun");
+        Under("InvertoryMenu", "Item1", "Item2", "Item3", "Item4", "Item5", "Item6", "Item7");
+        Under("BuyMenu", "aItem1", "aItem2", "aItem3", "aItem4", "aItem5", "aItem6");
+        GameObject holder = new GameObject("achivmentHolder");
+        Under("achivments vlada", "achivmentHolder", "Close");
+        GameObject.Find("Close").transform.localPosition = new Vector3(7, 9.5f, 0);
+        GameObject.Find("achivments vlada").transform.position = new Vector3(-0.5f, -41.73747f, -0.55f);
+        new GameObject("AdPoints").AddComponent<InAppBuy>();
+        Under("AdPoints", "Number");
+        return holder;
+    }
+
+    static void Under(string parent, params string[] names)
+    {
+        Transform p = GameObject.Find(parent).transform;
+        foreach (string name in names) GameObject.Find(name).transform.parent = p;
     }
 
     static GameObject MainCamera()
