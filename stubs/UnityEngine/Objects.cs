@@ -203,6 +203,7 @@ namespace UnityEngine
     {
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
+        internal readonly HashSet<string> destroyedChildren = new HashSet<string>();
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
@@ -275,10 +276,11 @@ namespace UnityEngine
             for (int i = list.Count; i <= index; i++) Engine.MakeChild(this, gameObject.name + " child " + i);
             return Children()[index];
         }
+        // A child of that name destroyed from this object is not made again.
         public Transform Find(string name)
         {
             foreach (Transform c in Children()) if (c.name == name) return c;
-            if (name.EndsWith("(Clone)") || Engine.destroyedNames.Contains(name)) return null;
+            if (name.EndsWith("(Clone)") || destroyedChildren.Contains(name)) return null;
             return Engine.MakeChild(this, name);
         }
         public Transform FindChild(string name) { return Find(name); }
