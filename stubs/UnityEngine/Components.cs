@@ -68,7 +68,10 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public float volume = 1, time;
+        float level = 1;
+        // As in Unity, the volume stays between 0 and 1.
+        public float volume { get { return level; } set { level = Mathf.Clamp01(value); } }
+        public float time;
         public bool isPlaying;
         public void Play() { isPlaying = true; time = 0; }
         public void Stop() { isPlaying = false; }
