@@ -47,6 +47,58 @@ public static class Scenes
     // A level, and the tutorial level (StoryScene), which holds the same objects.
     static void PlayScene()
     {
+        MainCamera();
+        Cursor();
+        Buttons("ButtonPause", "FireImg", "CloneImg", "MegaImg");
+        GameObject joystick = new GameObject("Single Joystick");
+        joystick.AddComponent<GUITexture>();
+        joystick.AddComponent<Joystick>();
+        new GameObject("PauseMenu").AddComponent<PauseScript>();
+
+        // The planet's turret: PlayerScript makes the emitters under its child 0, "turet", from
+        // projectileEmitter; "turret" is the turret's model, with its two guns.
+        GameObject pivot = new GameObject("pivot");
+        pivot.transform.Find("turet");
+        PlayerScript player = pivot.AddComponent<PlayerScript>();
+        player.turret = pivot.transform.Find("turret").gameObject;
+        player.projectileEmitter.tag = "Player";
+        new GameObject("SuperWeapon").AddComponent<SuperWeapons>().player = pivot;
+
+        // Swarmers spawn at the four spawning points, or at their mirror images (x kept for
+        // points 0 and 1, y kept for 2 and 3), and follow paths[point] or paths[point + 4];
+        // copters follow path1..path4 from points 2, 1, 0 and 3.
+        Vector3[] points = { new Vector3(11, 3, 0), new Vector3(4, 8, 0), new Vector3(-11, -3, 0), new Vector3(-4, -8, 0) };
+        Transform spawning = new GameObject("SpawningPoints").transform;
+        LevelManager manager = new GameObject("Manager").AddComponent<LevelManager>();
+        manager.paths = new GameObject[8];
+        for (int i = 0; i < 4; i++)
+        {
+            spawning.Find("point" + i).position = points[i];
+            Vector3 mirror = i < 2 ? new Vector3(points[i].x, -points[i].y, 0) : new Vector3(-points[i].x, points[i].y, 0);
+            manager.paths[i] = Path("paths" + i, points[i], 60);
+            manager.paths[i + 4] = Path("paths" + (i + 4), mirror, -60);
+        }
+        manager.path1 = Path("path1", points[2], -90);
+        manager.path2 = Path("path2", points[1], -90);
+        manager.path3 = Path("path3", points[0], -90);
+        manager.path4 = Path("path4", points[3], -90);
+
+        // The spawned enemies. The Swarmer and Copter scripts are not written yet: their prefabs
+        // carry none, so a wave that spawns them cannot set their paths.
+        manager.Swarmers = Enemy("Swarmer");
+        manager.SwarmersHard = Enemy("SwarmerHard");
+        manager.Copters = Enemy("Copter");
+        manager.CoptersHard = Enemy("CopterHard");
+        manager.Direktor = Enemy("NewEnemyPrefab", typeof(ChargerScript));
+        manager.DirektorHard = Enemy("NewEnemyPrefabHard", typeof(ChargerScriptHard));
+        manager.ProBombers = Bomber("ProBomber", typeof(ProBomber));
+        manager.ProBombersHard = Bomber("ProBomberHard", typeof(ProBomberHard));
+        manager.Dopler = Enemy("DoplerPrefab", typeof(DoplerScript));
+        manager.DoplerHard = Enemy("DoplerPrefabHard", typeof(DoplerScriptHard));
+        manager.Dirigible = Enemy("Dirigible", typeof(DirigibleScript));
+        manager.DirigibleHard = Enemy("DirigibleHard", typeof(DirigibleScriptHard));
+        manager.Mothership = Mothership("mothership", typeof(MothershipScript));
+        manager.MothershipHard = Mothership("mothershipHard", typeof(MothershipScriptHard));
     }
 
     // The results screen after a level.
@@ -79,6 +131,74 @@ public static class Scenes
         cursor.transform.parent = Camera.main.transform;
         cursor.transform.localPosition = Vector3.zero;
         cursor.AddComponent<MogaCursorScript>();
+    }
+
+    // An enemy prefab: tagged "Enemy", hit through its box collider, seen by the camera through
+    // its renderer, and leaving a money popup (MoneyMove) when it dies.
+    public static GameObject Enemy(string name, params Type[] scripts)
+    {
+        GameObject enemy = Engine.Prefab(name, scripts);
+        enemy.tag = "Enemy";
+        enemy.AddComponent<BoxCollider>();
+        enemy.AddComponent<MeshRenderer>();
+        foreach (EnemyScript script in enemy.GetComponents<EnemyScript>())
+            script.Moneyy = Engine.Prefab("Money", typeof(MoneyMove));
+        return enemy;
+    }
+
+    // A ProBomber: the armour round its body and the "Driller" at its front take its hits.
+    static GameObject Bomber(string name, Type script)
+    {
+        GameObject bomber = Enemy(name, script);
+        Part(bomber.transform, "Armour", typeof(ProBomberDmg), Vector3.zero, 1.2f);
+        Part(bomber.transform, "Driller", typeof(ProBomberDmg), Vector3.up, 0.6f);
+        return bomber;
+    }
+
+    // A Mothership: its head and its two pods, under "BAM1_group", take its hits.
+    static GameObject Mothership(string name, Type script)
+    {
+        GameObject mothership = Enemy(name, script);
+        Transform group = mothership.transform.Find("BAM1_group");
+        Part(group, "BodyHead", typeof(MothershipPartsScript), Vector3.zero, 1.2f);
+        Part(group, "leftSide1", typeof(MothershipPartsScript), Vector3.left * 1.5f, 1);
+        Part(group, "rightSide1", typeof(MothershipPartsScript), Vector3.right * 1.5f, 1);
+        return mothership;
+    }
+
+    // A part with its own collider and script; a part at the centre, larger than the body's box,
+    // is hit before the body.
+    static void Part(Transform parent, string name, Type script, Vector3 position, float size)
+    {
+        Transform part = parent.Find(name);
+        part.gameObject.AddComponent(script);
+        part.gameObject.AddComponent<BoxCollider>();
+        part.localPosition = position;
+        part.localScale = Vector3.one * size;
+    }
+
+    // A path as the movers read it: each child a segment of four points (start, control1,
+    // control2, end). This one sweeps from the start round the planet by turn degrees to 4
+    // units out, then in to the planet at the origin.
+    static GameObject Path(string name, Vector3 start, float turn)
+    {
+        GameObject path = new GameObject(name);
+        float r = start.magnitude, a = Mathf.Atan2(start.y, start.x) * Mathf.Rad2Deg;
+        Vector3 middle = Polar(4, a + turn);
+        Vector3[][] segments =
+        {
+            new[] { start, Polar(r - (r - 4) / 3, a + turn / 3), Polar(r - 2 * (r - 4) / 3, a + 2 * turn / 3), middle },
+            new[] { middle, middle * 2 / 3f, middle / 3, Vector3.zero },
+        };
+        for (int s = 0; s < segments.Length; s++)
+            for (int p = 0; p < 4; p++)
+                path.transform.Find("segment" + s).Find("point" + p).position = segments[s][p];
+        return path;
+    }
+
+    static Vector3 Polar(float radius, float degrees)
+    {
+        return Quaternion.Euler(0, 0, degrees) * Vector3.right * radius;
     }
 
     // The tappable objects, each with a box collider, laid out one unit apart away from the

@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Stands in for the Swarmer and Copter scripts, which are not written yet, so that waves can be
+// played: it flies straight at the planet and one shot kills it.
+public class StandInBot : EnemyScript
+{
+    protected override void SetVariables()
+    {
+        lifePoints = startLife = 1;
+        hitDmg = 9;
+        pointValue = 10;
+        Speed = 1.5f;
+    }
+    public override void Move() { myTransform.position = Vector3.MoveTowards(myTransform.position, Vector3.zero, Speed * Time.deltaTime); }
+    public override void StartCorutines() { }
+    public override void AnimateHit(float val) { }
+}
+
+public class PlaySceneTests
+{
+    // A slot loaded at the given level, as First leaves it for a new save, past the tutorial.
+    static LevelManager Level(int level)
+    {
+        Game.Start("PlayScene", () =>
+        {
+            PlayerScript.Reset();
+            PlayerScript.loadedSave = 1;
+            LevelManager.Level = level;
+            PlayerPrefs.SetInt("Tutorial", 1);
+        });
+        LevelManager manager = GameObject.Find("Manager").GetComponent<LevelManager>();
+        manager.Swarmers = Scenes.Enemy("Swarmer", typeof(StandInBot));
+        manager.SwarmersHard = Scenes.Enemy("SwarmerHard", typeof(StandInBot));
+        manager.Copters = Scenes.Enemy("Copter", typeof(StandInBot));
+        manager.CoptersHard = Scenes.Enemy("CopterHard", typeof(StandInBot));
+        return manager;
+    }
+
+    static PlayerScript Player() { return GameObject.Find("pivot").GetComponent<PlayerScript>(); }
+
+    // Runs frames at real time until the condition holds: the game-over and Mayhem sequences
+    // wait on the clock.
+    static void Until(Func<bool> done)
+    {
+        Host.Paced = true;
+        try { for (float t = 0; t < 10 && !done(); t += Host.FrameTime) Host.Frame(); }
+        finally { Host.Paced = false; }
+        Assert.True(done());
+    }
+
+    [Fact]
+    public void LevelOneIsWonByShootingTheEnemies()
+    {
+        Level(1);
+        string popup = null;
+        Engine.PressPointer();
+        for (int i = 0; i < 3000 && Application.loadedLevelName == "PlayScene"; i++)
+        {
+            // The finger follows the enemy nearest the planet; the turret turns to it and fires.
+            GameObject target = GameObject.FindGameObjectsWithTag("Enemy").OrderBy(e => e.transform.position.magnitude).FirstOrDefault();
+            if (target != null)
+            {
+                Vector3 p = Camera.main.WorldToScreenPoint(target.transform.position);
+                Engine.PointerTo(p.x, p.y);
+            }
+            Host.Frame();
+            GameObject money = GameObject.Find("Money(Clone)");
+            if (money != null) popup = money.GetComponent<TextMesh>().text;
+        }
+        Assert.Equal("FirstWinScene", Application.loadedLevelName);
+        Assert.Equal("+10", popup);
+        Assert.True(LevelManager.maxEnemys >= 9);
+        Assert.Equal(LevelManager.maxEnemys, PlayerScript.enemysKilled);
+        Assert.Equal(10 * LevelManager.maxEnemys, PlayerScript.gainedPoints);
+        Assert.True(PlayerScript.maxmultiplier > 1);
+        Assert.Equal(100 + 20 * 1, PlayerScript.gainedenergyPoints);
+        Assert.Equal(100, LevelManager.remHealth);
+        Assert.Equal(string.Join("|", BeginScript.achievements), PlayerPrefs.GetString("achievements"));
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void NeverFiringEndsInGameOverAndATapLeaves()
+    {
+        Level(2);
+        PlayerScript player = Player();
+        for (int i = 0; i < 3000 && player.GetLife() > 0; i++) Host.Frame();
+        Assert.Equal(0, player.GetLife());
+
+        // The game-over clips play on unscaled time while the game is frozen.
+        Animation panel = GameObject.Find("GameOver").animation;
+        Until(() => Time.timeScale == 0 && panel.IsPlaying("GAmeoverr"));
+        Until(() => !panel.IsPlaying("GAmeoverr"));
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(PlayerScript.Gameover);
+        Assert.Equal(0, GameObject.Find("MusicBasic").audio.volume);
+        Host.Wait(0.3f);
+        Engine.PressPointer();
+        Host.Frame();
+        Assert.Equal("FirstWinScene", Application.loadedLevelName);
+        Assert.Equal(1, LevelManager.repeat);
+        Assert.Equal(string.Join("|", BeginScript.achievements), PlayerPrefs.GetString("achievements"));
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void MayhemRaisesAndLowersItsCannons()
+    {
+        Level(2);
+        Host.Wait(9);
+        PlayerScript player = Player();
+        Transform guns = GameObject.Find("SuperWeaponGunsHolder").transform;
+        Func<bool> raised = () => Enumerable.Range(0, 4).All(i => guns.GetChild(i).animation.IsPlaying("CannonAnim"));
+        Func<bool> still = () => Enumerable.Range(0, 4).All(i => !guns.GetChild(i).animation.IsPlaying("CannonAnim"));
+        Host.Key("W");
+        Until(raised);
+        Until(still);
+        Until(raised);
+        Until(still);
+        Assert.Equal(0, GameObject.Find("Manager").GetComponent<LevelManager>().numberOfEnemys);
+        Assert.True(PlayerScript.enemysKilled > 0);
+        Host.Wait(1);
+        float mana = player.GetMana();
+        Assert.True(mana < PlayerScript.MaxMana - 100);
+        Host.Wait(1);
+        Assert.True(player.GetMana() > mana);
+        Game.NoErrors();
+    }
+}
