@@ -1955,8 +1955,9 @@ public class LevelManager : MonoBehaviour
                         bomberNum = Random.Range(1, 3) + Level / 15;
                 }
                 // Loop bound for the spawn pass below, worked out before the hard counts are split
-                // off.
-                int totalNum = swarmNum + copterNum + chargerNum + swarmNum + swarmHardNum;
+                // off. j also counts each pass, so the swarmers, one a pass and so the most passes,
+                // are counted twice.
+                int totalNum = swarmNum + copterNum + chargerNum + swarmNum + bomberNum;
                 // From level 21 a growing share of each type moves to its hard version. Example:
                 // level 25 with 8 swarmers gives (int)(8 * 0.6) = 4 hard and 4 normal. The split
                 // is taken from the normal count, so the total stays the same.

@@ -106,6 +106,29 @@ public class PlaySceneTests
         Game.NoErrors();
     }
 
+    // Wave 1 of each level spawns, of each kind (normal and hard together), as many as the level
+    // computes: swarmers 3-4 + L/6, chargers from level 2 5-7 + L/8, copters from level 6
+    // 1-2 + L/8, bombers from level 11 1-2 + L/15.
+    [Fact]
+    public void WavesSpawnWhatTheLevelComputes()
+    {
+        foreach (int level in new[] { 1, 6, 11, 16, 25 })
+        {
+            LevelManager manager = Level(level);
+            PlayerScript.Gameover = true; // the enemies hold still, to be counted
+            Host.Wait(30);
+            GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+            Func<string, int> count = kind => enemies.Count(e => e.name.StartsWith(kind));
+            Assert.Equal(1, manager.wave);
+            Assert.InRange(count("Swarmer"), 3 + level / 6, 4 + level / 6);
+            Assert.InRange(count("NewEnemyPrefab"), level > 1 ? 5 + level / 8 : 0, level > 1 ? 7 + level / 8 : 0);
+            Assert.InRange(count("Copter"), level > 5 ? 1 + level / 8 : 0, level > 5 ? 2 + level / 8 : 0);
+            Assert.InRange(count("ProBomber"), level > 10 ? 1 + level / 15 : 0, level > 10 ? 2 + level / 15 : 0);
+            Assert.Equal(enemies.Length, LevelManager.maxEnemys);
+            Game.NoErrors();
+        }
+    }
+
     [Fact]
     public void MayhemRaisesAndLowersItsCannons()
     {
