@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -32,6 +33,39 @@ public static class Game
 
     /// <summary>No script threw or logged an error.</summary>
     public static void NoErrors() { Assert.Equal(new string[0], Engine.errors.ToArray()); }
+
+    /// <summary>
+    /// Runs frames at real time until the condition holds, for the scripts that wait on the wall
+    /// clock (DateTime.Now); fails after the given seconds.
+    /// </summary>
+    public static void Until(Func<bool> condition, float seconds = 15)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        Host.Paced = true;
+        try
+        {
+            while (!condition())
+            {
+                Assert.True(clock.Elapsed.TotalSeconds < seconds, "timed out waiting");
+                Host.Frame();
+            }
+        }
+        finally { Host.Paced = false; }
+    }
+
+    /// <summary>Taps the named object (or, with none, at the pointer), at real time, until the condition holds.</summary>
+    public static void TapUntil(Func<bool> condition, string name = null, float seconds = 15)
+    {
+        Until(() =>
+        {
+            if (condition()) return true;
+            if (name != null) Engine.PointAt(name);
+            Engine.PressPointer();
+            Host.Frame();
+            Engine.ReleasePointer();
+            return false;
+        }, seconds);
+    }
 
     public static bool Called(string call) { return AndroidJavaObject.calls.Contains(call); }
 }

@@ -22,7 +22,7 @@ public class LoadingSceneTests
     [Fact]
     public void TutorialRestartAndSurvivalRoutes()
     {
-        Game.Start("LoadingScene", () => PlayerPrefs.SetInt("Tutorial", 1));
+        Game.Start("LoadingScene", () => { PlayerScript.Reset(); PlayerPrefs.SetInt("Tutorial", 1); });
         Host.Frame();
         Assert.Equal("PlayScene", Application.loadedLevelName);
 
@@ -33,7 +33,7 @@ public class LoadingSceneTests
         Assert.False(PauseScript.restart);
 
         Game.NoErrors();
-        Game.Start("LoadingScene", () => BeginScript.Survival = 1);
+        Game.Start("LoadingScene", () => { PlayerScript.Reset(); BeginScript.Survival = 1; });
         Host.Frame();
         Assert.Equal("PlayScene", Application.loadedLevelName);
         Game.NoErrors();

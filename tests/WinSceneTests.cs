@@ -24,22 +24,6 @@ public class WinSceneTests
 
     static TextMesh Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>(); }
 
-    // The tutorial waits on the wall clock, so these frames run at real time.
-    static void RealWait(float seconds)
-    {
-        Host.Paced = true;
-        Host.Wait(seconds);
-        Host.Paced = false;
-    }
-
-    static void Click()
-    {
-        Engine.PressPointer();
-        Host.Frame();
-        Engine.ReleasePointer();
-        Host.Frame();
-    }
-
     [Fact]
     public void WonLevelFiveUnlocksATurretAndTheShopBuysEquipsAndPlays()
     {
@@ -85,29 +69,25 @@ public class WinSceneTests
     public void FirstWinWalksTheUpgradeTutorialThroughTwoBuys()
     {
         Game.Start("WinScene", () => WonLevel(1));
-        RealWait(1.1f);
-        Click();
-        RealWait(2.2f);
-        Click();
-        RealWait(2.2f);
+        TextMesh bubble = GameObject.Find("Tutorail").GetComponentInChildren<TextMesh>();
+        Engine.PointerTo(Screen.width / 2, Screen.height / 2);
+        Game.TapUntil(() => bubble.text.StartsWith("Let's upgrade"));
+        Game.TapUntil(() => bubble.text.StartsWith("Select"));
         Host.Key("Escape");
         Assert.False(First.Back);
-        Host.Tap("Damage");
-        RealWait(1.9f);
-        Click();
-        RealWait(2.2f);
-        Click();
-        RealWait(1.1f);
+        Game.TapUntil(() => bubble.text.StartsWith("Description"), "Damage");
+        Engine.PointerTo(Screen.width / 2, Screen.height / 2);
+        Game.TapUntil(() => bubble.text.StartsWith("Price"));
+        Game.TapUntil(() => bubble.text.StartsWith("Click the upgrade"));
         Host.Tap("Upgrade");
         Assert.Equal(22, PlayerScript.playerDamage);
-        RealWait(2.4f);
-        Host.Tap("EnergyBlast");
-        RealWait(4.4f);
-        Click();
-        RealWait(1.2f);
+        Game.Until(() => bubble.text.StartsWith("Now select"));
+        Game.TapUntil(() => bubble.text.StartsWith("Notice"), "EnergyBlast");
+        Engine.PointerTo(Screen.width / 2, Screen.height / 2);
+        Game.TapUntil(() => bubble.text.StartsWith("Click the upgrade \nbutton, again"));
         Host.Tap("Upgrade");
         Assert.Equal(65, PlayerScript.iceDmg);
-        RealWait(3.1f);
+        Game.Until(() => PlayerPrefs.HasKey("Tutorial2"));
         Assert.Equal(1, PlayerPrefs.GetInt("Tutorial2"));
         Assert.Equal(100, PlayerScript.money);
         Assert.Equal(0, PlayerScript.energyPoints);
