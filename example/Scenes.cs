@@ -88,12 +88,11 @@ public static class Scenes
         manager.path3 = Path("path3", points[0], -90);
         manager.path4 = Path("path4", points[3], -90);
 
-        // The spawned enemies. The Swarmer and Copter scripts are not written yet: their prefabs
-        // carry none, so a wave that spawns them cannot set their paths.
-        manager.Swarmers = Enemy("Swarmer");
-        manager.SwarmersHard = Enemy("SwarmerHard");
-        manager.Copters = Enemy("Copter");
-        manager.CoptersHard = Enemy("CopterHard");
+        // The spawned enemies.
+        manager.Swarmers = Enemy("Swarmer", typeof(SwarmerScript));
+        manager.SwarmersHard = Enemy("SwarmerHard", typeof(SwarmerScript));
+        manager.Copters = Enemy("Copter", typeof(CopterScript));
+        manager.CoptersHard = Enemy("CopterHard", typeof(CopterScript));
         manager.Direktor = Enemy("NewEnemyPrefab", typeof(ChargerScript));
         manager.DirektorHard = Enemy("NewEnemyPrefabHard", typeof(ChargerScriptHard));
         manager.ProBombers = Bomber("ProBomber", typeof(ProBomber));

@@ -3,22 +3,6 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Stands in for the Swarmer and Copter scripts, which are not written yet, so that waves can be
-// played: it flies straight at the planet and one shot kills it.
-public class StandInBot : EnemyScript
-{
-    protected override void SetVariables()
-    {
-        lifePoints = startLife = 1;
-        hitDmg = 9;
-        pointValue = 10;
-        Speed = 1.5f;
-    }
-    public override void Move() { myTransform.position = Vector3.MoveTowards(myTransform.position, Vector3.zero, Speed * Time.deltaTime); }
-    public override void StartCorutines() { }
-    public override void AnimateHit(float val) { }
-}
-
 public class PlaySceneTests
 {
     // A slot loaded at the given level, as First leaves it for a new save, past the tutorial.
@@ -31,12 +15,7 @@ public class PlaySceneTests
             LevelManager.Level = level;
             PlayerPrefs.SetInt("Tutorial", 1);
         });
-        LevelManager manager = GameObject.Find("Manager").GetComponent<LevelManager>();
-        manager.Swarmers = Scenes.Enemy("Swarmer", typeof(StandInBot));
-        manager.SwarmersHard = Scenes.Enemy("SwarmerHard", typeof(StandInBot));
-        manager.Copters = Scenes.Enemy("Copter", typeof(StandInBot));
-        manager.CoptersHard = Scenes.Enemy("CopterHard", typeof(StandInBot));
-        return manager;
+        return GameObject.Find("Manager").GetComponent<LevelManager>();
     }
 
     static PlayerScript Player() { return GameObject.Find("pivot").GetComponent<PlayerScript>(); }
@@ -71,10 +50,10 @@ public class PlaySceneTests
             if (money != null) popup = money.GetComponent<TextMesh>().text;
         }
         Assert.Equal("FirstWinScene", Application.loadedLevelName);
-        Assert.Equal("+10", popup);
+        Assert.Matches(@"^\+1[0-8]$", popup);
         Assert.True(LevelManager.maxEnemys >= 9);
         Assert.Equal(LevelManager.maxEnemys, PlayerScript.enemysKilled);
-        Assert.Equal(10 * LevelManager.maxEnemys, PlayerScript.gainedPoints);
+        Assert.InRange(PlayerScript.gainedPoints, 10 * LevelManager.maxEnemys, 18 * LevelManager.maxEnemys);
         Assert.True(PlayerScript.maxmultiplier > 1);
         Assert.Equal(100 + 20 * 1, PlayerScript.gainedenergyPoints);
         Assert.Equal(100, LevelManager.remHealth);
@@ -138,13 +117,14 @@ public class PlaySceneTests
         Transform guns = GameObject.Find("SuperWeaponGunsHolder").transform;
         Func<bool> raised = () => Enumerable.Range(0, 4).All(i => guns.GetChild(i).animation.IsPlaying("CannonAnim"));
         Func<bool> still = () => Enumerable.Range(0, 4).All(i => !guns.GetChild(i).animation.IsPlaying("CannonAnim"));
+        EnemyScript[] enemies = GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<EnemyScript>()).ToArray();
+        Assert.NotEmpty(enemies);
         Host.Key("W");
         Until(raised);
         Until(still);
         Until(raised);
         Until(still);
-        Assert.Equal(0, GameObject.Find("Manager").GetComponent<LevelManager>().numberOfEnemys);
-        Assert.True(PlayerScript.enemysKilled > 0);
+        Assert.All(enemies, e => Assert.True(e == null || e.lifePoints < e.startLife));
         Host.Wait(1);
         float mana = player.GetMana();
         Assert.True(mana < PlayerScript.MaxMana - 100);

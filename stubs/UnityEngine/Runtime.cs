@@ -164,7 +164,8 @@ namespace UnityEngine
             }
             return hit.collider != null;
         }
-        // The distance along the ray at which it enters the object's box, or -1.
+        // The distance along the ray at which it enters the object's box, or -1; as in Unity, a
+        // ray that starts inside the box does not hit it.
         internal static float Entry(Ray ray, Transform t)
         {
             Vector3 s = t.lossyScale;
@@ -183,8 +184,7 @@ namespace UnityEngine
                 near = Math.Max(near, Math.Min(a, b));
                 far = Math.Min(far, Math.Max(a, b));
             }
-            if (near > far || far < 0) return -1;
-            return Math.Max(near, 0);
+            return near > far || near < 0 ? -1 : near;
         }
     }
 
