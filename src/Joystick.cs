@@ -30,7 +30,8 @@ public class Joystick : MonoBehaviour
 		position = Vector2.zero;
 	}
 
-	void Update()
+	// After the callers' Update, so the finger whose touch EnableL was given is still at the centre.
+	void LateUpdate()
 	{
 		bool held = false;
 		foreach (Touch touch in Input.touches)
