@@ -182,9 +182,11 @@ namespace UnityEngine
     {
         public bool isPlaying;
         public float startRotation;
+        // Emitted particles are counted; nothing is drawn, so none of them dies.
+        public int particleCount;
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Emit(int count) { }
+        public void Emit(int count) { particleCount += count; }
     }
 
     // Each emitted particle is a hit-scan along the emitter's up axis: the first collider that it
