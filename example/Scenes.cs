@@ -103,6 +103,11 @@ public static class Scenes
         manager.DirigibleHard = Enemy("DirigibleHard", typeof(DirigibleScriptHard));
         manager.Mothership = Mothership("mothership", typeof(MothershipScript));
         manager.MothershipHard = Mothership("mothershipHard", typeof(MothershipScriptHard));
+
+        // The frame-rate readout; and the turret's model, whose firing clip (TurretAnim) sends
+        // EmitParticle's events for its guns' particle systems.
+        new GameObject("FPS").AddComponent<HUDFPS>();
+        player.turret.AddComponent<EmitParticle>();
     }
 
     // The results screen after a level. GradeScript's PlayPArticle is a clip event of the grade
