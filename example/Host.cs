@@ -75,8 +75,15 @@ public static class Host
         {
             case "tap": Tap(arg); return true;
             case "key": Key(arg); return true;
-            case "press": Engine.PressKey(KeyOf(arg)); Frame(); return true;
-            case "release": Engine.ReleaseKey(KeyOf(arg)); Frame(); return true;
+            // Mouse0 is mouse button 0 and one finger, held at the pointer until released.
+            case "press":
+                if (arg == "Mouse0") Engine.PressPointer(); else Engine.PressKey(KeyOf(arg));
+                Frame();
+                return true;
+            case "release":
+                if (arg == "Mouse0") Engine.ReleasePointer(); else Engine.ReleaseKey(KeyOf(arg));
+                Frame();
+                return true;
             case "pointer":
                 string[] xy = arg.Split(' ');
                 Engine.PointerTo(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
