@@ -58,7 +58,6 @@ public static class Scenes
         GameObject joystick = new GameObject("Single Joystick");
         joystick.AddComponent<GUITexture>();
         joystick.AddComponent<Joystick>();
-        new GameObject("PauseMenu").AddComponent<PauseScript>();
 
         // The planet's turret: PlayerScript makes the emitters under its child 0, "turet", from
         // projectileEmitter; "turret" is the turret's model, with its two guns.
@@ -68,6 +67,20 @@ public static class Scenes
         player.turret = pivot.transform.Find("turret").gameObject;
         player.projectileEmitter.tag = "Player";
         new GameObject("SuperWeapon").AddComponent<SuperWeapons>().player = pivot;
+
+        // The pause menu, made after SuperWeapon so that SuperWeapons, which pauses on a release of
+        // ButtonPause or Start, runs before PauseScript, which resumes on such a release: the other
+        // way round, one release resumes and pauses again. It waits out of view, where PauseScript
+        // hides it, and its buttons slide into view with it.
+        Transform menu = new GameObject("PauseMenu").AddComponent<PauseScript>().transform;
+        menu.position = new Vector3(0, 10, -2);
+        string[] pauseButtons = { "Resume", "Restart", "MainMenu", "Settings", "SettingsMusic", "SettingsSound", "SettingsJoyPad" };
+        Buttons(pauseButtons);
+        for (int i = 0; i < pauseButtons.Length; i++)
+        {
+            GameObject.Find(pauseButtons[i]).transform.parent = menu;
+            GameObject.Find(pauseButtons[i]).transform.localPosition = new Vector3(i - 3, 0.5f, 0);
+        }
 
         // Swarmers spawn at the four spawning points, or at their mirror images (x kept for
         // points 0 and 1, y kept for 2 and 3), and follow paths[point] or paths[point + 4];
