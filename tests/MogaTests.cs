@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -32,6 +33,47 @@ public class MogaTests
         Host.Frame();
         Host.Frame();
         Assert.True(Game.Called("ShowAdOnExit()"));
+        Game.NoErrors();
+    }
+
+    static void Click(string button)
+    {
+        Moga_Input.Press(button);
+        Host.Frame();
+        Moga_Input.Release(button);
+        Host.Frame();
+        Host.Frame();
+    }
+
+    [Fact]
+    public void InPlaySceneStartPausesAndResumesAndAFiresWhereTheStickAims()
+    {
+        Game.Start("PlayScene", () =>
+        {
+            PlayerScript.Reset();
+            PlayerScript.loadedSave = 1;
+            LevelManager.Level = 2;
+            PlayerPrefs.SetInt("Tutorial", 1);
+        });
+        Host.Wait(9);
+        Moga_Input.Connect(true);
+        Click("Start");
+        Assert.True(LevelManager.paused);
+        Assert.Equal(0, Time.timeScale);
+        Click("Start");
+        Assert.False(LevelManager.paused);
+        Assert.Equal(1, Time.timeScale);
+
+        EnemyScript target = GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<EnemyScript>()).First(e => e.Colission);
+        // The stick points at the enemy (its vertical axis is read upside down) and A holds the fire.
+        Moga_Input.Press("A");
+        for (int i = 0; i < 60 && target.lifePoints == target.startLife; i++)
+        {
+            Moga_Input.SetAxis("Horizontal", target.transform.position.x);
+            Moga_Input.SetAxis("Vertical", -target.transform.position.y);
+            Host.Frame();
+        }
+        Assert.True(target.lifePoints < target.startLife);
         Game.NoErrors();
     }
 }
