@@ -103,6 +103,31 @@ public static class Scenes
         manager.DirigibleHard = Enemy("DirigibleHard", typeof(DirigibleScriptHard));
         manager.Mothership = Mothership("mothership", typeof(MothershipScript));
         manager.MothershipHard = Mothership("mothershipHard", typeof(MothershipScriptHard));
+
+        // The Dirigibles' helpers (swarmers, copters, chargers) and their routes.
+        DirigibleHelpers(manager);
+    }
+
+    // A Dirigible picks its helpers' routes by the quadrant it stands in: swarmers path1..path8
+    // (two a quadrant), copters pathC1..pathC4 (one a quadrant). Each route starts in its quadrant
+    // and sweeps round the planet into it. Both Dirigible scripts name these fields alike.
+    static void DirigibleHelpers(LevelManager manager)
+    {
+        Vector3[] quadrants = { new Vector3(-4, -2.5f, 0), new Vector3(4, 2.5f, 0), new Vector3(-4, 2.5f, 0), new Vector3(4, -2.5f, 0) };
+        int[] swarmer = { 0, 1, 2, 3, 2, 3, 1, 0 }, copter = { 2, 1, 0, 3 };
+        GameObject[] paths = new GameObject[8], pathsC = new GameObject[4];
+        for (int i = 0; i < 8; i++) paths[i] = Path("dirigiblePath" + (i + 1), quadrants[swarmer[i]], i < 4 ? 60 : -60);
+        for (int i = 0; i < 4; i++) pathsC[i] = Path("dirigiblePathC" + (i + 1), quadrants[copter[i]], -90);
+        foreach (EnemyScript dirigible in new EnemyScript[] { manager.Dirigible.GetComponent<DirigibleScript>(), manager.DirigibleHard.GetComponent<DirigibleScriptHard>() })
+        {
+            bool hard = dirigible is DirigibleScriptHard;
+            Action<string, GameObject> set = (field, value) => dirigible.GetType().GetField(field).SetValue(dirigible, value);
+            for (int i = 0; i < 8; i++) set("path" + (i + 1), paths[i]);
+            for (int i = 0; i < 4; i++) set("pathC" + (i + 1), pathsC[i]);
+            set("smallennemy", hard ? manager.SwarmersHard : manager.Swarmers);
+            set("biggerennemy", hard ? manager.CoptersHard : manager.Copters);
+            set("Chargerennemy", hard ? manager.DirektorHard : manager.Direktor);
+        }
     }
 
     // The results screen after a level. GradeScript's PlayPArticle is a clip event of the grade
