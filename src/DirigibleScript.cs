@@ -320,8 +320,6 @@ public class DirigibleScript : EnemyScript {
                 myTransform.rotation = Quaternion.RotateTowards(myTransform.rotation,Quaternion.Euler(0,0,angle),360);
 				// FireWeapon clears stop when done, which ends the wait below.
 				StartCoroutine("FireWeapon");
-				// Set again after starting FireWeapon for the same reason as after SpawnHelpers.
-				stop = true;
 				while(stop){
 					yield return null;
 				}

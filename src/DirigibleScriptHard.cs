@@ -295,9 +295,8 @@ public class DirigibleScriptHard : EnemyScript {
 					blink = false;
 					}
 				}
-				// The same handshake as for SpawnHelpers: FireWeapon clears stop when it is done.
+				// FireWeapon clears stop when it is done.
 				StartCoroutine("FireWeapon");			
-				stop=true;
 				while (stop) {					
 					yield return null;				
 				}
