@@ -103,6 +103,47 @@ public static class Scenes
         manager.DirigibleHard = Enemy("DirigibleHard", typeof(DirigibleScriptHard));
         manager.Mothership = Mothership("mothership", typeof(MothershipScript));
         manager.MothershipHard = Mothership("mothershipHard", typeof(MothershipScriptHard));
+        Bosses(manager);
+    }
+
+    // The bosses' fields. The Dopler's and the Mothership's "Cannon" fires along the body's
+    // front (its -y) and hits the planet through the pivot's box. The Dopler drops chargers. The
+    // Mothership loops round the planet on DefPath; from a pod (SpawnL, SpawnR) it sends a swarmer
+    // along path1..path8, a charger along PathMotherL/PathMotherR (found by name) and a copter along
+    // pathC1..pathC4, each path moved to start at the pod; it turns into two Dirigibles.
+    static void Bosses(LevelManager manager)
+    {
+        GameObject.Find("pivot").AddComponent<BoxCollider>();
+        manager.Dopler.GetComponent<DoplerScript>().minion = manager.Direktor;
+        manager.DoplerHard.GetComponent<DoplerScriptHard>().minion = manager.Direktor;
+        GameObject[] bosses = { manager.Dopler, manager.DoplerHard, manager.Mothership, manager.MothershipHard };
+        foreach (GameObject boss in bosses) boss.transform.Find("Cannon").localRotation = Quaternion.Euler(0, 0, 180);
+        GameObject loop = new GameObject("MotherLoop");
+        for (int s = 0; s < 4; s++)
+            for (int p = 0; p < 4; p++)
+                loop.transform.Find("segment" + s).Find("point" + p).position = Polar(p == 0 || p == 3 ? 3.5f : 4, 90 + 90 * s + 30 * p);
+        Path("PathMotherL", Vector3.left * 4, 60);
+        Path("PathMotherR", Vector3.right * 4, -60);
+        GameObject[] paths = new GameObject[12];
+        for (int p = 0; p < 12; p++) paths[p] = Path("MotherPath" + p, Vector3.up * 4, p % 2 == 0 ? 60 : -60);
+        for (int i = 2; i < 4; i++)
+        {
+            bool hard = i == 3;
+            EnemyScript mothership = bosses[i].GetComponent<EnemyScript>();
+            mothership.DefPath = loop;
+            mothership.transform.Find("SpawnL").localPosition = Vector3.left * 1.5f;
+            mothership.transform.Find("SpawnR").localPosition = Vector3.right * 1.5f;
+            for (int p = 0; p < 12; p++) Field(mothership, p < 8 ? "path" + (p + 1) : "pathC" + (p - 7), paths[p]);
+            Field(mothership, "smallennemy", hard ? manager.SwarmersHard : manager.Swarmers);
+            Field(mothership, "Chargerennemy", hard ? manager.DirektorHard : manager.Direktor);
+            Field(mothership, "biggerennemy", hard ? manager.CoptersHard : manager.Copters);
+            Field(mothership, hard ? "DirigibleHard" : "Dirigible", hard ? manager.DirigibleHard : manager.Dirigible);
+        }
+    }
+
+    static void Field(object script, string name, object value)
+    {
+        script.GetType().GetField(name).SetValue(script, value);
     }
 
     // The results screen after a level. GradeScript's PlayPArticle is a clip event of the grade
