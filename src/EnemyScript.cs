@@ -811,7 +811,7 @@ public abstract class EnemyScript : MonoBehaviour
 					// a charge of 3 deals 15.
 					if(!freezed){
 						if(name.Contains("DoplerPrefab")){
-							if(myTransform.GetComponent<DoplerScript>().isImage){
+							if(name.Contains("Hard") ? myTransform.GetComponent<DoplerScriptHard>().isImage : myTransform.GetComponent<DoplerScript>().isImage){
 								lifePoints-=startLife/3;
 							}else{
 								lifePoints-=PlayerScript.iceDmg*PlayerScript.chargedBlast;
