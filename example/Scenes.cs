@@ -124,6 +124,7 @@ public static class Scenes
 
         // The Dirigibles' helpers (swarmers, copters, chargers) and their routes.
         DirigibleHelpers(manager);
+        Bosses(manager);
     }
 
     // A Dirigible picks its helpers' routes by the quadrant it stands in: swarmers path1..path8
@@ -136,16 +137,60 @@ public static class Scenes
         GameObject[] paths = new GameObject[8], pathsC = new GameObject[4];
         for (int i = 0; i < 8; i++) paths[i] = Path("dirigiblePath" + (i + 1), quadrants[swarmer[i]], i < 4 ? 60 : -60);
         for (int i = 0; i < 4; i++) pathsC[i] = Path("dirigiblePathC" + (i + 1), quadrants[copter[i]], -90);
-        foreach (EnemyScript dirigible in new EnemyScript[] { manager.Dirigible.GetComponent<DirigibleScript>(), manager.DirigibleHard.GetComponent<DirigibleScriptHard>() })
+        Helpers(manager.Dirigible.GetComponent<EnemyScript>(), false, manager, paths, pathsC);
+        Helpers(manager.DirigibleHard.GetComponent<EnemyScript>(), true, manager, paths, pathsC);
+    }
+
+    // A boss's helpers and their routes, named alike in the Dirigibles and the Motherships:
+    // swarmers along path1..path8, copters along pathC1..pathC4, and chargers.
+    static void Helpers(EnemyScript boss, bool hard, LevelManager manager, GameObject[] paths, GameObject[] pathsC)
+    {
+        for (int i = 0; i < 8; i++) Field(boss, "path" + (i + 1), paths[i]);
+        for (int i = 0; i < 4; i++) Field(boss, "pathC" + (i + 1), pathsC[i]);
+        Field(boss, "smallennemy", hard ? manager.SwarmersHard : manager.Swarmers);
+        Field(boss, "biggerennemy", hard ? manager.CoptersHard : manager.Copters);
+        Field(boss, "Chargerennemy", hard ? manager.DirektorHard : manager.Direktor);
+    }
+
+    // The bosses' fields. The Dopler's and the Mothership's "Cannon" fires along the body's
+    // front (its -y) and hits the planet through the pivot's box. The Dopler drops chargers. The
+    // Mothership loops round the planet on DefPath; from a pod (SpawnL, SpawnR) it sends a swarmer
+    // along path1..path8, a charger along PathMotherL/PathMotherR (found by name) and a copter along
+    // pathC1..pathC4, each path moved to start at the pod; it turns into two Dirigibles.
+    static void Bosses(LevelManager manager)
+    {
+        GameObject.Find("pivot").AddComponent<BoxCollider>();
+        manager.Dopler.GetComponent<DoplerScript>().minion = manager.Direktor;
+        manager.DoplerHard.GetComponent<DoplerScriptHard>().minion = manager.Direktor;
+        GameObject[] bosses = { manager.Dopler, manager.DoplerHard, manager.Mothership, manager.MothershipHard };
+        foreach (GameObject boss in bosses) boss.transform.Find("Cannon").localRotation = Quaternion.Euler(0, 0, 180);
+        GameObject loop = new GameObject("MotherLoop");
+        for (int s = 0; s < 4; s++)
+            for (int p = 0; p < 4; p++)
+                loop.transform.Find("segment" + s).Find("point" + p).position = Polar(p == 0 || p == 3 ? 3.5f : 4, 90 + 90 * s + 30 * p);
+        Path("PathMotherL", Vector3.left * 4, 60);
+        Path("PathMotherR", Vector3.right * 4, -60);
+        GameObject[] paths = new GameObject[8], pathsC = new GameObject[4];
+        for (int p = 0; p < 12; p++)
         {
-            bool hard = dirigible is DirigibleScriptHard;
-            Action<string, GameObject> set = (field, value) => dirigible.GetType().GetField(field).SetValue(dirigible, value);
-            for (int i = 0; i < 8; i++) set("path" + (i + 1), paths[i]);
-            for (int i = 0; i < 4; i++) set("pathC" + (i + 1), pathsC[i]);
-            set("smallennemy", hard ? manager.SwarmersHard : manager.Swarmers);
-            set("biggerennemy", hard ? manager.CoptersHard : manager.Copters);
-            set("Chargerennemy", hard ? manager.DirektorHard : manager.Direktor);
+            GameObject path = Path("MotherPath" + p, Vector3.up * 4, p % 2 == 0 ? 60 : -60);
+            if (p < 8) paths[p] = path; else pathsC[p - 8] = path;
         }
+        for (int i = 2; i < 4; i++)
+        {
+            bool hard = i == 3;
+            EnemyScript mothership = bosses[i].GetComponent<EnemyScript>();
+            mothership.DefPath = loop;
+            mothership.transform.Find("SpawnL").localPosition = Vector3.left * 1.5f;
+            mothership.transform.Find("SpawnR").localPosition = Vector3.right * 1.5f;
+            Helpers(mothership, hard, manager, paths, pathsC);
+            Field(mothership, hard ? "DirigibleHard" : "Dirigible", hard ? manager.DirigibleHard : manager.Dirigible);
+        }
+    }
+
+    static void Field(object script, string name, object value)
+    {
+        script.GetType().GetField(name).SetValue(script, value);
     }
 
     // The results screen after a level. GradeScript's PlayPArticle is a clip event of the grade
