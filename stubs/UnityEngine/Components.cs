@@ -9,7 +9,6 @@ namespace UnityEngine
     public class Texture2D : Texture { }
     public class Font : Object { }
     public class Mesh : Object { }
-    public class AudioClip : Object { }
 
     public class Material : Object
     {
@@ -211,7 +210,6 @@ namespace UnityEngine
     public class GUITexture : Behaviour
     {
         public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-        public Texture texture;
         public Rect pixelInset;
     }
 
@@ -225,7 +223,6 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         public string text = "";
-        public Font font;
         public Color color = Color.white;
     }
 

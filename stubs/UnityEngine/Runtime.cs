@@ -104,7 +104,6 @@ namespace UnityEngine
         public static void LoadLevel(string name) { Engine.RequestLoad(name); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoad(name); }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
     // Art is missing: a path that no stand-in registers gives a blank font under "Fonts/" and a
@@ -189,14 +188,10 @@ namespace UnityEngine
     }
 
     // No connection is made: every request finishes at once with an error.
-    public class WWW : IDisposable
+    public class WWW
     {
-        public readonly string url;
-        public WWW(string url) { this.url = url; Debug.Log("WWW " + url + ": no connection"); }
-        public bool isDone { get { return true; } }
+        public WWW(string url) { Debug.Log("WWW " + url + ": no connection"); }
         public string error { get { return "no connection"; } }
-        public string text { get { return ""; } }
-        public void Dispose() { }
     }
 
     public static class Handheld
