@@ -66,10 +66,14 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            foreach (GameObject go in Engine.objects.ToArray())
-                if (!go.destroyed && go.name == name && go.activeInHierarchy) return go;
+            bool inactive = false;
             foreach (GameObject go in Engine.objects)
-                if (!go.destroyed && go.name == name) return null;
+            {
+                if (go.destroyed || go.name != name) continue;
+                if (go.activeInHierarchy) return go;
+                inactive = true;
+            }
+            if (inactive) return null;
             if (name.EndsWith("(Clone)") || Engine.destroyedNames.Contains(name)) return null;
             return new GameObject(name);
         }
