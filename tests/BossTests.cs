@@ -7,20 +7,6 @@ using Xunit;
 // The bombers and the bosses, spawned as the level spawns them, fought with a held finger.
 public class BossTests
 {
-    // A slot loaded at the level, with what the player has bought or chosen.
-    static LevelManager Level(int level, Action player = null)
-    {
-        Game.Start("PlayScene", () =>
-        {
-            PlayerScript.Reset();
-            if (player != null) player();
-            PlayerScript.loadedSave = 1;
-            LevelManager.Level = level;
-            PlayerPrefs.SetInt("Tutorial", 1);
-        });
-        return GameObject.Find("Manager").GetComponent<LevelManager>();
-    }
-
     static PlayerScript Player() { return GameObject.Find("pivot").GetComponent<PlayerScript>(); }
 
     // The enemy nearest the planet but the spared one.
@@ -52,7 +38,7 @@ public class BossTests
     [Fact]
     public void ProBomberDrillsThePlanetAndDiesToItsDriller()
     {
-        LevelManager manager = Level(11);
+        LevelManager manager = Game.Level(11);
         PlayerScript player = Player();
         Host.Wait(5);
         ProBomber bomber = GameObject.Find("ProBomber(Clone)").GetComponent<ProBomber>();
@@ -90,7 +76,7 @@ public class BossTests
     [Fact]
     public void DoplerSweepsBitesRunsAwayAndDies()
     {
-        LevelManager manager = Level(10, () => { PlayerScript.playerDamage = 60; PlayerScript.fireRate = 4; });
+        LevelManager manager = Game.Level(10, () => { PlayerScript.playerDamage = 60; PlayerScript.fireRate = 4; });
         PlayerScript player = Player();
         manager.SendMessage("DoplerSpawn");
         Host.Frame();
@@ -141,7 +127,7 @@ public class BossTests
     public void MothershipSpawnsFromItsOpenPodsAndTurnsIntoTwoDirigibles()
     {
         // Survival brings it on wave 20, at the slot's level: below 21 the normal one.
-        LevelManager manager = Level(1, () => BeginScript.Survival = 1);
+        LevelManager manager = Game.Level(1, () => BeginScript.Survival = 1);
         ((GameObject)UnityEngine.Object.Instantiate(manager.Mothership)).transform.position = Vector3.up * 7;
         Host.Frame();
         MothershipScript mothership = GameObject.Find("mothership(Clone)").GetComponent<MothershipScript>();
@@ -181,7 +167,7 @@ public class BossTests
     [Fact]
     public void MayhemsIceHitsTheHardDopler()
     {
-        LevelManager manager = Level(30);
+        LevelManager manager = Game.Level(30);
         manager.SendMessage("DoplerSpawnH");
         Host.Wait(2);
         DoplerScriptHard dopler = GameObject.Find("DoplerPrefabHard(Clone)").GetComponent<DoplerScriptHard>();

@@ -6,20 +6,6 @@ using Xunit;
 
 public class EnemyTests
 {
-    // A slot loaded at the given level, past the tutorial, with the player's upgrades set by setup.
-    static LevelManager Level(int level, Action setup = null)
-    {
-        Game.Start("PlayScene", () =>
-        {
-            PlayerScript.Reset();
-            PlayerScript.loadedSave = 1;
-            LevelManager.Level = level;
-            PlayerPrefs.SetInt("Tutorial", 1);
-            if (setup != null) setup();
-        });
-        return GameObject.Find("Manager").GetComponent<LevelManager>();
-    }
-
     static IEnumerable<EnemyScript> Enemies(string kind)
     {
         return GameObject.FindGameObjectsWithTag("Enemy").Where(e => e.name.StartsWith(kind)).Select(e => e.GetComponent<EnemyScript>());
@@ -68,7 +54,7 @@ public class EnemyTests
     [Fact]
     public void WaveSwarmerFollowsItsPathAndDiesToTheShots()
     {
-        LevelManager manager = Level(1);
+        LevelManager manager = Game.Level(1);
         Frames(() => Enemies("Swarmer").Any());
         EnemyScript swarmer = Enemies("Swarmer").First();
 
@@ -96,7 +82,7 @@ public class EnemyTests
     [Fact]
     public void DirigibleTeleportsSendsItsHelpersAlongTheirPathsAndDies()
     {
-        LevelManager manager = Level(5, () => PlayerScript.playerDamage = 200);
+        LevelManager manager = Game.Level(5, () => PlayerScript.playerDamage = 200);
         manager.SendMessage("DirigibleSpawn"); // as the level's last wave invokes it
         Host.Frame();
         DirigibleScript boss = (DirigibleScript)Enemies("Dirigible").Single();
@@ -138,7 +124,7 @@ public class EnemyTests
     [Fact]
     public void ChargersFlyAtThePlanetOrAlongAPathAndTheHardOneTakesTwoHits()
     {
-        LevelManager manager = Level(2);
+        LevelManager manager = Game.Level(2);
         PlayerScript player = Player();
         Frames(() => Enemies("NewEnemyPrefab").Any());
         EnemyScript charger = Enemies("NewEnemyPrefab").First();
@@ -169,7 +155,7 @@ public class EnemyTests
         Assert.InRange(PlayerScript.gainedPoints - points, 10, 12);
 
         // The hard one: the first shot takes half its life, the second kills it.
-        manager = Level(25, () => PlayerScript.MaxHP = 1000);
+        manager = Game.Level(25, () => PlayerScript.MaxHP = 1000);
         Frames(() => Enemies("NewEnemyPrefabHard").Any(e => e.Colission && e.destruction));
         EnemyScript hard = Enemies("NewEnemyPrefabHard").First(e => e.Colission && e.destruction);
         FireAt(hard, () => hard.lifePoints == hard.startLife);
@@ -198,7 +184,7 @@ public class EnemyTests
     [Fact]
     public void PlayersWeaponsDamageStunFreezeAndKill()
     {
-        LevelManager manager = Level(1, () =>
+        LevelManager manager = Game.Level(1, () =>
         {
             PlayerScript.iceDmg = 70; // the Energy Blast is unlocked
             PlayerScript.iceDur = 3;
@@ -254,7 +240,7 @@ public class EnemyTests
     {
         foreach (string spawn in new[] { "DirigibleSpawn", "DirigibleSpawnH" })
         {
-            LevelManager manager = Level(5);
+            LevelManager manager = Game.Level(5);
             PlayerScript.Gameover = true; // the enemies hold still; the boss's coroutines go on
             manager.SendMessage(spawn);
             Host.Frame();

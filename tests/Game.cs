@@ -31,6 +31,23 @@ public static class Game
         Host.Frame();
     }
 
+    /// <summary>
+    /// PlayScene at the given level, from a slot loaded as First leaves a new save, past the
+    /// tutorial; setup then gives what the player has bought or chosen.
+    /// </summary>
+    public static LevelManager Level(int level, Action setup = null)
+    {
+        Start("PlayScene", () =>
+        {
+            PlayerScript.Reset();
+            PlayerScript.loadedSave = 1;
+            LevelManager.Level = level;
+            PlayerPrefs.SetInt("Tutorial", 1);
+            if (setup != null) setup();
+        });
+        return GameObject.Find("Manager").GetComponent<LevelManager>();
+    }
+
     /// <summary>No script threw or logged an error.</summary>
     public static void NoErrors() { Assert.Equal(new string[0], Engine.errors.ToArray()); }
 

@@ -6,14 +6,7 @@ public class JoystickTests
     // A level started from a loaded slot, past the tutorial, with the joystick setting given.
     static PlayerScript Level(int joyPosition)
     {
-        Game.Start("PlayScene", () =>
-        {
-            PlayerScript.Reset();
-            PlayerScript.loadedSave = 1;
-            LevelManager.Level = 1;
-            PlayerPrefs.SetInt("Tutorial", 1);
-            BeginScript.JoyPosition = joyPosition;
-        });
+        Game.Level(1, () => BeginScript.JoyPosition = joyPosition);
         return GameObject.Find("pivot").GetComponent<PlayerScript>();
     }
 

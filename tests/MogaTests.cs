@@ -48,13 +48,7 @@ public class MogaTests
     [Fact]
     public void InPlaySceneStartPausesAndResumesAndAFiresWhereTheStickAims()
     {
-        Game.Start("PlayScene", () =>
-        {
-            PlayerScript.Reset();
-            PlayerScript.loadedSave = 1;
-            LevelManager.Level = 2;
-            PlayerPrefs.SetInt("Tutorial", 1);
-        });
+        Game.Level(2);
         Host.Wait(9);
         Moga_Input.Connect(true);
         Click("Start");

@@ -5,14 +5,7 @@ public class PauseTests
 {
     static void Level(bool survival = false)
     {
-        Game.Start("PlayScene", () =>
-        {
-            PlayerScript.Reset();
-            PlayerScript.loadedSave = 1;
-            LevelManager.Level = 7;
-            PlayerPrefs.SetInt("Tutorial", 1);
-            if (survival) BeginScript.Survival = 1;
-        });
+        Game.Level(7, () => { if (survival) BeginScript.Survival = 1; });
     }
 
     // Pauses with the key or the button and lets the menu slide into view.

@@ -5,35 +5,12 @@ using Xunit;
 
 public class PlaySceneTests
 {
-    // A slot loaded at the given level, as First leaves it for a new save, past the tutorial.
-    static LevelManager Level(int level)
-    {
-        Game.Start("PlayScene", () =>
-        {
-            PlayerScript.Reset();
-            PlayerScript.loadedSave = 1;
-            LevelManager.Level = level;
-            PlayerPrefs.SetInt("Tutorial", 1);
-        });
-        return GameObject.Find("Manager").GetComponent<LevelManager>();
-    }
-
     static PlayerScript Player() { return GameObject.Find("pivot").GetComponent<PlayerScript>(); }
-
-    // Runs frames at real time until the condition holds: the game-over and Mayhem sequences
-    // wait on the clock.
-    static void Until(Func<bool> done)
-    {
-        Host.Paced = true;
-        try { for (float t = 0; t < 10 && !done(); t += Host.FrameTime) Host.Frame(); }
-        finally { Host.Paced = false; }
-        Assert.True(done());
-    }
 
     [Fact]
     public void LevelOneIsWonByShootingTheEnemies()
     {
-        Level(1);
+        Game.Level(1);
         string popup = null;
         Engine.PressPointer();
         for (int i = 0; i < 3000 && Application.loadedLevelName == "PlayScene"; i++)
@@ -64,15 +41,15 @@ public class PlaySceneTests
     [Fact]
     public void NeverFiringEndsInGameOverAndATapLeaves()
     {
-        Level(2);
+        Game.Level(2);
         PlayerScript player = Player();
         for (int i = 0; i < 3000 && player.GetLife() > 0; i++) Host.Frame();
         Assert.Equal(0, player.GetLife());
 
         // The game-over clips play on unscaled time while the game is frozen.
         Animation panel = GameObject.Find("GameOver").animation;
-        Until(() => Time.timeScale == 0 && panel.IsPlaying("GAmeoverr"));
-        Until(() => !panel.IsPlaying("GAmeoverr"));
+        Game.Until(() => Time.timeScale == 0 && panel.IsPlaying("GAmeoverr"));
+        Game.Until(() => !panel.IsPlaying("GAmeoverr"));
         Assert.Equal(0, Time.timeScale);
         Assert.True(PlayerScript.Gameover);
         Assert.Equal(0, GameObject.Find("MusicBasic").audio.volume);
@@ -93,7 +70,7 @@ public class PlaySceneTests
     {
         foreach (int level in new[] { 1, 6, 11, 16, 25 })
         {
-            LevelManager manager = Level(level);
+            LevelManager manager = Game.Level(level);
             PlayerScript.Gameover = true; // the enemies hold still, to be counted
             Host.Wait(30);
             GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
@@ -111,7 +88,7 @@ public class PlaySceneTests
     [Fact]
     public void MayhemRaisesAndLowersItsCannons()
     {
-        Level(2);
+        Game.Level(2);
         Host.Wait(9);
         PlayerScript player = Player();
         Transform guns = GameObject.Find("SuperWeaponGunsHolder").transform;
@@ -120,10 +97,10 @@ public class PlaySceneTests
         EnemyScript[] enemies = GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<EnemyScript>()).ToArray();
         Assert.NotEmpty(enemies);
         Host.Key("W");
-        Until(raised);
-        Until(still);
-        Until(raised);
-        Until(still);
+        Game.Until(raised);
+        Game.Until(still);
+        Game.Until(raised);
+        Game.Until(still);
         Assert.All(enemies, e => Assert.True(e == null || e.lifePoints < e.startLife));
         Host.Wait(1);
         float mana = player.GetMana();

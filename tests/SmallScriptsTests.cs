@@ -4,24 +4,12 @@ using Xunit;
 
 public class SmallScriptsTests
 {
-    // A level started from a loaded slot, past the tutorial.
-    static void Level()
-    {
-        Game.Start("PlayScene", () =>
-        {
-            PlayerScript.Reset();
-            PlayerScript.loadedSave = 1;
-            LevelManager.Level = 1;
-            PlayerPrefs.SetInt("Tutorial", 1);
-        });
-    }
-
     // Every half second the readout shows the average frame rate: red below 15, yellow below 25,
     // otherwise green.
     [Fact]
     public void TheFpsReadoutShowsTheAverageFrameRateInItsColour()
     {
-        Level();
+        Game.Level(1);
         GUIText fps = GameObject.Find("FPS").guiText;
         Assert.Equal(800 / 20, fps.fontSize);
         foreach (var (frame, text, colour) in new[] { (1 / 30f, "30.00 FPS", Color.green), (1 / 20f, "20.00 FPS", Color.yellow), (1 / 10f, "10.00 FPS", Color.red) })
@@ -37,7 +25,7 @@ public class SmallScriptsTests
     [Fact]
     public void TheMoneyPopupShowsThePointsThenRisesAndFades()
     {
-        Level();
+        Game.Level(1);
         GameObject money = null;
         Engine.PressPointer();
         for (int i = 0; i < 3000 && money == null; i++)
@@ -67,7 +55,7 @@ public class SmallScriptsTests
     [Fact]
     public void TheTurretClipEventsEmitAndPlayTheirSystems()
     {
-        Level();
+        Game.Level(1);
         EmitParticle guns = GameObject.Find("turret").GetComponent<EmitParticle>();
         guns.sistem6 = null;
         foreach (string clipEvent in new[] { "funkcija", "funkcija1", "funkcija3", "funkcija4" }) Host.Event(clipEvent, "turret");

@@ -9,12 +9,8 @@ public class SuperWeaponsTests
     // when the first enemies are in view; the turret still aims straight up.
     static PlayerScript Level(float cloneDmg, float iceDmg, float chargedBlast)
     {
-        Game.Start("PlayScene", () =>
+        Game.Level(2, () =>
         {
-            PlayerScript.Reset();
-            PlayerScript.loadedSave = 1;
-            LevelManager.Level = 2;
-            PlayerPrefs.SetInt("Tutorial", 1);
             PlayerScript.cloneDmg = cloneDmg;
             PlayerScript.iceDmg = iceDmg;
             PlayerScript.chargedBlast = chargedBlast;
