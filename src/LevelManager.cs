@@ -442,14 +442,13 @@ public class LevelManager : MonoBehaviour
         FireImg.collider.enabled = false;
         PlayerScript.ActiveSupperPower=false;
         StartCoroutine(GameObject.Find("Tutorail").animation.Reverse("TutorailAnim",false, (bool what) => { helpBool = true; }));
-        // helpBool is cleared here without waiting for the reverse animation to end.
-        helpBool = false;
         Time.timeScale = 1;
         timeToShowNextElement = System.DateTime.Now.AddSeconds(2f);
         while (System.DateTime.Now < timeToShowNextElement)
         {
             yield return null;
         }
+        helpBool = false;
         GameObject.Find("SuperWeapon").GetComponent<SuperWeapons>().SendMessage("ActivateSalvo");
         StartCoroutine(SpawnMore(2));
         timeToShowNextElement = System.DateTime.Now.AddSeconds(2f);
