@@ -24,22 +24,23 @@ namespace Extensions
 		{
 			AnimationState state = animation[clip];
 			float speed = Mathf.Abs(state.speed);
+			state.speed = speed * direction;
 			animation.Play(clip);
 			state.time = direction > 0 ? 0 : state.length;
-			// On unscaled time the clip is moved here, not by the frame's scaled time.
-			state.speed = useTimeScale ? speed * direction : 0;
-			float last = Time.realtimeSinceStartup;
-			while (animation.IsPlaying(clip) && (direction > 0 ? state.time < state.length : state.time > 0))
+			float start = Time.realtimeSinceStartup;
+			while (animation.IsPlaying(clip))
 			{
 				yield return null;
 				if (!useTimeScale)
 				{
-					state.time += (Time.realtimeSinceStartup - last) * speed * direction;
-					last = Time.realtimeSinceStartup;
+					// On unscaled time the clip's place is set here from the real time since it began.
+					float played = (Time.realtimeSinceStartup - start) * speed;
+					state.time = direction > 0 ? Mathf.Min(played, state.length) : Mathf.Max(state.length - played, 0);
+					if (played >= state.length)
+						break;
 				}
 			}
 			animation.Stop(clip);
-			state.speed = speed;
 			onComplete(true);
 		}
 	}
