@@ -158,10 +158,7 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
         {
-            bool received = Engine.Send(this, methodName, value, false);
-            foreach (Transform child in transform.Children())
-                if (child.gameObject.activeInHierarchy && Engine.Broadcast(child.gameObject, methodName, value)) received = true;
-            if (!received && options == SendMessageOptions.RequireReceiver) Engine.NoReceiver(this, methodName);
+            if (!Engine.Broadcast(this, methodName, value) && options == SendMessageOptions.RequireReceiver) Engine.NoReceiver(this, methodName);
         }
     }
 
