@@ -304,7 +304,7 @@ public class DoplerScriptHard : EnemyScript
         {
             myTransform.collider.enabled = false;
             FullHP.gameObject.SetActive(false);
-            Effects.transform.position = new Vector3(0, 0, -3);
+            Effects.transform.localPosition = new Vector3(0, 0, -3);
             // Hurl is stopped by name, so it must have been started with StartCoroutine("Hurl")
             // for this to take effect.
             StopCoroutine("Hurl");

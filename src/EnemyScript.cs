@@ -346,9 +346,9 @@ public abstract class EnemyScript : MonoBehaviour
 		else
 			angle = 270 + angle;
 
-		// The ±45° window is open at both ends and does not wrap around 0/360. With Someangle at
-		// 10, a bot at 350 is outside the window.
-		if (angle < Someangle + 45 && angle > Someangle - 45 && state) {
+		// The ±45° window is open at both ends and wraps around 0/360. With Someangle at 10, a
+		// bot at 350 is inside the window.
+		if (Mathf.Abs(Mathf.DeltaAngle(angle, Someangle)) < 45 && state) {
 			
 			if (Colission && destruction) {
 				if(BeginScript.soundOn)

@@ -89,13 +89,15 @@ public class First : MonoBehaviour
 		}
 
 		// In survival mode slots cannot be deleted and empty slots are greyed out and unclickable,
-		// so only existing saves can be picked. Only the delete renderers are hidden here; their
-		// colliders stay as set above.
+		// so only existing saves can be picked. The delete buttons are hidden and made untappable.
 		if(BeginScript.Survival == 1)
 		{
 			GameObject.Find("Save3Delete").renderer.enabled = false;
 			GameObject.Find("Save2Delete").renderer.enabled = false;
 			GameObject.Find("Save1Delete").renderer.enabled = false;
+			GameObject.Find("Save3Delete").collider.enabled = false;
+			GameObject.Find("Save2Delete").collider.enabled = false;
+			GameObject.Find("Save1Delete").collider.enabled = false;
 			if(save1 == string.Empty)
 			{
 				GameObject.Find("Save1Text").renderer.enabled = false;

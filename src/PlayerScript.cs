@@ -1141,9 +1141,9 @@ public class PlayerScript : MonoBehaviour
 					}
 					else
 					{
-						// Taps in the left box snap the turret to face opposite the touch
-						// direction with no smoothing, ignoring DontMove and cloneMov.
-						myTransform.eulerAngles=new Vector3(0,0,180f+angle);
+						// The stick snaps the turret to face where it is pushed, with no
+						// smoothing, ignoring DontMove and cloneMov.
+						myTransform.eulerAngles=new Vector3(0,0,angle-90f);
 						
 					}
 				}

@@ -599,12 +599,10 @@ public class SuperWeapons : MonoBehaviour
         #endregion
 
         #region KeyboardShortCuts
-            // The keyboard salvo gate checks the blast button's collider (renderer2), not the
-            // salvo one.
             if (PlayerScript.cloneDmg >= 100 && Input.GetKeyDown("a") )
             {
                 Debug.Log(Mana.GetMana2());
-                if (Mana.GetMana2() >= 50 && renderer2.gameObject.collider.enabled)
+                if (Mana.GetMana2() >= 50 && renderer1.gameObject.collider.enabled)
                 {
                     ActiveP = true;
                     cloneTimer = 0;
@@ -613,7 +611,7 @@ public class SuperWeapons : MonoBehaviour
                 }
             }
                         
-            if (Input.GetKeyUp(KeyCode.A) && Mana.GetMana2() >= 50 && renderer2.gameObject.collider.enabled)
+            if (Input.GetKeyUp(KeyCode.A) && Mana.GetMana2() >= 50 && renderer1.gameObject.collider.enabled)
             {
                 if (Application.loadedLevelName == "StoryScene")
                 {
@@ -947,7 +945,7 @@ public class SuperWeapons : MonoBehaviour
                             PlayerScript.ActiveSupperPower = false;
                         if (Application.loadedLevelName == "StoryScene")
                             PlayerScript.ActiveSupperPower = false;
-                        ActiveP = readyWeapon = ReadyClone = Moved = ActivePClone = ActivePFire = false;
+                        ActiveP = readyWeapon = ReadyClone = Moved = ActivePClone = ActivePFire = ActivePMega = false;
                         #endregion
                     }
                 }

@@ -123,6 +123,24 @@ public class BossTests
         Game.NoErrors();
     }
 
+    // Shot for a quarter of its life once hurled in, the hard Dopler runs away with its body on it.
+    [Fact]
+    public void HardDoplerRunsAwayWithItsBody()
+    {
+        LevelManager manager = Game.Level(30, () => { PlayerScript.playerDamage = 200; PlayerScript.fireRate = 4; });
+        manager.SendMessage("DoplerSpawnH");
+        Host.Frame();
+        DoplerScriptHard dopler = GameObject.Find("DoplerPrefabHard(Clone)").GetComponent<DoplerScriptHard>();
+        Transform body = dopler.transform.Find("assaultBot");
+        Fight(() => dopler.collider.enabled ? dopler.gameObject : Nearest(dopler.gameObject), () => dopler.transform.localScale.x > 1.2f);
+        Assert.Equal(new Vector3(0, 0, -3), body.localPosition);
+        Vector3 at = dopler.transform.position;
+        Host.Wait(1);
+        Assert.True((dopler.transform.position - at).magnitude > 3);
+        Assert.Equal((Vector2)dopler.transform.position, (Vector2)body.position);
+        Game.NoErrors();
+    }
+
     [Fact]
     public void MothershipSpawnsFromItsOpenPodsAndTurnsIntoTwoDirigibles()
     {

@@ -112,6 +112,10 @@ public class FirstSceneTests
             PlayerPrefs.SetInt("Tutorial", 1);
             PlayerPrefs.SetInt("Tutorial2", 1);
         });
+        // In Survival the hidden delete buttons can't be tapped.
+        Host.Tap("Save3Delete");
+        Host.Tap("RateAppYes");
+        Assert.Equal("Level: 2\n\n0\n\n0", PlayerPrefs.GetString("Save3"));
         Host.Tap("Save1");
         Assert.Equal(0, PlayerScript.loadedSave);
         Assert.Equal("", PlayerPrefs.GetString("Save1"));

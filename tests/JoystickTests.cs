@@ -28,8 +28,8 @@ public class JoystickTests
         Host.Frame();
         Host.Frame();
         Assert.Equal(new Vector2(-1, 1).normalized, joystick.position);
-        float angle = Mathf.Atan2(joystick.position.y, joystick.position.x) * Mathf.Rad2Deg;
-        Assert.Equal(180 + angle, player.transform.eulerAngles.z, 2);
+        // The turret faces up and to the left, where the stick is pushed (0 faces up).
+        Assert.Equal(45, player.transform.eulerAngles.z, 2);
         Assert.True(player.WeaponOn);
 
         Engine.ReleasePointer();

@@ -48,6 +48,24 @@ public class SuperWeaponsTests
         Game.NoErrors();
     }
 
+    // The A key fires the Salvo when the Salvo is unlocked, whatever the Energy Blast's state.
+    [Fact]
+    public void TheAKeyFollowsTheSalvosLock()
+    {
+        PlayerScript player = Level(120, 60, 0.4f);
+        Host.Key("A");
+        Host.Frame();
+        Assert.True(GameObject.Find("turet(Clone)") != null);
+        Spent(player, 50);
+
+        player = Level(99, 61, 0.4f);
+        Host.Key("A");
+        Host.Frame();
+        Assert.True(GameObject.Find("turet(Clone)") == null);
+        Assert.Equal(300, player.GetMana2(), 0);
+        Game.NoErrors();
+    }
+
     // The enemies in view within 45 degrees of the aim lose iceDmg and slow down to freeze; the
     // others are untouched.
     [Fact]
@@ -55,6 +73,12 @@ public class SuperWeaponsTests
     {
         PlayerScript player = Level(99, 61, 0.4f);
         EnemyScript[] enemies = Enemies();
+        // Aimed 10 degrees left of up, with a charger brought into view 20 degrees away across
+        // the 0/360 line.
+        player.transform.eulerAngles = new Vector3(0, 0, 10);
+        EnemyScript across = enemies.First(e => e.name.StartsWith("NewEnemyPrefab"));
+        across.transform.position = Quaternion.Euler(0, 0, -10) * Vector3.up * 4;
+        Host.Frame();
         float[] life = enemies.Select(e => e.lifePoints).ToArray(), speed = enemies.Select(e => e.Speed).ToArray();
         Func<EnemyScript, bool> aimedAt = e => e.Colission && Mathf.Abs(Mathf.DeltaAngle(player.transform.eulerAngles.z,
             Mathf.Atan2(-e.transform.position.x, e.transform.position.y) * Mathf.Rad2Deg)) < 45;
@@ -92,6 +116,14 @@ public class SuperWeaponsTests
     {
         Refused(Level(99, 60, 0.4f));
         PlayerScript player = Level(120, 61, 0.5f);
+        // A Mayhem press slid off its button before the release is cancelled: it stays unarmed.
+        Engine.PointAt("MegaImg");
+        Engine.PressPointer();
+        Host.Frame();
+        Engine.PointerTo(640, 700);
+        Host.Frame();
+        Engine.ReleasePointer();
+        Host.Frame();
         player.reduceMana(260);
         Refused(player);
     }
