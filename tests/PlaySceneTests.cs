@@ -7,15 +7,14 @@ public class PlaySceneTests
 {
     static PlayerScript Player() { return GameObject.Find("pivot").GetComponent<PlayerScript>(); }
 
-    [Fact]
-    public void LevelOneIsWonByShootingTheEnemies()
+    // The finger follows the enemy nearest the planet, frame by frame, while the condition
+    // holds: the turret turns to it and fires. Returns the last kill's money popup.
+    static string Shoot(Func<bool> whilst)
     {
-        Game.Level(1);
         string popup = null;
         Engine.PressPointer();
-        for (int i = 0; i < 3000 && Application.loadedLevelName == "PlayScene"; i++)
+        for (int i = 0; i < 3000 && whilst(); i++)
         {
-            // The finger follows the enemy nearest the planet; the turret turns to it and fires.
             GameObject target = GameObject.FindGameObjectsWithTag("Enemy").OrderBy(e => e.transform.position.magnitude).FirstOrDefault();
             if (target != null)
             {
@@ -26,6 +25,16 @@ public class PlaySceneTests
             GameObject money = GameObject.Find("Money(Clone)");
             if (money != null) popup = money.GetComponent<TextMesh>().text;
         }
+        Engine.ReleasePointer();
+        Host.Frame();
+        return popup;
+    }
+
+    [Fact]
+    public void LevelOneIsWonByShootingTheEnemies()
+    {
+        Game.Level(1);
+        string popup = Shoot(() => Application.loadedLevelName == "PlayScene");
         Assert.Equal("FirstWinScene", Application.loadedLevelName);
         Assert.Matches(@"^\+1[0-8]$", popup);
         Assert.True(LevelManager.maxEnemys >= 9);
@@ -35,6 +44,29 @@ public class PlaySceneTests
         Assert.Equal(100 + 20 * 1, PlayerScript.gainedenergyPoints);
         Assert.Equal(100, LevelManager.remHealth);
         Assert.Equal(string.Join("|", BeginScript.achievements), PlayerPrefs.GetString("achievements"));
+        Game.NoErrors();
+    }
+
+    // Survival runs past the level's three waves, its kills score nothing, and after game over
+    // a tap goes back to the menu.
+    [Fact]
+    public void SurvivalRunsPastTheLevelsWavesScoresNothingAndEndsInTheMenu()
+    {
+        LevelManager manager = Game.Level(1, () => BeginScript.Survival = 1);
+        Shoot(() => manager.wave < 4);
+        Assert.Equal(4, manager.wave);
+        Assert.Equal("PlayScene", Application.loadedLevelName);
+        Assert.True(PlayerScript.enemysKilled >= 9);
+        Assert.Equal(0, PlayerScript.gainedPoints);
+
+        PlayerScript player = Player();
+        for (int i = 0; i < 6000 && player.GetLife() > 0; i++) Host.Frame();
+        Game.Until(() => Time.timeScale == 0);
+        // A finger held down on the frozen screen: the first press that the game-over screen
+        // waits for takes the player back.
+        Game.Until(() => { Engine.PressPointer(); return Application.loadedLevelName == "BeginScene"; });
+        Assert.True(BeginScript.Back);
+        Assert.Equal(1, Time.timeScale);
         Game.NoErrors();
     }
 
