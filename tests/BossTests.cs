@@ -144,10 +144,11 @@ public class BossTests
     [Fact]
     public void MothershipSpawnsFromItsOpenPodsAndTurnsIntoTwoDirigibles()
     {
-        // Survival brings it on wave 20, at the slot's level: below 21 the normal one.
+        // Survival brings it on wave 20, at the slot's level: below 21 the normal one. The first
+        // wave's spawn, just begun, is made the twentieth.
         LevelManager manager = Game.Level(1, () => BeginScript.Survival = 1);
-        ((GameObject)UnityEngine.Object.Instantiate(manager.Mothership)).transform.position = Vector3.up * 7;
-        Host.Frame();
+        manager.wave = 20;
+        Host.Wait(5);
         MothershipScript mothership = GameObject.Find("mothership(Clone)").GetComponent<MothershipScript>();
         Transform pods = mothership.transform.Find("BAM1_group");
         Transform left = pods.Find("leftSide1"), right = pods.Find("rightSide1");

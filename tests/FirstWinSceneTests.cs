@@ -113,7 +113,6 @@ public class FirstWinSceneTests
         PlayerScript.rate = 5;
         Host.Wait(3.5f);
         Host.Tap("RateAppNo");
-        System.Console.WriteLine(string.Join("\n", log));
         Assert.Equal(-1, GameObject.Find("RateApp").animation["rateAppAnimation"].speed);
         Assert.True(GameObject.Find("TapMessage").animation.isPlaying);
         Assert.False(PlayerPrefs.HasKey("rate"));

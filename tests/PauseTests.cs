@@ -99,7 +99,8 @@ public class PauseTests
         Assert.Equal(1, BeginScript.JoyPosition);
         Assert.Equal(1, PlayerPrefs.GetInt("JoyPosition"));
         Assert.True(stick.enabled);
-        Assert.True(stick.pixelInset.Contains(new Vector3(1280 * 0.15f, 800 * 0.15f, 0)));
+        Assert.Equal(1280 * 0.15f, stick.pixelInset.x + stick.pixelInset.width / 2, 2);
+        Assert.Equal(800 * 0.15f, stick.pixelInset.y + stick.pixelInset.height / 2, 2);
         Host.Tap("SettingsJoyPad");
         Assert.Equal(0, BeginScript.JoyPosition);
         Assert.Equal(0, PlayerPrefs.GetInt("JoyPosition"));

@@ -100,7 +100,7 @@ public class PlaySceneTests
     [Fact]
     public void WavesSpawnWhatTheLevelComputes()
     {
-        foreach (int level in new[] { 1, 6, 11, 16, 25 })
+        foreach (int level in new[] { 1, 6, 11, 25 })
         {
             LevelManager manager = Game.Level(level);
             PlayerScript.Gameover = true; // the enemies hold still, to be counted

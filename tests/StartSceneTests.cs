@@ -5,7 +5,7 @@ using Xunit;
 public class StartSceneTests
 {
     // A player reaches the shop from slot 1 of a new game, with both tutorial keys set.
-    public static void Shop(Action slot = null)
+    internal static void Shop(Action slot = null)
     {
         Game.Start("StartScene", () =>
         {

@@ -107,8 +107,8 @@ namespace UnityEngine
         }
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum WrapMode { Once = 1, ClampForever = 8 }
+    public enum PlayMode { StopSameLayer = 0 }
 
     public class AnimationState
     {
@@ -148,7 +148,7 @@ namespace UnityEngine
         {
             AnimationState s = this[name];
             foreach (AnimationState o in states.Values)
-                if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) o.enabled = false;
+                if (o != s && o.layer == s.layer) o.enabled = false;
             if (!s.enabled && (s.speed >= 0 ? s.time >= s.length : s.time <= 0)) s.time = s.speed >= 0 ? 0 : s.length;
             s.enabled = true;
             return true;
@@ -156,7 +156,6 @@ namespace UnityEngine
         public void Stop() { foreach (AnimationState s in states.Values) Stop(s.name); }
         public void Stop(string name) { AnimationState s = this[name]; s.enabled = false; s.time = 0; }
         public void Rewind() { foreach (AnimationState s in states.Values) s.time = 0; }
-        public void Rewind(string name) { this[name].time = 0; }
 
         internal void Advance(float dt)
         {
@@ -195,7 +194,6 @@ namespace UnityEngine
         public bool emit;
         public float minSize, maxSize, minEmission, maxEmission;
         public Vector3 localVelocity;
-        public void Emit() { Emit(1); }
         public void Emit(int count)
         {
             for (int i = 0; i < count; i++)

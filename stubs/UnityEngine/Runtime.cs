@@ -22,7 +22,7 @@ namespace UnityEngine
         public static int width = 1280, height = 800;
     }
 
-    public enum KeyCode { None = 0, Escape = 27, A = 97, E = 101, Q = 113, T = 116, W = 119 }
+    public enum KeyCode { Escape = 27, A = 97, E = 101, Q = 113, T = 116, W = 119 }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
@@ -65,12 +65,9 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { values[key] = value; }
         public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0); }
-        public static float GetFloat(string key, float defaultValue) { object v; return values.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
+        public static int GetInt(string key) { object v; return values.TryGetValue(key, out v) && v is int i ? i : 0; }
+        public static float GetFloat(string key) { object v; return values.TryGetValue(key, out v) && v is float f ? f : 0; }
+        public static string GetString(string key) { object v; return values.TryGetValue(key, out v) && v is string s ? s : ""; }
         public static void Save() { }
     }
 
