@@ -10,14 +10,14 @@ public class BossTests
     static PlayerScript Player() { return GameObject.Find("pivot").GetComponent<PlayerScript>(); }
 
     // The enemy nearest the planet but the spared one.
-    static GameObject Nearest(GameObject spared)
+    internal static GameObject Nearest(GameObject spared)
     {
         return GameObject.FindGameObjectsWithTag("Enemy").Where(e => e != spared).OrderBy(e => e.transform.position.magnitude).FirstOrDefault();
     }
 
     // A finger held on the target's screen point, frame by frame, until done: the turret turns
     // to it and fires.
-    static void Fight(Func<GameObject> target, Func<bool> done, int frames = 6000)
+    internal static void Fight(Func<GameObject> target, Func<bool> done, int frames = 6000)
     {
         Engine.PressPointer();
         for (int i = 0; i < frames && !done(); i++)

@@ -7,34 +7,18 @@ public class PlaySceneTests
 {
     static PlayerScript Player() { return GameObject.Find("pivot").GetComponent<PlayerScript>(); }
 
-    // The finger follows the enemy nearest the planet, frame by frame, while the condition
-    // holds: the turret turns to it and fires. Returns the last kill's money popup.
-    static string Shoot(Func<bool> whilst)
-    {
-        string popup = null;
-        Engine.PressPointer();
-        for (int i = 0; i < 3000 && whilst(); i++)
-        {
-            GameObject target = GameObject.FindGameObjectsWithTag("Enemy").OrderBy(e => e.transform.position.magnitude).FirstOrDefault();
-            if (target != null)
-            {
-                Vector3 p = Camera.main.WorldToScreenPoint(target.transform.position);
-                Engine.PointerTo(p.x, p.y);
-            }
-            Host.Frame();
-            GameObject money = GameObject.Find("Money(Clone)");
-            if (money != null) popup = money.GetComponent<TextMesh>().text;
-        }
-        Engine.ReleasePointer();
-        Host.Frame();
-        return popup;
-    }
-
     [Fact]
     public void LevelOneIsWonByShootingTheEnemies()
     {
         Game.Level(1);
-        string popup = Shoot(() => Application.loadedLevelName == "PlayScene");
+        // The finger follows the enemy nearest the planet; the turret turns to it and fires.
+        string popup = null;
+        BossTests.Fight(() => BossTests.Nearest(null), () =>
+        {
+            GameObject money = GameObject.Find("Money(Clone)");
+            if (money != null) popup = money.GetComponent<TextMesh>().text;
+            return Application.loadedLevelName != "PlayScene";
+        }, 3000);
         Assert.Equal("FirstWinScene", Application.loadedLevelName);
         Assert.Matches(@"^\+1[0-8]$", popup);
         Assert.True(LevelManager.maxEnemys >= 9);
@@ -53,7 +37,7 @@ public class PlaySceneTests
     public void SurvivalRunsPastTheLevelsWavesScoresNothingAndEndsInTheMenu()
     {
         LevelManager manager = Game.Level(1, () => BeginScript.Survival = 1);
-        Shoot(() => manager.wave < 4);
+        BossTests.Fight(() => BossTests.Nearest(null), () => manager.wave >= 4, 3000);
         Assert.Equal(4, manager.wave);
         Assert.Equal("PlayScene", Application.loadedLevelName);
         Assert.True(PlayerScript.enemysKilled >= 9);
