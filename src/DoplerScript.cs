@@ -611,7 +611,7 @@ yield return new WaitForSeconds(Random.Range(1, 4 ));
 			
 			
 			
-			if(!stunned || !freezed){
+			if(!stunned && !freezed){
 				GunFlash.enabled = true;
 				
 				Flash.color = new Color(1.0f,1.0f,1.0f,0.1f);

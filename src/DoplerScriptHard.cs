@@ -468,8 +468,8 @@ public class DoplerScriptHard : EnemyScript
             // Each cycle resets Speed to the uncapped level formula, overriding the clamp in
             // SetVariables.
             Speed = 2.1f + (LevelManager.Level / 25f);
-            // This condition blocks firing only when the boss is both stunned and frozen.
-            if (!stunned || !freezed)
+            // A stunned or frozen boss holds its fire.
+            if (!stunned && !freezed)
             {
                 GunFlash.enabled = true;
                 Flash.color = new Color(1, 1, 1, 0.1f);

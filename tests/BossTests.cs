@@ -182,11 +182,11 @@ public class BossTests
     }
 
     // Mayhem's blast carries the SuperIce tag while its particles reach the enemies: the hard
-    // Dopler takes the charged ice damage and can be hit again.
+    // Dopler takes the charged ice damage and can be hit again; frozen, it holds its fire.
     [Fact]
     public void MayhemsIceHitsTheHardDopler()
     {
-        LevelManager manager = Game.Level(30);
+        LevelManager manager = Game.Level(30, () => PlayerScript.iceDur = 10);
         manager.SendMessage("DoplerSpawnH");
         Host.Wait(2);
         DoplerScriptHard dopler = GameObject.Find("DoplerPrefabHard(Clone)").GetComponent<DoplerScriptHard>();
@@ -197,6 +197,17 @@ public class BossTests
         dopler.SendMessage("OnParticleCollision", blast);
         Assert.Equal(life - PlayerScript.iceDmg * PlayerScript.chargedBlast, dopler.lifePoints);
         Assert.True(dopler.destruction);
+        Renderer gun = dopler.transform.Find("Flash").renderer;
+        Host.Wait(1.5f);
+        Vector3 held = dopler.transform.position;
+        bool charged = false;
+        for (float t = 0; t < 7; t += Host.FrameTime)
+        {
+            Host.Frame();
+            charged |= gun.enabled && gun.sharedMaterial.color.a == 0.9f;
+        }
+        Assert.Equal(held, dopler.transform.position);
+        Assert.False(charged);
         Game.NoErrors();
     }
 }
