@@ -676,8 +676,7 @@ public class MothershipScriptHard : EnemyScript {
                 } else {
                     this.firing = true;
                     this.StartCoroutine("FireWeapon");
-                    // Nothing in FireWeapon clears firing, so this wait lasts until something else
-                    // sets it to false or stops the loop.
+                    // FireWeapon clears firing once the shot is out, which ends this wait.
                     while (this.firing) {
                         yield return null;
 
@@ -705,6 +704,7 @@ public class MothershipScriptHard : EnemyScript {
             this.weap.particleEmitter.Emit(1);
         }
         stop = false;
+        firing = false;
         yield return new WaitForSeconds(0.0001f);
     }
 
