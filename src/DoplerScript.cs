@@ -765,10 +765,10 @@ yield return new WaitForSeconds(Random.Range(1, 4 ));
             	3 * (1 - t) * Mathf.Pow(t, 2) * ControlX2 +
             	Mathf.Pow(t, 3) * EndX;
             y =
-            	Mathf.Pow(1 - t, 3) * StartX +
-            	3 * Mathf.Pow(1 - t, 2) * t * ControlX +
-            	3 * (1 - t) * Mathf.Pow(t, 2) * ControlX2 +
-            	Mathf.Pow(t, 3) * EndX;
+            	Mathf.Pow(1 - t, 3) * StartY +
+            	3 * Mathf.Pow(1 - t, 2) * t * ControlY +
+            	3 * (1 - t) * Mathf.Pow(t, 2) * ControlY2 +
+            	Mathf.Pow(t, 3) * EndY;
 
             if (i > 0)
             {

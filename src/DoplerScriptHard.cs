@@ -591,13 +591,13 @@ public class DoplerScriptHard : EnemyScript
         float lasty = 0;
         float lenght = 0;
         maxLenght = 20;
-        // Approximates the cubic Bezier length from 21 samples (20 chords). The y sample uses the
-        // X coordinates, and the return value is not used by SetPoints.
+        // Approximates the cubic Bezier length from 21 samples (20 chords). The return value is
+        // not used by SetPoints.
         for (j = 0; j <= maxLenght; j++)
         {
             x1 = (float)j / (float)maxLenght;
             x = Mathf.Pow((1 - x1), 3) * StartX + 3 * Mathf.Pow((1 - x1), 2) * x1 * ControlX + 3 * (1 - x1) * Mathf.Pow(x1, 2) * ControlX2 + Mathf.Pow(x1, 3) * EndX;
-            newy = Mathf.Pow((1 - x1), 3) * StartX + 3 * Mathf.Pow((1 - x1), 2) * x1 * ControlX + 3 * (1 - x1) * Mathf.Pow(x1, 2) * ControlX2 + Mathf.Pow(x1, 3) * EndX;
+            newy = Mathf.Pow((1 - x1), 3) * StartY + 3 * Mathf.Pow((1 - x1), 2) * x1 * ControlY + 3 * (1 - x1) * Mathf.Pow(x1, 2) * ControlY2 + Mathf.Pow(x1, 3) * EndY;
             if (j > 0)
             {
                 float distx = x - lastx;
