@@ -607,7 +607,7 @@ yield return new WaitForSeconds(Random.Range(1, 4 ));
 			
 			yield return new WaitForSeconds(0.2f);
 			
-			Speed = 2.1f + ( LevelManager.Level / 25f );
+			Speed = Mathf.Clamp(2.1f + ( LevelManager.Level / 25f ),0,5);
 			
 			
 			

@@ -465,9 +465,8 @@ public class DoplerScriptHard : EnemyScript
             yield return new WaitForSeconds(Random.Range(4f, 7f));
 
             yield return new WaitForSeconds(0.2f);
-            // Each cycle resets Speed to the uncapped level formula, overriding the clamp in
-            // SetVariables.
-            Speed = 2.1f + (LevelManager.Level / 25f);
+            // Each cycle resets Speed to the level formula, capped at 5 as in SetVariables.
+            Speed = Mathf.Clamp(2.1f + (LevelManager.Level / 25f), 0, 5);
             // A stunned or frozen boss holds its fire.
             if (!stunned && !freezed)
             {
