@@ -526,6 +526,7 @@ public class DoplerScriptHard : EnemyScript
         if (!Colission)
         {
             Colission = true;
+            StartCoroutine("FireWeapon");
         }
     }
 
@@ -535,7 +536,7 @@ public class DoplerScriptHard : EnemyScript
         if (Colission)
         {
             Colission = false;
-            // Leaving the screen stops firing; becoming visible again does not restart it.
+            // Leaving the screen stops firing; becoming visible again restarts it.
             StopCoroutine("FireWeapon");
         }
     }
