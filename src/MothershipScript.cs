@@ -259,8 +259,8 @@ public class MothershipScript : EnemyScript
 			{
 				float Damage = 1f * PlayerScript.iceDmg * PlayerScript.chargedBlast;
 				// Lightning damages every part listed in vurnable, so a spawn phase that opens
-				// both pods hurts both of them with one strike.
-				if (vurnable.Contains("leftSide1") == true)
+				// both pods hurts both of them with one strike, but not a pod already destroyed.
+				if (vurnable.Contains("leftSide1") == true && this.lifePointsL > 0)
 				{
 					this.lifePointsL -= Damage;
 					// The SpawnL check stops a pod that is already gone from being destroyed a
@@ -285,7 +285,7 @@ public class MothershipScript : EnemyScript
 						Destroy(Instantiate(expPreff), 5);
 					}
 				}
-				if (vurnable.Contains("rightSide1") == true)
+				if (vurnable.Contains("rightSide1") == true && this.lifePointsR > 0)
 				{
 					this.lifePointsR -= Damage;
 					if (this.lifePointsR <= 0 && this.myTransform.FindChild("SpawnR") != null)

@@ -223,9 +223,10 @@ public class MothershipScriptHard : EnemyScript {
             if (this.vurnable != string.Empty)
             {
                 // Damage is iceDmg * chargedBlast. Every part named in vurnable takes this full
-                // amount. While spawning, vurnable is "leftSide1rightSide1", so both pods are hit.
+                // amount. While spawning, vurnable is "leftSide1rightSide1", so both pods are hit,
+                // a pod already destroyed excepted.
                 float a = 1f * PlayerScript.iceDmg * PlayerScript.chargedBlast;
-                if (this.vurnable.Contains("leftSide1"))
+                if (this.vurnable.Contains("leftSide1") && this.lifePointsL > 0f)
                 {
                     this.lifePointsL -= a;
                     if (((this.lifePointsL <= 0f) && (this.myTransform.FindChild("SpawnL") != null)))
@@ -250,7 +251,7 @@ public class MothershipScriptHard : EnemyScript {
                         Destroy(Instantiate(this.expPreff), 5f);
                     }
                 }
-                if (this.vurnable.Contains("rightSide1"))
+                if (this.vurnable.Contains("rightSide1") && this.lifePointsR > 0f)
                 {
 
                     this.lifePointsR -= a;
