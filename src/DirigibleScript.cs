@@ -86,11 +86,13 @@ public class DirigibleScript : EnemyScript {
 
 	/// <summary>
 	/// A val of -1 restores the shared original material. Any other value makes a fresh tinted
-	/// copy; brightness is 5-20*val, so val 0.25 gives 0 (black) and small values overbright.
+	/// copy; brightness is 5-20*val, so val 0.25 gives 0 (black) and small values overbright. The
+	/// copy that either replaces is destroyed.
 	/// </summary>
 	public override void AnimateHit(float val){
-		Material mm = new Material(originalMat);
+		if(myTransform.FindChild("phazer").renderer.sharedMaterial != originalMat) Destroy(myTransform.FindChild("phazer").renderer.sharedMaterial);
 		if(val != -1){
+			Material mm = new Material(originalMat);
 			float clight = 5.0f-20*val;
 			mm.SetColor("_Color", new Color(clight,clight,clight,1));
 			myTransform.FindChild("phazer").renderer.material = mm;

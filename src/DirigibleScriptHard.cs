@@ -66,9 +66,10 @@ public class DirigibleScriptHard : EnemyScript {
 	}
 	
 	public override void AnimateHit(float val) {
-		Material tempMat = new Material (originalMat);
+		if (myTransform.FindChild ("phazer").renderer.sharedMaterial != originalMat) Destroy (myTransform.FindChild ("phazer").renderer.sharedMaterial);
 		
 		if (val != -1) {
+			Material tempMat = new Material (originalMat);
 			// Brightness falls as val rises: val 0 gives 5 (overbright) and val 0.25 gives 0
 			// (black).
 			float sv = 5f - 20f * val;

@@ -64,12 +64,14 @@ public class DoplerScript : EnemyScript {
 	
 	public override void AnimateHit( float val )
 	{
-		Material mat= new Material(originalMat);
+		if(Effects.renderer.sharedMaterial!=originalMat) Destroy(Effects.renderer.sharedMaterial);
 		
 		if(val!=-1)
 		{
 			// At val 0, t is 5, an overbright flash. At 0.2 t is 1, and at 0.25 t is 0. Passing -1
-			// puts back originalMat. Every other call makes a new Material.
+			// puts back originalMat. Every other call makes a new Material, and the copy it
+			// replaces is destroyed.
+			Material mat= new Material(originalMat);
 			float t = 5 - (val*20);
 			mat.SetColor("_Color",new Color(t,t,t,1));
 			Effects.renderer.material= mat;

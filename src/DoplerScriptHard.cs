@@ -44,12 +44,13 @@ public class DoplerScriptHard : EnemyScript
 
     public override void AnimateHit(float val)
     {
-        // A new material is created on every hit.
-        Material newMaterial = new Material(originalMat);
+        // A new material is created on every hit; the copy it replaces is destroyed.
+        if (Effects.renderer.sharedMaterial != originalMat) Destroy(Effects.renderer.sharedMaterial);
         if (val != -1)
         {
             // val of -1 restores the original material. Otherwise brightness falls as val rises:
             // val 0 gives 5 (overbright), 0.25 gives 0, and higher values clamp to black.
+            Material newMaterial = new Material(originalMat);
             float a = 5 - (20 * val);
             newMaterial.SetColor("_Color", new Color(a, a, a, 1));
             Effects.renderer.material = newMaterial;

@@ -187,13 +187,14 @@ public class MothershipScript : EnemyScript
 			return;
 		else if (What == "leftSide1")
 		{
-			// A new material is created on every call that reaches a branch.
-			Material mat = new Material(originalMat);
+			// A new material is created on every tinting call; the copy it replaces is destroyed.
+			if (myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").renderer.sharedMaterial != originalMat) Destroy(myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").renderer.sharedMaterial);
 			if(val != -1)
 			{
 				// The tint brightens at the moment of the hit and fades as val rises. Example: val
 				// 0 gives 5, and val 0.25 gives 0, which is black. val -1 restores the original
 				// material.
+				Material mat = new Material(originalMat);
 				float c = 5-20 * val;
 				mat.SetColor("_Color",new Color(c,c,c,1));
 				myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").renderer.material = mat;
@@ -207,9 +208,10 @@ public class MothershipScript : EnemyScript
 		}
 		else if (What == "rightSide1")
 		{
-			Material mat = new Material(originalMat);
+			if (myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").renderer.sharedMaterial != originalMat) Destroy(myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").renderer.sharedMaterial);
 			if(val != -1)
 			{
+				Material mat = new Material(originalMat);
 				float c = 5-20 * val;
 				mat.SetColor("_Color",new Color(c,c,c,1));
 				myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").renderer.material = mat;
@@ -223,9 +225,10 @@ public class MothershipScript : EnemyScript
 		}
 		else
 		{
-			Material mat = new Material(originalMat2);
+			if (myTransform.FindChild("Holder").FindChild("assaultBot").renderer.sharedMaterial != originalMat2) Destroy(myTransform.FindChild("Holder").FindChild("assaultBot").renderer.sharedMaterial);
 			if(val != -1)
 			{
+				Material mat = new Material(originalMat2);
 				float c = 5-20 * val;
 				mat.SetColor("_Color",new Color(c,c,c,1));
 				myTransform.FindChild("Holder").FindChild("assaultBot").renderer.material = mat;

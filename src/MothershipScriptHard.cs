@@ -164,10 +164,11 @@ public class MothershipScriptHard : EnemyScript {
         if (this.What == string.Empty) {
             return;
         } else if (this.What == "leftSide1") {
-            // A new Material is created on every call, so the tint never changes the shared
-            // originalMat. Both pod meshes get the same instance.
-            Material materialx = new Material(this.originalMat);
+            // A new Material is made for every tint, so the tint never changes the shared
+            // originalMat. Both pod meshes get the same instance; the one it replaces is destroyed.
+            if (this.myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().sharedMaterial != this.originalMat) Destroy(this.myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().sharedMaterial);
                 if (val != -1f) {
+                    Material materialx = new Material(this.originalMat);
                     float n = 5f - 20f * val;
                     materialx.SetColor("_Color", new Color(n, n, n, 1f));
                     this.myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().material = materialx;
@@ -177,8 +178,9 @@ public class MothershipScriptHard : EnemyScript {
                     this.myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodySideLeft").GetComponent<Renderer>().material = this.originalMat;
                 }
         } else if (this.What == "rightSide1") {
-            Material material2x = new Material(this.originalMat);
+            if (this.myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().sharedMaterial != this.originalMat) Destroy(this.myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().sharedMaterial);
                 if (val != -1f) {
+                    Material material2x = new Material(this.originalMat);
                     float n = 5f - 20f * val;
                     material2x.SetColor("_Color", new Color(n, n, n, 1f));
                     this.myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().material = material2x;
@@ -190,8 +192,9 @@ public class MothershipScriptHard : EnemyScript {
         } else {
             // Any value of What other than the two pods, including "BodyHead", tints the
             // assaultBot mesh using originalMat2.
-            Material material3 = new Material(this.originalMat2);
+            if (this.myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().sharedMaterial != this.originalMat2) Destroy(this.myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().sharedMaterial);
                 if (val != -1f) {
+                    Material material3 = new Material(this.originalMat2);
                     float n = 5f - 20f * val;
                     material3.SetColor("_Color", new Color(n, n, n, 1f));
                     this.myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().material = material3;
