@@ -421,7 +421,7 @@ public class MothershipScript : EnemyScript
 		if (wwhat.renderer.enabled == false)
 		{
 			wwhat.enabled = true;
-			Flash2 = new Material(wwhat.sharedMaterial);
+			Flash2 = wwhat.material;
 			Flash2.color = new Color(1,1,1,0.1f);
 			wwhat.sharedMaterial = Flash2;			
 			Flash2.color = new Color(1,1,1,0.2f);

@@ -380,13 +380,13 @@ public class MothershipScriptHard : EnemyScript {
 
     /// <summary>
     /// Fades a spawn glow in over about 0.25 s, with alpha rising from 0.2 to 1. It only runs when
-    /// the renderer starts disabled, so a glow that is already on is left alone. Each run replaces
-    /// Flash2 with a fresh copy of that renderer's material.
+    /// the renderer starts disabled, so a glow that is already on is left alone. Each run sets
+    /// Flash2 to that renderer's own material, copied from its shared one on the first run only.
     /// </summary>
     IEnumerator ChargeSpawn(Renderer wwhat) {
         if (!wwhat.GetComponent<Renderer>().enabled) {
             wwhat.enabled = true;
-            Flash2 = new Material(wwhat.sharedMaterial);
+            Flash2 = wwhat.material;
             Flash2.color = new Color(1f, 1f, 1f, 0.1f);
             wwhat.sharedMaterial = Flash2;
             Flash2.color = new Color(1f, 1f, 1f, 0.2f);
