@@ -40,10 +40,12 @@ public class ChargerScriptHard : EnemyScript {
 	public override void AnimateHit(float val)
 	{
 
-		Material too = new Material(originalMat);
+		if (myTransform.FindChild("chargerBot").renderer.sharedMaterial != originalMat)
+			Destroy(myTransform.FindChild("chargerBot").renderer.sharedMaterial);
 				
 		if (val != -1)
 		{
+			Material too = new Material(originalMat);
 			// val 0 gives a brightness of 5 (overbright flash), and 0.25 or more gives 0 or less.
 			// -1 restores the shared material.
 			float ff = 5 - 20*val;

@@ -19,9 +19,12 @@ public class ProBomber : EnemyScript
 	private ParticleSystem TrailEmmiter2;
 
 	public override void AnimateHit(float val){
-		Material affect = new Material(originalMat);
-		Material affect1 = new Material(mat2);
+		// Drops the tinted copies of the last call; a kill puts originalMat on both renderers.
+		if (Effects.renderer.sharedMaterial != originalMat) Destroy(Effects.renderer.sharedMaterial);
+		if (Effects.GetChild(0).renderer.sharedMaterial != mat2 && Effects.GetChild(0).renderer.sharedMaterial != originalMat) Destroy(Effects.GetChild(0).renderer.sharedMaterial);
 		if (val != -1f){
+			Material affect = new Material(originalMat);
+			Material affect1 = new Material(mat2);
 			float colorHitAmount;
 			if (!hiteffectshield){
 				colorHitAmount = 5f - 20f*val;

@@ -45,9 +45,14 @@ public class BossTests
         float start = bomber.transform.position.magnitude;
         Assert.InRange(start, 11, 20);
 
-        // On its way in its armour faces the turret and takes a third of the damage.
+        // On its way in its armour faces the turret and takes a third of the damage. The hit's
+        // flash tints its body and the body's part; each frame destroys the copies of the last.
+        Transform body = bomber.transform.Find("bomberBot");
         Fight(() => bomber.gameObject, () => bomber.lifePoints < bomber.startLife);
         Assert.Equal(bomber.startLife - PlayerScript.getDmg() / 3, bomber.lifePoints);
+        Material tinted = body.renderer.sharedMaterial, partTinted = body.GetChild(0).renderer.sharedMaterial;
+        Host.Frame();
+        Assert.True(tinted == null && partTinted == null);
 
         // The player shoots the others while it flies at the planet and stops at its surface.
         Vector3 drillAt = Vector3.zero;

@@ -154,12 +154,21 @@ public class EnemyTests
         FireAt(next, () => next.lifePoints > 0 && (points = PlayerScript.gainedPoints) >= 0);
         Assert.InRange(PlayerScript.gainedPoints - points, 10, 12);
 
-        // The hard one: the first shot takes half its life, the second kills it.
+        // The hard one: the first shot takes half its life, the second kills it. Each frame of the
+        // hit's flash destroys the tinted copy of the frame before, and it ends on the shared
+        // material.
         manager = Game.Level(25, () => PlayerScript.MaxHP = 1000);
         Frames(() => Enemies("NewEnemyPrefabHard").Any(e => e.Colission && e.destruction));
         EnemyScript hard = Enemies("NewEnemyPrefabHard").First(e => e.Colission && e.destruction);
+        Renderer body = hard.transform.Find("chargerBot").renderer;
+        Material shared = body.sharedMaterial;
         FireAt(hard, () => hard.lifePoints == hard.startLife);
         Assert.Equal(hard.startLife / 2, hard.lifePoints);
+        Material tinted = body.sharedMaterial;
+        Assert.True(tinted != shared);
+        Host.Wait(0.3f);
+        Assert.True(tinted == null);
+        Assert.Same(shared, body.sharedMaterial);
         FireAt(hard, () => hard.lifePoints > 0);
         Assert.Equal("Untagged", hard.tag);
 
