@@ -62,6 +62,8 @@ public abstract class EnemyScript : MonoBehaviour
 	/// </summary>
 	protected float startBurn, startIce, startScrambled;// variables that kepp track of the moment of time's when a specific weapon was triggerd
 	protected float startStun;
+	private float helpSpeed;							//speed that the slowdowns of StuningStop restore
+	private int slowdowns;								//StuningStop slowdowns still to restore the speed
 	protected float hiteffect;							//variable to show if bot was hit
 	protected bool stunned;								//variable that takes flash(stun) special effect into account
 	public GameObject criticaltext,stuntxt;				//strings that shows on screen when a critical or stun hit is achived
@@ -242,8 +244,9 @@ public abstract class EnemyScript : MonoBehaviour
 	//down step by step, then marks it stunned or frozen and restores its speed after 0.5 seconds
 	private IEnumerator StuningStop(int val){
 
-		// The original speed is kept here so it can be restored after the slowdown.
-		float helpSpeed = Speed;
+		// The speed before the first of overlapping slowdowns is kept here; the last of them to
+		// end restores it.
+		if (slowdowns++ == 0) helpSpeed = Speed;
 		// Each step removes a fixed 10% of the starting speed. For example, at 0.5 the speed drops
 		// by 0.05 every 0.1 s and stops at 0.05 after 9 steps, so the slowdown takes about 1 s.
 		float step = Speed * 0.1f;
@@ -265,13 +268,13 @@ public abstract class EnemyScript : MonoBehaviour
 			yield return new WaitForSeconds (0.5f); 
 			// The speed comes back 0.5 s after the flag is set. Move is already suspended by the
 			// flag, so the bot resumes at full speed once the stun or freeze ends.
-			Speed = helpSpeed;
+			if (--slowdowns == 0) Speed = helpSpeed;
 		}
 		if (val == 2) {
 			startIce = Time.time;
 			freezed = true;
 			yield return new WaitForSeconds (0.5f); 
-			Speed = helpSpeed;
+			if (--slowdowns == 0) Speed = helpSpeed;
 		}
 	}
 
@@ -492,7 +495,7 @@ public abstract class EnemyScript : MonoBehaviour
 						myTransform.FindChild("bomberBot").renderer.material = originalMat;
 						myTransform.FindChild("bomberBot").GetChild(0).renderer.material = originalMat;
 						myTransform.FindChild("bomberBot").renderer.enabled=false;
-						myTransform.FindChild("bomberBot").GetChild(0).GetChild(0).renderer.enabled=false;
+						myTransform.FindChild("bomberBot").GetChild(0).renderer.enabled=false;
 						myTransform.FindChild("bomberBot").GetChild(0).GetChild(0).renderer.enabled=false;
 					}
 					if(name.Contains("Copter")){
@@ -826,6 +829,7 @@ public abstract class EnemyScript : MonoBehaviour
 
 						if(PlayerScript.iceDur/0.5f > 0){
 						StartCoroutine(StuningStop(2));
+						StopCoroutine ("FireWeapon");
 						StopCoroutine ("Teleporter");
 						StopCoroutine ("SpawnHelpers");
 						StopCoroutine ("ChargeFlash");
@@ -918,7 +922,7 @@ public abstract class EnemyScript : MonoBehaviour
 						myTransform.FindChild("bomberBot").renderer.material = originalMat;
 						myTransform.FindChild("bomberBot").GetChild(0).renderer.material = originalMat;
 						myTransform.FindChild("bomberBot").renderer.enabled=false;
-						myTransform.FindChild("bomberBot").GetChild(0).GetChild(0).renderer.enabled=false;
+						myTransform.FindChild("bomberBot").GetChild(0).renderer.enabled=false;
 						myTransform.FindChild("bomberBot").GetChild(0).GetChild(0).renderer.enabled=false;
 					}
 					if(name.Contains("Copter")){
@@ -1091,7 +1095,7 @@ public abstract class EnemyScript : MonoBehaviour
 						myTransform.FindChild("bomberBot").renderer.material = originalMat;
 						myTransform.FindChild("bomberBot").GetChild(0).renderer.material = originalMat;
 						myTransform.FindChild("bomberBot").renderer.enabled=false;
-						myTransform.FindChild("bomberBot").GetChild(0).GetChild(0).renderer.enabled=false;
+						myTransform.FindChild("bomberBot").GetChild(0).renderer.enabled=false;
 						myTransform.FindChild("bomberBot").GetChild(0).GetChild(0).renderer.enabled=false;
 					}
 					if(name.Contains("Copter")){
@@ -1279,7 +1283,7 @@ public abstract class EnemyScript : MonoBehaviour
 						myTransform.FindChild("bomberBot").renderer.material = originalMat;
 						myTransform.FindChild("bomberBot").GetChild(0).renderer.material = originalMat;
 						myTransform.FindChild("bomberBot").renderer.enabled=false;
-						myTransform.FindChild("bomberBot").GetChild(0).GetChild(0).renderer.enabled=false;
+						myTransform.FindChild("bomberBot").GetChild(0).renderer.enabled=false;
 						myTransform.FindChild("bomberBot").GetChild(0).GetChild(0).renderer.enabled=false;
 					}
 					if(name.Contains("Copter")){
@@ -1345,13 +1349,13 @@ public abstract class EnemyScript : MonoBehaviour
 	protected void Destroyy(){
 		// ProBomber and Dopler bots never explode on contact, so contact does nothing to them.
 		if(!name.Contains("ProBomber")  && !name.Contains("Dopler")){
-			if(name.Contains("Mother")){
+			if(name.Contains("mother")){
 				if(name.Contains("Hard")){
-					if(myTransform.GetComponent<MothershipScriptHard>().isImage){
+					if(myTransform.GetComponent<MothershipScriptHard>().isImage && destruction){
 						myTransform.GetComponent<MothershipScriptHard>().parent.imageNumber--;
 					}
 				}else{
-					if(myTransform.GetComponent<MothershipScript>().isImage){
+					if(myTransform.GetComponent<MothershipScript>().isImage && destruction){
 						myTransform.GetComponent<MothershipScript>().parent.imageNumber--;
 					}
 				}

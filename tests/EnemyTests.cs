@@ -190,6 +190,42 @@ public class EnemyTests
         return enemy.transform.position == held;
     }
 
+    // A second stun during the first one's slowdown: the speed comes back to the speed before
+    // the first.
+    [Fact]
+    public void OverlappingStunsRestoreTheSpeed()
+    {
+        Game.Level(1, () => { PlayerScript.stunChance = 100; PlayerScript.playerDamage = 1; });
+        Frames(() => Enemies("Swarmer").Any(e => e.Colission));
+        EnemyScript swarmer = Enemies("Swarmer").First(e => e.Colission);
+        float speed = swarmer.Speed;
+        FireAt(swarmer, () => swarmer.lifePoints > swarmer.startLife - 2);
+        Host.Wait(4);
+        Assert.Equal(speed, swarmer.Speed);
+        Game.NoErrors();
+    }
+
+    // A Mothership image that reaches the planet lowers its ship's image count once, though it
+    // stays there until it goes 2 s later.
+    [Fact]
+    public void MothershipImageAtThePlanetCountsOnce()
+    {
+        LevelManager manager = Game.Level(25);
+        manager.SendMessage("MothershipSpawn");
+        Host.Frame();
+        MothershipScriptHard ship = GameObject.Find("mothershipHard(Clone)").GetComponent<MothershipScriptHard>();
+        // Four images, as its decoy sequence makes them, the first brought to the planet.
+        ship.imageNumber = 4;
+        MothershipScriptHard image = ((GameObject)UnityEngine.Object.Instantiate(ship.gameObject)).GetComponent<MothershipScriptHard>();
+        image.setLots(0, true, ship);
+        Host.Frame();
+        image.transform.position = Vector3.zero;
+        Host.Wait(2.1f);
+        Assert.True(image == null);
+        Assert.Equal(3, ship.imageNumber);
+        Game.NoErrors();
+    }
+
     [Fact]
     public void PlayersWeaponsDamageStunFreezeAndKill()
     {
