@@ -48,23 +48,25 @@ public class SuperWeapons : MonoBehaviour
     private Moga_ControllerManager mControllerManager;
     private GameObject BlastSound, MegaBlastSound, DTurretSound, ClicksSound, PowerReadyBlastSound, PowerReadySalvoSound;
     /// <summary>
-    /// Onoff == 1 darkens the button and remembers its material; any other value restores the
-    /// remembered one. A restore before any darken assigns null, and two darkens in a row overwrite
-    /// the saved copy with the darkened material.
+    /// Onoff == 1 darkens the button with a copy of its material and remembers its own; any other
+    /// value puts the remembered one back and destroys the copy. A restore before any darken
+    /// assigns null, and two darkens in a row remember the darkened copy.
     /// </summary>
     private void AnimateButton(GameObject btn, int Onoff)
     {
         if(Onoff == 1)
         {
-            // A copy is kept because sharedMaterial is replaced on the next line; without the copy
-            // the restore branch would have nothing to go back to.
-            save = new Material(btn.renderer.sharedMaterial);
+            // The button's own material is kept, as sharedMaterial is replaced on the next line;
+            // the restore branch goes back to it.
+            save = btn.renderer.sharedMaterial;
             Material dark = new Material(btn.renderer.sharedMaterial);
             dark.color = new Color(save.color.r, save.color.g, save.color.b, 0.8f);
             btn.renderer.sharedMaterial = dark;
         }
         else
         {
+            if (btn.renderer.sharedMaterial != save)
+                Destroy(btn.renderer.sharedMaterial);
             btn.renderer.sharedMaterial = save;
         }
     }
@@ -138,19 +140,17 @@ public class SuperWeapons : MonoBehaviour
         // Pixels per world unit for an orthographic camera. Example: a 720 px tall screen with
         // orthographicSize 5 gives 720 / 10 = 72.
         aspectRatioH = Screen.height / (cameraSize * 2);
-        // Screen.width / Screen.height is integer division, so 1280 / 720 gives 1 and aspectRatioW
-        // equals aspectRatioH on any landscape screen narrower than 2:1.
-        aspectRatioW = aspectRatioH * (Screen.width / Screen.height);
+        // Pixels are square, so a world unit spans as many pixels across as up.
+        aspectRatioW = aspectRatioH;
 
-        // Integer division as well: a 720 px screen gives a button size of 102, not 102.86.
+        // Integer division: a 720 px screen gives a button size of 102, not 102.86.
         SizeofPowers = Screen.height / 7;
         Vector2 position = new Vector2(Screen.width - SizeofPowers - 10, SizeofPowers);
         //Super charger stuff
         systemCharger = superCharger.transform.particleSystem;
 
         // Converts the pixel anchor near the bottom-right corner into world units around the
-        // screen centre. Both axes divide by aspectRatioW, which matches the vertical scale only
-        // while that value equals aspectRatioH.
+        // screen centre. Both axes divide by aspectRatioW, which equals the vertical scale.
         myTransform.position = new Vector3((position.x + SizeofPowers / 2 - scrnCntrX) / aspectRatioW, (position.y - Screen.height/24 - scrnCntrY) / aspectRatioW, 0);       
         myTransform.GetChild(0).position = new Vector3((position.x + SizeofPowers / 2 - scrnCntrX) / aspectRatioW, (position.y + SizeofPowers / 2 - scrnCntrY) / aspectRatioW - 0.01f, -1);
         myTransform.GetChild(1).position = new Vector3((position.x + SizeofPowers / 2 - scrnCntrX) / aspectRatioW - 0.013f, (position.y + SizeofPowers / 2 - scrnCntrY) / aspectRatioW - 0.01f, -1);
@@ -405,7 +405,7 @@ public class SuperWeapons : MonoBehaviour
             // Without this guard a new FadeIn would start every frame that E is held.
             if (!isFading)
             {
-                StartCoroutine(FadeIn(Input.mousePosition));
+                StartCoroutine("FadeIn", (Vector2)Input.mousePosition);
             }
 
 
@@ -602,7 +602,7 @@ public class SuperWeapons : MonoBehaviour
             if (PlayerScript.cloneDmg >= 100 && Input.GetKeyDown("a") )
             {
                 Debug.Log(Mana.GetMana2());
-                if (Mana.GetMana2() >= 50 && renderer1.gameObject.collider.enabled)
+                if (Mana.GetMana2() >= 50 && cloneTimer == 0 && renderer1.gameObject.collider.enabled)
                 {
                     ActiveP = true;
                     cloneTimer = 0;
@@ -611,7 +611,7 @@ public class SuperWeapons : MonoBehaviour
                 }
             }
                         
-            if (Input.GetKeyUp(KeyCode.A) && Mana.GetMana2() >= 50 && renderer1.gameObject.collider.enabled)
+            if (Input.GetKeyUp(KeyCode.A) && Mana.GetMana2() >= 50 && cloneTimer == 0 && renderer1.gameObject.collider.enabled)
             {
                 if (Application.loadedLevelName == "StoryScene")
                 {
@@ -675,7 +675,7 @@ public class SuperWeapons : MonoBehaviour
                     PlayerScript.ActiveSupperPower = ActiveP;
                     readyWeapon = true;
                 }   
-                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyDown(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && renderer1.gameObject.collider.enabled)
+                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyDown(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && cloneTimer == 0 && renderer1.gameObject.collider.enabled)
                 {
                     ActiveP = true;
                     cloneTimer = 0;
@@ -739,7 +739,7 @@ public class SuperWeapons : MonoBehaviour
                         StartCoroutine("FireSuperWeapon", 1);
                     }
                 }
-                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyUp(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && renderer1.gameObject.collider.enabled)
+                if (PlayerScript.cloneDmg >= 100 && Moga_Input.GetKeyUp(mControllerManager.p1ButtonX) && Mana.GetMana2() >= 50 && cloneTimer == 0 && renderer1.gameObject.collider.enabled)
                 {
                     if (Application.loadedLevelName == "StoryScene")
                     {
@@ -836,11 +836,13 @@ public class SuperWeapons : MonoBehaviour
                     {
                         ActivePFire = ActivePClone = false;
                         clickedOn = RaycastFunct(touch.position);
+                        // The pause button lights again wherever the finger lifts.
+                        if (rez == "ButtonPause")
+                            AnimateButton(GameObject.Find(rez), 2);
                         if (rez == clickedOn)
                         {
                             if (rez == "ButtonPause")
                             {
-                                AnimateButton(GameObject.Find(rez), 2);
                                 if (BeginScript.soundOn)
                                     ClicksSound.audio.Play();
                                 Time.timeScale = 0;

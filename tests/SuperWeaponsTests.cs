@@ -66,6 +66,45 @@ public class SuperWeaponsTests
         Game.NoErrors();
     }
 
+    // During the Salvo's cooldown neither the A key nor the controller's X fires it again.
+    [Fact]
+    public void TheSalvoWaitsOutItsCooldown()
+    {
+        PlayerScript player = Level(120, 60, 0.4f);
+        Host.Key("A");
+        Host.Frame();
+        Spent(player, 50);
+        Host.Wait(1);
+        float mana = player.GetMana2();
+        Host.Key("A");
+        Host.Frame();
+        Assert.True(player.GetMana2() >= mana);
+        Moga_Input.Connect(true);
+        Moga_Input.Press("X");
+        Host.Frame();
+        Moga_Input.Release("X");
+        Host.Frame();
+        Host.Frame();
+        Assert.True(player.GetMana2() >= mana);
+        Game.NoErrors();
+    }
+
+    // On a screen twice as wide as high the power buttons sit at its bottom-right corner, and
+    // the E key's aim turns the cannon to the pointer.
+    [Fact]
+    public void AWideScreenPlacesTheButtonsAndAimsAtThePointer()
+    {
+        Game.Level(2, () => { Screen.width = 1600; Screen.height = 800; });
+        Transform weapons = GameObject.Find("SuperWeapon").transform;
+        Assert.Equal(1600 - 10 - 800 / 7 / 2, Camera.main.WorldToScreenPoint(weapons.GetChild(0).position).x, 0);
+        Vector3 upLeft = Camera.main.WorldToScreenPoint(new Vector3(-4, 4, 0));
+        Engine.PointerTo(upLeft.x, upLeft.y);
+        Engine.PressKey(KeyCode.E);
+        Host.Frame();
+        Assert.Equal(45, weapons.GetChild(1).GetChild(3).eulerAngles.z, 1);
+        Game.NoErrors();
+    }
+
     // The enemies in view within 45 degrees of the aim lose iceDmg and slow down to freeze; the
     // others are untouched.
     [Fact]
