@@ -300,13 +300,15 @@ public class PauseScript : MonoBehaviour {
 	{
 		if(Onoff==1)
 		{
-			save = new Material(btn.renderer.sharedMaterial);
+			save = btn.renderer.sharedMaterial;
 			Material newBtn = new Material(btn.renderer.sharedMaterial);
 			newBtn.color=new Color(save.color.r,save.color.g,save.color.b, 0.8f);
 			btn.renderer.sharedMaterial=newBtn;
 		}		
 		else
 		{
+			if(btn.renderer.sharedMaterial!=save)
+				Destroy(btn.renderer.sharedMaterial);
 			btn.renderer.sharedMaterial=save;
 		}
 		
