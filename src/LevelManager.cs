@@ -1970,7 +1970,7 @@ public class LevelManager : MonoBehaviour
                         chargerHardNum = (int)(chargerNum * ((Level - 20) / 10f));
                         chargerNum = chargerNum - chargerHardNum;
                 }
-                if (Level > 25)
+                if (Level > 30)
                 {
                     bomberHardNum = (int)(bomberNum * ((Level - 30) / 10f));
                     bomberNum = bomberNum - bomberHardNum;

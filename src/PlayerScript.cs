@@ -923,19 +923,19 @@ public class PlayerScript : MonoBehaviour
 					StartCoroutine("animateFire2");
 				}
 			
-				// Emits from the first gunNumber children of "turet" only; the equipped upgrade's
-				// GunNum adds emitters in Start but not shots here.
-				for(int i=0;i<gunNumber;i++)
+				// Emits from each of the Number emitters that Start made under "turet", the
+				// equipped upgrade's GunNum included.
+				for(int i=0;i<Number;i++)
 				{
 					myTransform.FindChild("turet").GetChild(i).particleEmitter.Emit(1);
 					if(clone)
 						myTransform.FindChild("turet(Clone)").GetChild(i).particleEmitter.Emit(1);
 				}
 			}
-			// The wait truncates the upgrade's FireRate to an int: fireRate 2 with FireRate 1.2
-			// fires every 1/3 s, not 1/3.2 s.
+			// The upgrade's FireRate adds to the rate: fireRate 2 with FireRate 1.2 fires every
+			// 1/3.2 s.
 			if(equipped >-1)
-				yield return new WaitForSeconds(1f/(fireRate+(int)Invertory[equipped].FireRate));
+				yield return new WaitForSeconds(1f/(fireRate+Invertory[equipped].FireRate));
 			else yield return new WaitForSeconds(1f/(fireRate));
 		}
 	}
@@ -1151,9 +1151,9 @@ public class PlayerScript : MonoBehaviour
 			}
 			else
 			{
-				// Without touches, firing stops unless a MOGA controller is connected, which then
-				// owns WeaponOn through its A button.
-				if(!Moga_Input.isConnected)
+				// Without touches, firing stops unless the T key is held or a MOGA controller is
+				// connected, which then owns WeaponOn through its A button.
+				if(!Moga_Input.isConnected && !Input.GetKey("t"))
 				{
 					WeaponOn = false;
 				}
