@@ -154,12 +154,21 @@ public class EnemyTests
         FireAt(next, () => next.lifePoints > 0 && (points = PlayerScript.gainedPoints) >= 0);
         Assert.InRange(PlayerScript.gainedPoints - points, 10, 12);
 
-        // The hard one: the first shot takes half its life, the second kills it.
+        // The hard one: the first shot takes half its life, the second kills it. Each frame of the
+        // hit's flash destroys the tinted copy of the frame before, and it ends on the shared
+        // material.
         manager = Game.Level(25, () => PlayerScript.MaxHP = 1000);
         Frames(() => Enemies("NewEnemyPrefabHard").Any(e => e.Colission && e.destruction));
         EnemyScript hard = Enemies("NewEnemyPrefabHard").First(e => e.Colission && e.destruction);
+        Renderer body = hard.transform.Find("chargerBot").renderer;
+        Material shared = body.sharedMaterial;
         FireAt(hard, () => hard.lifePoints == hard.startLife);
         Assert.Equal(hard.startLife / 2, hard.lifePoints);
+        Material tinted = body.sharedMaterial;
+        Assert.True(tinted != shared);
+        Host.Wait(0.3f);
+        Assert.True(tinted == null);
+        Assert.Same(shared, body.sharedMaterial);
         FireAt(hard, () => hard.lifePoints > 0);
         Assert.Equal("Untagged", hard.tag);
 
@@ -179,6 +188,42 @@ public class EnemyTests
         Vector3 held = enemy.transform.position;
         Host.Wait(1.2f);
         return enemy.transform.position == held;
+    }
+
+    // A second stun during the first one's slowdown: the speed comes back to the speed before
+    // the first.
+    [Fact]
+    public void OverlappingStunsRestoreTheSpeed()
+    {
+        Game.Level(1, () => { PlayerScript.stunChance = 100; PlayerScript.playerDamage = 1; });
+        Frames(() => Enemies("Swarmer").Any(e => e.Colission));
+        EnemyScript swarmer = Enemies("Swarmer").First(e => e.Colission);
+        float speed = swarmer.Speed;
+        FireAt(swarmer, () => swarmer.lifePoints > swarmer.startLife - 2);
+        Host.Wait(4);
+        Assert.Equal(speed, swarmer.Speed);
+        Game.NoErrors();
+    }
+
+    // A Mothership image that reaches the planet lowers its ship's image count once, though it
+    // stays there until it goes 2 s later.
+    [Fact]
+    public void MothershipImageAtThePlanetCountsOnce()
+    {
+        LevelManager manager = Game.Level(25);
+        manager.SendMessage("MothershipSpawn");
+        Host.Frame();
+        MothershipScriptHard ship = GameObject.Find("mothershipHard(Clone)").GetComponent<MothershipScriptHard>();
+        // Four images, as its decoy sequence makes them, the first brought to the planet.
+        ship.imageNumber = 4;
+        MothershipScriptHard image = ((GameObject)UnityEngine.Object.Instantiate(ship.gameObject)).GetComponent<MothershipScriptHard>();
+        image.setLots(0, true, ship);
+        Host.Frame();
+        image.transform.position = Vector3.zero;
+        Host.Wait(2.1f);
+        Assert.True(image == null);
+        Assert.Equal(3, ship.imageNumber);
+        Game.NoErrors();
     }
 
     [Fact]
