@@ -921,7 +921,7 @@ public class StartScript : MonoBehaviour
             if (XCoordinate < 99)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text = ((int)PlayerScript.criticalChance).ToString("F0");
-                if (PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
+                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
                 {
                     GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Critical;
                     GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").renderer.enabled = true;
@@ -950,7 +950,7 @@ public class StartScript : MonoBehaviour
             GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText").renderer.enabled = true;
             GameObject.Find("upgradeMenu").transform.FindChild("Damage").GetComponentInChildren<TextMesh>().text = ((PlayerScript.playerDamage - 18) / 4).ToString("F0");
             GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").renderer.enabled = true;
-            if (PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
+            if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Damage / 4f;
                 GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled = true;
@@ -1040,7 +1040,7 @@ public class StartScript : MonoBehaviour
             GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText").renderer.enabled = true;
             GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate - 2) / 0.2f)).ToString("F0");
             GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").renderer.enabled = true;
-            if (PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
+            if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].FireRate / 0.2f;
                 GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled = true;
@@ -1063,7 +1063,7 @@ public class StartScript : MonoBehaviour
             if (XCoordinate < 99)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = PlayerScript.stunChance.ToString("F0");
-                if (PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
+                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
                 {
                     GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Stun;
                     GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled = true;
@@ -1858,7 +1858,7 @@ public class StartScript : MonoBehaviour
                                                 GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText").renderer.enabled = true;
                                                 GameObject.Find("upgradeMenu").transform.FindChild("Damage").GetComponentInChildren<TextMesh>().text = ((PlayerScript.playerDamage - 18) / 4).ToString("F0");
                                                 GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").renderer.enabled = true;
-                                                if (PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
+                                                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
                                                 {
                                                     GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Damage / 4f;
                                                     GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled = true;
@@ -2147,7 +2147,7 @@ public class StartScript : MonoBehaviour
                                                 GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText").renderer.enabled = true;
                                                 GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate - 2) / 0.2f)).ToString("F0");
                                                 GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").renderer.enabled = true;
-                                                if (PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
+                                                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
                                                 {
                                                     GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].FireRate / 0.2f;
                                                     GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled = true;
@@ -2211,7 +2211,7 @@ public class StartScript : MonoBehaviour
                                                     if ((int)PlayerScript.criticalChance < 99)
                                                     {
                                                         GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text = ((int)PlayerScript.criticalChance).ToString("F0");
-                                                        if (PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
+                                                        if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
                                                         {
                                                             GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Critical;
                                                             GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").renderer.enabled = true;
@@ -2281,7 +2281,7 @@ public class StartScript : MonoBehaviour
                                                     if (PlayerScript.stunChance < 99)
                                                     {
                                                         GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = (PlayerScript.stunChance).ToString("F0");
-                                                        if (PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
+                                                        if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
                                                         {
                                                             GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Stun;
                                                             GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled = true;
@@ -2411,7 +2411,7 @@ public class StartScript : MonoBehaviour
                                             }
                                         }
 
-                                        if (PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
+                                        if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Damage / 4f;
                                             GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled = true;
@@ -2420,7 +2420,7 @@ public class StartScript : MonoBehaviour
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled = false;
                                         }
-                                        if (PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
+                                        if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Stun;
                                             GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled = true;
@@ -2429,7 +2429,7 @@ public class StartScript : MonoBehaviour
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled = false;
                                         }
-                                        if (PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
+                                        if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].FireRate / 0.2f;
                                             GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled = true;
@@ -2438,7 +2438,7 @@ public class StartScript : MonoBehaviour
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled = false;
                                         }
-                                        if (PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
+                                        if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Critical;
                                             GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").renderer.enabled = true;

@@ -93,7 +93,7 @@ public partial class Win : MonoBehaviour {
 				GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text=((int)(PlayerScript.criticalChance)).ToString("F0");
 				// CriticalText2 shows the bonus of the equipped inventory item and is hidden when
 				// that bonus is zero, so switching gear clears a stale bonus.
-				if (PlayerScript.Invertory[PlayerScript.equipped].Critical>0){
+				if (PlayerScript.equipped>-1 && PlayerScript.Invertory[PlayerScript.equipped].Critical>0){
 					GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text="+"+PlayerScript.Invertory[PlayerScript.equipped].Critical;
 					GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").renderer.enabled=true;
 				}
@@ -118,7 +118,7 @@ public partial class Win : MonoBehaviour {
 			GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").renderer.enabled=true;
 			// The item bonus is shown in levels, Damage / 4. DamageText2 is never hidden here when
 			// the bonus is zero.
-			if (PlayerScript.Invertory[PlayerScript.equipped].Damage>0){
+			if (PlayerScript.equipped>-1 && PlayerScript.Invertory[PlayerScript.equipped].Damage>0){
 				GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text="+"+PlayerScript.Invertory[PlayerScript.equipped].Damage/4;
 				GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled=true;
 			}
@@ -185,7 +185,7 @@ public partial class Win : MonoBehaviour {
 			GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText").renderer.enabled=true;
 			GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text=((int)((PlayerScript.fireRate-2f)/0.2f)).ToString("F0");
 			GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").renderer.enabled=true;
-			if (PlayerScript.Invertory[PlayerScript.equipped].FireRate>0){
+			if (PlayerScript.equipped>-1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate>0){
 				// The bonus is shown in Speed levels, FireRate / 0.2.
 				GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text="+"+PlayerScript.Invertory[PlayerScript.equipped].FireRate/0.2f;
 				GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled=true;
@@ -202,7 +202,7 @@ public partial class Win : MonoBehaviour {
 			GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText").renderer.enabled=true;
 			if (UnlockedScatter<99){
 				GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text=(PlayerScript.stunChance).ToString("F0");
-				if (PlayerScript.Invertory[PlayerScript.equipped].Stun>0){
+				if (PlayerScript.equipped>-1 && PlayerScript.Invertory[PlayerScript.equipped].Stun>0){
 					GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text="+"+PlayerScript.Invertory[PlayerScript.equipped].Stun;
 					GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled=true;
 				}

@@ -596,7 +596,7 @@ public partial class Win : MonoBehaviour {
 										GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").renderer.enabled = true;
 										// The equipped item's bonus is shown beside the level in
 										// the same units, with damage divided by 4.
-										if(PlayerScript.Invertory[PlayerScript.equipped].Damage > 0){
+										if(PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Damage > 0){
 											GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text ="+"+ PlayerScript.Invertory[PlayerScript.equipped].Damage/4;
 											GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled = true;
 										}else{
@@ -850,7 +850,7 @@ public partial class Win : MonoBehaviour {
 										GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText").renderer.enabled = true;
 										GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate-2)/0.2f)).ToString("F0");
 										GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").renderer.enabled = true;
-										if(PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0){
+										if(PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0){
 											GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text ="+"+ PlayerScript.Invertory[PlayerScript.equipped].FireRate/0.2f;
 											GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled = true;
 										}else{
@@ -905,7 +905,7 @@ public partial class Win : MonoBehaviour {
 											GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText").renderer.enabled = true;
 											if(((int)PlayerScript.criticalChance < 99)){
 												GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text = (((int)PlayerScript.criticalChance)).ToString("F0");
-												if(PlayerScript.Invertory[PlayerScript.equipped].Critical > 0){
+												if(PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Critical > 0){
 													GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text ="+"+ PlayerScript.Invertory[PlayerScript.equipped].Critical;
 													GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").renderer.enabled = true;
 												}else{
@@ -962,7 +962,7 @@ public partial class Win : MonoBehaviour {
 											GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText").renderer.enabled = true;
 											if(PlayerScript.stunChance < 99){
 												GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = (PlayerScript.stunChance).ToString("F0");
-												if(PlayerScript.Invertory[PlayerScript.equipped].Stun > 0){
+												if(PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Stun > 0){
 													GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text ="+"+ PlayerScript.Invertory[PlayerScript.equipped].Stun;
 													GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled = true;
 												}else{
@@ -1059,28 +1059,28 @@ public partial class Win : MonoBehaviour {
 								}
 								
 								//Damage
-								if(PlayerScript.Invertory[PlayerScript.equipped].Damage > 0){
+								if(PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Damage > 0){
 									GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text ="+"+ PlayerScript.Invertory[PlayerScript.equipped].Damage/4;
 									GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled = true;
 								}else{
 									GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled = false;
 								}
 								//Stun	
-								if(PlayerScript.Invertory[PlayerScript.equipped].Stun > 0){
+								if(PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Stun > 0){
 									GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text ="+"+ PlayerScript.Invertory[PlayerScript.equipped].Stun;
 									GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled = true;
 								}else{
 									GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled = false;
 								}
 								//Speed
-								if(PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0){
+								if(PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0){
 									GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text ="+"+ PlayerScript.Invertory[PlayerScript.equipped].FireRate/0.2f;
 									GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled = true;
 								}else{
 									GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled = false;
 								}
 								//Critical
-								if(PlayerScript.Invertory[PlayerScript.equipped].Critical > 0){
+								if(PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Critical > 0){
 									GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text ="+"+ PlayerScript.Invertory[PlayerScript.equipped].Critical;
 									GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").renderer.enabled = true;
 								}else{

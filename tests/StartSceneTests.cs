@@ -102,6 +102,22 @@ public class StartSceneTests
     }
 
     [Fact]
+    public void NothingEquippedShowsNoItemBonus()
+    {
+        // A slot saved with no item equipped (-1), and levels in the skills that show an item's bonus.
+        Shop(() => { PlayerScript.equipped = -1; PlayerScript.money = 5000; PlayerScript.criticalChance = 1; PlayerScript.stunChance = 1; PlayerScript.playerDamage = 26; PlayerScript.fireRate = 2.2f; });
+        Assert.Equal("1", Tile("Stun"));
+        Host.Tap("Damage");
+        Host.Tap("Upgrade");
+        Assert.Equal("30 ", Text("Line1Text"));
+        Host.Tap("Invertory");
+        Host.Tap("Item3");
+        Host.Tap("Equip");
+        Assert.Equal(-1, PlayerScript.equipped);
+        Game.NoErrors();
+    }
+
+    [Fact]
     public void AchievementsPanelOpensScrollsAndCloses()
     {
         Shop();

@@ -135,6 +135,27 @@ public class WinSceneTests
     }
 
     [Fact]
+    public void NothingEquippedShowsNoItemBonus()
+    {
+        // A slot saved with no item equipped (-1), Intense Shooter and Swift Shooter at 2.
+        Game.Start("WinScene", () => { AfterTutorial(3); PlayerScript.equipped = -1; PlayerScript.money = 5000; PlayerScript.playerDamage = 26; PlayerScript.fireRate = 2.4f; });
+        Assert.Equal(4, LevelManager.Level);
+        Material unlocked = Camera.main.GetComponent<Win>().enabledMenu;
+        Host.Tap("Damage");
+        Host.Tap("Upgrade");
+        Assert.Equal("30 ", Text("Line1Text").text);
+        Assert.Same(unlocked, GameObject.Find("Stun").renderer.sharedMaterial);
+        Host.Tap("Speed");
+        Host.Tap("Upgrade");
+        Assert.Same(unlocked, GameObject.Find("Critical").renderer.sharedMaterial);
+        Host.Tap("Invertory");
+        Host.Tap("Item3");
+        Host.Tap("Equip");
+        Assert.Equal(-1, PlayerScript.equipped);
+        Game.NoErrors();
+    }
+
+    [Fact]
     public void GatedSkillsWaitAndShortMoneyOpensTheInAppPanel()
     {
         Game.Start("WinScene", () => AfterTutorial(3));
