@@ -1142,6 +1142,8 @@ public class StartScript : MonoBehaviour
                 GameObject.Find("BuyMenu").animation.Play("GoBackBig");
                 GameObject.Find("InAppBack").renderer.enabled = false;
                 GameObject.Find("InAppBack").collider.enabled = false;
+                GameObject.Find("InApp").renderer.enabled = true;
+                GameObject.Find("InApp").collider.enabled = true;
                 OnTop = "Skills";
             }
         }
@@ -1222,6 +1224,8 @@ public class StartScript : MonoBehaviour
                     GameObject.Find("upgradeMenuTextures").animation.Play("GoFrontBig");
                     GameObject.Find("InvertoryMenu").animation.Play("GoBackBig");
                     OnTop = "Skills";
+                    GameObject.Find("InApp").renderer.enabled = true;
+                    GameObject.Find("InApp").collider.enabled = true;
                 }
             }
         }

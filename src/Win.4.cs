@@ -277,6 +277,8 @@ public partial class Win : MonoBehaviour {
 				GameObject.Find("BuyMenu").animation.Play("GoBackBig");
 				GameObject.Find("InAppBack").renderer.enabled=false;
 				GameObject.Find("InAppBack").collider.enabled=false;
+				GameObject.Find("InApp").renderer.enabled=true;
+				GameObject.Find("InApp").collider.enabled=true;
 				OnTop = "Skills";
 			}
 		}
@@ -355,6 +357,8 @@ public partial class Win : MonoBehaviour {
 					GameObject.Find("upgradeMenuTextures").animation.Play("GoFrontBig");
 					GameObject.Find("InvertoryMenu").animation.Play("GoBackBig");
 					OnTop = "Skills";
+					GameObject.Find("InApp").renderer.enabled=true;
+					GameObject.Find("InApp").collider.enabled=true;
 				}
 			}
 		}

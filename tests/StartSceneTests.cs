@@ -118,6 +118,21 @@ public class StartSceneTests
     }
 
     [Fact]
+    public void TheInAppPanelOpensAgainBackFromItOrFromTheInventory()
+    {
+        Shop();
+        Host.Tap("InApp");
+        Host.Tap("InAppBack");
+        Host.Tap("InApp");
+        Host.Tap("InAppBack");
+        Host.Tap("Invertory");
+        Host.Tap("Skills");
+        Host.Tap("InApp");
+        Assert.Equal(3, AndroidJavaObject.calls.FindAll(c => c == "OpenInapp()").Count);
+        Game.NoErrors();
+    }
+
+    [Fact]
     public void AchievementsPanelOpensScrollsAndCloses()
     {
         Shop();

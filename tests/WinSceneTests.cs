@@ -156,6 +156,21 @@ public class WinSceneTests
     }
 
     [Fact]
+    public void TheInAppPanelOpensAgainBackFromItOrFromTheInventory()
+    {
+        Game.Start("WinScene", () => AfterTutorial(3));
+        Host.Tap("InApp");
+        Host.Tap("InAppBack");
+        Host.Tap("InApp");
+        Host.Tap("InAppBack");
+        Host.Tap("Invertory");
+        Host.Tap("Skills");
+        Host.Tap("InApp");
+        Assert.Equal(3, AndroidJavaObject.calls.FindAll(c => c == "OpenInapp()").Count);
+        Game.NoErrors();
+    }
+
+    [Fact]
     public void GatedSkillsWaitAndShortMoneyOpensTheInAppPanel()
     {
         Game.Start("WinScene", () => AfterTutorial(3));
