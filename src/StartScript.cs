@@ -647,9 +647,9 @@ public class StartScript : MonoBehaviour
                         StartCoroutine("PlayHover");
                     }
                 }
-                if (novv.Contains("aItem"))
+                if (novv.Contains("Item"))
                 {
-                    if (OnTop == "InApp")
+                    if (novv.Contains("aItem"))
                     {
 
                         save3 = GameObject.Find("BuyMenu").transform.FindChild(novv).gameObject.renderer.sharedMaterial;

@@ -53,8 +53,8 @@ public partial class Win : MonoBehaviour {
 					}
 
 
-		if (novv.Contains ("aItem")) {
-										if (OnTop == "InApp") {
+		if (novv.Contains ("Item")) {
+										if (novv.Contains ("aItem")) {
 												save3 = GameObject.Find ("BuyMenu").transform.FindChild (novv).gameObject.renderer.sharedMaterial;
 												
 							

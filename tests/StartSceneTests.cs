@@ -118,6 +118,20 @@ public class StartSceneTests
     }
 
     [Fact]
+    public void AnInventoryItemUnderTheFingerWhileTheInAppPanelIsOnTopIsHighlighted()
+    {
+        Shop();
+        Host.Tap("InApp");
+        Engine.PointAt("Item3");
+        Engine.PressPointer();
+        Host.Frame();
+        Assert.Equal(0.6f, GameObject.Find("Item3").renderer.sharedMaterial.color.a);
+        Engine.ReleasePointer();
+        Host.Frame();
+        Game.NoErrors();
+    }
+
+    [Fact]
     public void TheInAppPanelOpensAgainBackFromItOrFromTheInventory()
     {
         Shop();

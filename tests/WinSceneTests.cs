@@ -156,6 +156,20 @@ public class WinSceneTests
     }
 
     [Fact]
+    public void AnInventoryItemUnderTheFingerWhileTheInAppPanelIsOnTopIsHighlighted()
+    {
+        Game.Start("WinScene", () => AfterTutorial(3));
+        Host.Tap("InApp");
+        Engine.PointAt("Item3");
+        Engine.PressPointer();
+        Host.Frame();
+        Assert.Equal(0.6f, GameObject.Find("Item3").renderer.sharedMaterial.color.a);
+        Engine.ReleasePointer();
+        Host.Frame();
+        Game.NoErrors();
+    }
+
+    [Fact]
     public void TheInAppPanelOpensAgainBackFromItOrFromTheInventory()
     {
         Game.Start("WinScene", () => AfterTutorial(3));
