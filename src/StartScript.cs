@@ -1032,13 +1032,13 @@ public class StartScript : MonoBehaviour
         }
 
 
-        XCoordinate = (int)((PlayerScript.fireRate - 2f) / 0.2f);
+        XCoordinate = (int)((PlayerScript.fireRate - 2f) / 0.2f + 0.5f);
         if (XCoordinate >= 1)
         {
             what = "Speed";
             GameObject.Find("upgradeMenuTextures").transform.FindChild(what).renderer.enabled = true;
             GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText").renderer.enabled = true;
-            GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate - 2) / 0.2f)).ToString("F0");
+            GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f)).ToString("F0");
             GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").renderer.enabled = true;
             if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
             {
@@ -2122,9 +2122,9 @@ public class StartScript : MonoBehaviour
 
                                         if (clickedOn == "Speed")
                                         {
-                                            if (PlayerScript.money >= 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f))
+                                            if (PlayerScript.money >= 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f))
                                             {
-                                                PlayerScript.money -= 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f);
+                                                PlayerScript.money -= 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f);
 
                                                 PlayerScript.fireRate += 0.2f;
                                                 try
@@ -2139,7 +2139,7 @@ public class StartScript : MonoBehaviour
                                                 }
                                                 catch (System.Exception e) {
                                                 }
-                                                if (PlayerScript.money < 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f))
+                                                if (PlayerScript.money < 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f))
                                                 {
                                                     costText.color = Color.red;
                                                 }
@@ -2147,9 +2147,9 @@ public class StartScript : MonoBehaviour
                                                 {
                                                     costText.color = Color.green;
                                                 }
-                                                costText.text = (500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f)).ToString("F0");
+                                                costText.text = (500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f)).ToString("F0");
                                                 GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText").renderer.enabled = true;
-                                                GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate - 2) / 0.2f)).ToString("F0");
+                                                GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f)).ToString("F0");
                                                 GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").renderer.enabled = true;
                                                 if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
                                                 {
@@ -3247,7 +3247,7 @@ public class StartScript : MonoBehaviour
         if (text == "Speed")
         {
             UpgradeIcon.renderer.sharedMaterial = iconMoney;
-            if (PlayerScript.money < 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f))
+            if (PlayerScript.money < 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f))
             {
                 costText.color = Color.red;
             }
@@ -3255,7 +3255,7 @@ public class StartScript : MonoBehaviour
             {
                 costText.color = Color.green;
             }
-            costText.text = (500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f)).ToString("F0");
+            costText.text = (500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f)).ToString("F0");
             DescriptionText.text = "Increases fire rate";
             CategoryText.text = "Speed";
             Line11Text.color = cyanish;

@@ -105,7 +105,7 @@ public partial class Win : MonoBehaviour {
 				GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text="max";
 			}
 		}
-		else if ((int)((PlayerScript.fireRate-2f)/0.2f)>=3){
+		else if ((int)((PlayerScript.fireRate-2f)/0.2f+0.5f)>=3){
 			GameObject.Find("upgradeMenu").transform.FindChild("Critical").renderer.material=enabledMenu;
 		}
 		// playerDamage of 30 gives (30-18)/4 = 3 Damage levels.
@@ -176,14 +176,14 @@ public partial class Win : MonoBehaviour {
 		else if ((int)(PlayerScript.iceDur/0.5f)>=3 && (int)((PlayerScript.cloneDuration-4.5f)/0.5f)>=3){
 			GameObject.Find("upgradeMenu").transform.FindChild("Mega").renderer.material=enabledMenu;
 		}
-		// fireRate of 2.6 gives (2.6-2)/0.2 = 3 Speed levels; float rounding can make the cast
-		// land one lower.
-		UnlockedScatter=(int)((PlayerScript.fireRate-2f)/0.2f);
+		// fireRate of 2.6 gives (2.6-2)/0.2 = 3 Speed levels; the quotient is rounded, since
+		// repeated 0.2 steps can leave it just below the whole level.
+		UnlockedScatter=(int)((PlayerScript.fireRate-2f)/0.2f+0.5f);
 		if (UnlockedScatter>=1){
 			ObjectName="Speed";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(ObjectName).renderer.enabled=true;
 			GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText").renderer.enabled=true;
-			GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text=((int)((PlayerScript.fireRate-2f)/0.2f)).ToString("F0");
+			GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text=((int)((PlayerScript.fireRate-2f)/0.2f+0.5f)).ToString("F0");
 			GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").renderer.enabled=true;
 			if (PlayerScript.equipped>-1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate>0){
 				// The bonus is shown in Speed levels, FireRate / 0.2.

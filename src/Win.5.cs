@@ -823,9 +823,9 @@ public partial class Win : MonoBehaviour {
 								if(clickedOn == "Speed"){
 									// The Speed cost is 500+200*((fireRate-2)/0.2). At 2.6 it is
 									// 500+200*3 = 1100.
-									if(PlayerScript.money >= 500+200*((int)((PlayerScript.fireRate-2)/0.2f))){
+									if(PlayerScript.money >= 500+200*((int)((PlayerScript.fireRate-2)/0.2f+0.5f))){
 
-										PlayerScript.money -= 500+200*((int)((PlayerScript.fireRate-2)/0.2f));
+										PlayerScript.money -= 500+200*((int)((PlayerScript.fireRate-2)/0.2f+0.5f));
 										PlayerScript.fireRate+=0.2f;
 
 										try{
@@ -841,14 +841,14 @@ public partial class Win : MonoBehaviour {
 										catch(System.Exception ex){
 										}
 
-										if(PlayerScript.money < (500+200*((int)((PlayerScript.fireRate-2)/0.2f)))){
+										if(PlayerScript.money < (500+200*((int)((PlayerScript.fireRate-2)/0.2f+0.5f)))){
 											costText.color = Color.red;
 										}else{
 											costText.color = Color.green;
 										}
-										costText.text = (500+200*((int)((PlayerScript.fireRate-2)/0.2f))).ToString("F0");
+										costText.text = (500+200*((int)((PlayerScript.fireRate-2)/0.2f+0.5f))).ToString("F0");
 										GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText").renderer.enabled = true;
-										GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate-2)/0.2f)).ToString("F0");
+										GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate-2)/0.2f+0.5f)).ToString("F0");
 										GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").renderer.enabled = true;
 										if(PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0){
 											GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text ="+"+ PlayerScript.Invertory[PlayerScript.equipped].FireRate/0.2f;

@@ -290,9 +290,9 @@ public partial class Win : MonoBehaviour
 		{
 			 UpgradeIcon.renderer.sharedMaterial = iconMoney;
 			// fireRate counts 0.2 steps from 2, so 2.4 costs 500+200*2 = 900.
-			if(PlayerScript.money < 500+(200*(int)((PlayerScript.fireRate-2)/0.2f)))costText.color = Color.red;
+			if(PlayerScript.money < 500+(200*(int)((PlayerScript.fireRate-2)/0.2f+0.5f)))costText.color = Color.red;
 			else costText.color = Color.green;
-			costText.text = (500+(200*(int)((PlayerScript.fireRate-2)/0.2f))).ToString("F0");
+			costText.text = (500+(200*(int)((PlayerScript.fireRate-2)/0.2f+0.5f))).ToString("F0");
 			DescriptionText.text = "Increases fire rate";
 			CategoryText.text = "Speed";
 			Line11Text.color = cyanish;

@@ -18,7 +18,7 @@ public class StartSceneTests
     }
 
     static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
-    static string Tile(string skill) { return GameObject.Find("upgradeMenu").transform.FindChild(skill).GetComponentInChildren<TextMesh>().text; }
+    internal static string Tile(string skill) { return GameObject.Find("upgradeMenu").transform.FindChild(skill).GetComponentInChildren<TextMesh>().text; }
 
     [Fact]
     public void BuyingSkillsWithMoneyAndEnergy()
@@ -128,6 +128,20 @@ public class StartSceneTests
         Assert.Equal(0.6f, GameObject.Find("Item3").renderer.sharedMaterial.color.a);
         Engine.ReleasePointer();
         Host.Frame();
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void SpeedPastTwelveStepsShowsAndCostsItsWholeLevel()
+    {
+        // Thirteen Speed upgrades, each adding 0.2 to the fire rate as the shop does.
+        Shop(() => { PlayerScript.money = 5000; for (int i = 0; i < 13; i++) PlayerScript.fireRate += 0.2f; });
+        Assert.Equal("13", Tile("Speed"));
+        Host.Tap("Speed");
+        Assert.Equal("3100", Text("CostText"));
+        Host.Tap("Upgrade");
+        Assert.Equal("14", Tile("Speed"));
+        Assert.Equal(5000 - 3100, PlayerScript.money);
         Game.NoErrors();
     }
 
