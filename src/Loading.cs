@@ -60,6 +60,7 @@ public class Loading : MonoBehaviour {
 		}
 	}
 	IEnumerator animText(){
+		GameObject.Find("text").renderer.enabled = true;
 		GameObject.Find("text").animation.Play();
 		TextMesh t = GameObject.Find("text").GetComponent<TextMesh>();
 		yield return new WaitForSeconds(0.01f);

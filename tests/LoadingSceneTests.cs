@@ -20,6 +20,22 @@ public class LoadingSceneTests
     }
 
     [Fact]
+    public void AMessageShowsAfterATapThatHidTheText()
+    {
+        // The finger is down as the screen appears and taps again on the next frame; with seed 2
+        // the first tap rolls 12, which hides the text, and the second rolls 6, a message.
+        Game.Start("LoadingScene", () => { Random.InitState(2); Engine.PressPointer(); });
+        TextMesh text = GameObject.Find("text").GetComponent<TextMesh>();
+        Renderer shown = text.renderer;
+        Assert.False(shown.enabled);
+        Engine.PressPointer();
+        Host.Frame();
+        Assert.Equal("I don't think we're\nin kansas anymore!", text.text);
+        Assert.True(shown.enabled);
+        Game.NoErrors();
+    }
+
+    [Fact]
     public void TutorialRestartAndSurvivalRoutes()
     {
         Game.Start("LoadingScene", () => { PlayerScript.Reset(); PlayerPrefs.SetInt("Tutorial", 1); });
