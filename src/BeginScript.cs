@@ -303,12 +303,13 @@ public class BeginScript : MonoBehaviour
             }
             else
             {
+                rez = string.Empty;
             }
         }
         else if (Input.GetMouseButtonUp(0) || MogaCursorScript.simulateMouseButtonUp)
         {
-            // rez persists from the last press. If the menu became non-clickable after a press,
-            // release still runs the action for the old rez.
+            // rez is the button hit by the last press; it is empty when that press hit nothing or
+            // came while the menu was not clickable, or before any press.
             if (rez != string.Empty)
             {
                 AnimateButton(GameObject.Find(rez), 2);
@@ -449,7 +450,7 @@ public class BeginScript : MonoBehaviour
             }
         }
     }
-    string rez;
+    string rez = string.Empty;
     public bool NotClickable = false;
     public static int[] achievements;
     public static bool[] syncAchivements;

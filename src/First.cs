@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class First : MonoBehaviour 
 {
-	string save1, save2, save3, rez;
+	string save1, save2, save3, rez = string.Empty;
 	int whatDel;
 	bool backingUp;
 	Material save;
