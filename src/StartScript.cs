@@ -764,9 +764,9 @@ public class StartScript : MonoBehaviour
                             }
                         }
                         GameObject.Find("BuyMenu").transform.FindChild(novv + "Sel").gameObject.renderer.enabled = true;
-                        Material tempMaterial = new Material(GameObject.Find("InvertoryMenu").transform.FindChild(novv).gameObject.renderer.sharedMaterial);
+                        Material tempMaterial = new Material(GameObject.Find("BuyMenu").transform.FindChild(novv).gameObject.renderer.sharedMaterial);
                         tempMaterial.color = new Color(tempMaterial.color.r, tempMaterial.color.g, tempMaterial.color.b, 0.6f);
-                        GameObject.Find("InvertoryMenu").transform.FindChild(novv).gameObject.renderer.sharedMaterial = tempMaterial;
+                        GameObject.Find("BuyMenu").transform.FindChild(novv).gameObject.renderer.sharedMaterial = tempMaterial;
                     }
                     else
                     {

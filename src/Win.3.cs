@@ -497,11 +497,11 @@ public partial class Win : MonoBehaviour {
 									// A fresh Material copy is assigned so the 0.6 alpha applies
 									// to this button only, not to every renderer sharing the
 									// original material.
-									Material t2 = new Material (GameObject.Find ("InvertoryMenu").transform.FindChild (novv).gameObject.renderer.sharedMaterial);
+									Material t2 = new Material (GameObject.Find ("BuyMenu").transform.FindChild (novv).gameObject.renderer.sharedMaterial);
 
 									t2.color = new Color (t2.color.r, t2.color.g, t2.color.b, 0.6f);
 						
-								GameObject.Find ("InvertoryMenu").transform.FindChild (novv).gameObject.renderer.sharedMaterial = t2;
+								GameObject.Find ("BuyMenu").transform.FindChild (novv).gameObject.renderer.sharedMaterial = t2;
 							} else {
 									save2 = GameObject.Find ("InvertoryMenu").transform.FindChild (novv).gameObject.renderer.sharedMaterial;
 									foreach (Renderer u in GameObject.Find("InvertoryMenu").GetComponentsInChildren<Renderer>()) {
