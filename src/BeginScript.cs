@@ -461,8 +461,9 @@ public class BeginScript : MonoBehaviour
 	public GameObject HolderLogo;
 	public static int Survival;
     /// <summary>
-    /// Onoff 1 saves a copy of the material and shows a 60% alpha copy; any other value restores
-    /// the saved one. The press must come before the release, or save is null.
+    /// Onoff 1 keeps the button's material and shows a 60% alpha copy; any other value puts the
+    /// kept one back and destroys the copy. The press must come before the release, or save is
+    /// null.
     /// </summary>
     void AnimateButton(GameObject btn, int Onoff)
     {
@@ -470,7 +471,7 @@ public class BeginScript : MonoBehaviour
         {
             if (Onoff == 1)
             {
-                save = new Material(btn.renderer.sharedMaterial);
+                save = btn.renderer.sharedMaterial;
 
                 Material mat = new Material(btn.renderer.sharedMaterial);
                 mat.color = new Color(save.color.r, save.color.g, save.color.b, 0.6f);
@@ -479,6 +480,8 @@ public class BeginScript : MonoBehaviour
             }
             else
             {
+                if (btn.renderer.sharedMaterial != save)
+                    Destroy(btn.renderer.sharedMaterial);
                 btn.renderer.sharedMaterial = save;
             }
         }

@@ -507,21 +507,25 @@ public class First : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Onoff 1 dims the button to 0.8 alpha using a copy of its material and keeps a copy of the
-	/// original in save. Onoff 2 restores that copy. Only one button can be pressed at a time,
-	/// because save is a single field.
+	/// Onoff 1 dims the button to 0.8 alpha using a copy of its material and keeps the original in
+	/// save. Onoff 2 puts the original back and destroys the copy. Only one button can be pressed
+	/// at a time, because save is a single field.
 	/// </summary>
 	void AnimateButton(GameObject btn, int Onoff)
 	{
 		if(Onoff == 1)
 		{
-			save = new Material(btn.renderer.sharedMaterial);
+			save = btn.renderer.sharedMaterial;
 			Material temp = new Material(btn.renderer.sharedMaterial);
 			temp.color = new Color(save.color.r, save.color.g, save.color.b, 0.8f);
 			btn.renderer.sharedMaterial = temp;
 		}
 		else
+		{
+			if(btn.renderer.sharedMaterial != save)
+				Destroy(btn.renderer.sharedMaterial);
 			btn.renderer.sharedMaterial = save;
+		}
 	}
 	
 	/// <summary>

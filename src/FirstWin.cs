@@ -400,16 +400,18 @@ public class FirstWin : MonoBehaviour {
   }
 
   private void AnimateButton(GameObject btn, int Onoff) {
-      // The press effect copies the material and drops its alpha to 0.6; release puts the saved
-      // copy back.
+      // The press effect copies the material and drops its alpha to 0.6; release puts the
+      // button's own material back and destroys the copy.
       if (btn.name != "achivments valranex") {
           if (Onoff == 1) {
-              save = new Material(btn.renderer.sharedMaterial);
+              save = btn.renderer.sharedMaterial;
               Material m = new Material(btn.renderer.sharedMaterial);
               m.color = new Color(save.color.r, save.color.g, save.color.b, .6f);
               btn.renderer.sharedMaterial = m;
           }
           else {
+              if (btn.renderer.sharedMaterial != save)
+                  Destroy(btn.renderer.sharedMaterial);
               btn.renderer.sharedMaterial = save;
           }
       }
