@@ -139,8 +139,8 @@ public class FirstWin : MonoBehaviour {
   }
 
   /// <summary>
-  /// Counts the bonuses onto the display in steps of a tenth of what remains, then grades the
-  /// level.
+  /// Counts the bonuses onto the display in steps of a tenth of what remains, until done or
+  /// skipped, then grades the level.
   /// </summary>
   private IEnumerator Count() {
     yield return new WaitForSeconds(1);
@@ -152,7 +152,7 @@ public class FirstWin : MonoBehaviour {
     int totalAddEnergy = PlayerScript.gainedenergyPoints;
     int multAddEnergy = PlayerScript.gainedenergyPoints * PlayerScript.maxmultiplier / 200;
     int barrierAddEnergy = (int)(PlayerScript.gainedenergyPoints * (LevelManager.remHealth / 100) / 20);
-    while (multAdd != 0 || barrierAdd != 0 || multAddEnergy != 0 || barrierAddEnergy != 0) {
+    while ((multAdd != 0 || barrierAdd != 0 || multAddEnergy != 0 || barrierAddEnergy != 0) && !clickedFirst) {
       int val;
       if (multAdd > 0) {
         val = multAdd / 10;
