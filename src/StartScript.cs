@@ -2908,7 +2908,7 @@ public class StartScript : MonoBehaviour
                     Line1Text.text = (PlayerScript.gunNumber) + " shots max damage!";
                 }
 
-                if (PlayerScript.ScatterLevel < 36)
+                if (PlayerScript.ScatterLevel < 35)
                 {
                     Line22Text.text = "Next:";
                     if (PlayerScript.ScatterLevel % 5 == 0 || PlayerScript.gunNumber == 1)

@@ -44,9 +44,9 @@ public partial class Win : MonoBehaviour
 				// shown.
 				if(PlayerScript.ScatterLevel < 35)Line1Text.text = PlayerScript.gunNumber + ((PlayerScript.gunNumber > 1) ? " shots" : " shot")+
 					(((PlayerScript.ScatterLevel-1)%5 > 0) ? " + "+(PlayerScript.ScatterLevel-1)%5*20+"% dmg": string.Empty);
-				else Line2Text.text = PlayerScript.gunNumber + " shots max damage!";
+				else Line1Text.text = PlayerScript.gunNumber + " shots max damage!";
 				
-				if(PlayerScript.ScatterLevel < 36)
+				if(PlayerScript.ScatterLevel < 35)
 				{
 					Line22Text.text = "Next:";
 					// Every fifth level, or while only one gun fires, the next step adds a shot.
