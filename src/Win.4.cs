@@ -116,11 +116,14 @@ public partial class Win : MonoBehaviour {
 			GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText").renderer.enabled=true;
 			GameObject.Find("upgradeMenu").transform.FindChild("Damage").GetComponentInChildren<TextMesh>().text=((int)((PlayerScript.playerDamage-18)/4)).ToString("F0");
 			GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").renderer.enabled=true;
-			// The item bonus is shown in levels, Damage / 4. DamageText2 is never hidden here when
-			// the bonus is zero.
+			// The item bonus is shown in levels, Damage / 4, and DamageText2 is hidden when there is
+			// none.
 			if (PlayerScript.equipped>-1 && PlayerScript.Invertory[PlayerScript.equipped].Damage>0){
 				GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text="+"+PlayerScript.Invertory[PlayerScript.equipped].Damage/4;
 				GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled=true;
+			}
+			else{
+				GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled=false;
 			}
 		}
 		// cloneDuration of 6.0 gives (6.0-4.5)/0.5 = 3 DualTime levels.
