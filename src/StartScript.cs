@@ -1623,7 +1623,7 @@ public class StartScript : MonoBehaviour
                         {
                                 AnimateButton(clickedOn2, 2);
                                 clickedOn2 = "";
-                                if (clickedOn != "" || clickedOn != "Play" || clickedOn != "Back")
+                                if (clickedOn != "" && clickedOn != "Play" && clickedOn != "Back")
                                 {
                                     if (OnTop == "Skills")
                                     {

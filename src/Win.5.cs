@@ -370,7 +370,7 @@ public partial class Win : MonoBehaviour {
 					if(clickedOn2 == rtr && rtr=="Upgrade"){
 						AnimateButton(clickedOn2, 2);
 						clickedOn2 = string.Empty;
-						if(clickedOn != string.Empty ||clickedOn !="Play" || clickedOn !="Back"){
+						if(clickedOn != string.Empty &&clickedOn !="Play" && clickedOn !="Back"){
 							if(OnTop == "Skills"){
 								if(clickedOn == "Scatter"){
 									// Scatter costs 1000+500*level and caps at 35. Level 2 costs
@@ -993,7 +993,7 @@ public partial class Win : MonoBehaviour {
 					if(rtr=="Equip"){
 						AnimateButton(clickedOn2, 2);
 						clickedOn2 = string.Empty;
-						if(clickedOn != string.Empty ||clickedOn !="Play" || clickedOn !="Back"){						
+						if(clickedOn != string.Empty &&clickedOn !="Play" && clickedOn !="Back"){						
 							
 							if(OnTop == "Invertory"){
 								
