@@ -594,7 +594,7 @@ public class StartScript : MonoBehaviour
                     }
                 }
             }
-            save = new Material(btn.renderer.sharedMaterial);
+            save = btn.renderer.sharedMaterial;
             
             Material temp = new Material(btn.renderer.sharedMaterial);
             temp.color = new Color(save.color.r, save.color.g, save.color.b, 0.8f);
@@ -604,6 +604,8 @@ public class StartScript : MonoBehaviour
         {
             if (btn != null && save != null)
             {
+                if (btn.renderer.sharedMaterial != save)
+                    Destroy(btn.renderer.sharedMaterial);
                 btn.renderer.sharedMaterial = save;
             }
             if (btn2 == "Upgrade")

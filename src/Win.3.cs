@@ -108,8 +108,9 @@ public partial class Win : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Onoff 1 is press and anything else is release. Pressing keeps a copy of the material in save
-	/// and shows a 0.8-alpha copy; releasing puts save back if both it and the button exist.
+	/// Onoff 1 is press and anything else is release. Pressing keeps the button's material in save
+	/// and shows a 0.8-alpha copy; releasing puts save back and destroys the copy if both it and
+	/// the button exist.
 	/// </summary>
 	void AnimateButton(string btn2, int Onoff){
 		GameObject b7 = GameObject.Find (btn2);
@@ -132,7 +133,7 @@ public partial class Win : MonoBehaviour {
 
 											}
 										
-										save = new Material (b7.renderer.sharedMaterial);
+										save = b7.renderer.sharedMaterial;
 										Material f = new Material (b7.renderer.sharedMaterial);
 
 
@@ -142,6 +143,8 @@ public partial class Win : MonoBehaviour {
 					
 
 				} else {
+										if (b7 != null && save != null && b7.renderer.sharedMaterial != save)
+												Destroy (b7.renderer.sharedMaterial);
 										if (b7 != null && save != null)
 												b7.renderer.sharedMaterial = save;
 
