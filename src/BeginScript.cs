@@ -303,12 +303,13 @@ public class BeginScript : MonoBehaviour
             }
             else
             {
+                rez = string.Empty;
             }
         }
         else if (Input.GetMouseButtonUp(0) || MogaCursorScript.simulateMouseButtonUp)
         {
-            // rez persists from the last press. If the menu became non-clickable after a press,
-            // release still runs the action for the old rez.
+            // rez is the button hit by the last press; it is empty when that press hit nothing or
+            // came while the menu was not clickable, or before any press.
             if (rez != string.Empty)
             {
                 AnimateButton(GameObject.Find(rez), 2);
@@ -449,7 +450,7 @@ public class BeginScript : MonoBehaviour
             }
         }
     }
-    string rez;
+    string rez = string.Empty;
     public bool NotClickable = false;
     public static int[] achievements;
     public static bool[] syncAchivements;
@@ -460,8 +461,9 @@ public class BeginScript : MonoBehaviour
 	public GameObject HolderLogo;
 	public static int Survival;
     /// <summary>
-    /// Onoff 1 saves a copy of the material and shows a 60% alpha copy; any other value restores
-    /// the saved one. The press must come before the release, or save is null.
+    /// Onoff 1 keeps the button's material and shows a 60% alpha copy; any other value puts the
+    /// kept one back and destroys the copy. The press must come before the release, or save is
+    /// null.
     /// </summary>
     void AnimateButton(GameObject btn, int Onoff)
     {
@@ -469,7 +471,7 @@ public class BeginScript : MonoBehaviour
         {
             if (Onoff == 1)
             {
-                save = new Material(btn.renderer.sharedMaterial);
+                save = btn.renderer.sharedMaterial;
 
                 Material mat = new Material(btn.renderer.sharedMaterial);
                 mat.color = new Color(save.color.r, save.color.g, save.color.b, 0.6f);
@@ -478,6 +480,8 @@ public class BeginScript : MonoBehaviour
             }
             else
             {
+                if (btn.renderer.sharedMaterial != save)
+                    Destroy(btn.renderer.sharedMaterial);
                 btn.renderer.sharedMaterial = save;
             }
         }

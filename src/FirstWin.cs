@@ -139,8 +139,8 @@ public class FirstWin : MonoBehaviour {
   }
 
   /// <summary>
-  /// Counts the bonuses onto the display in steps of a tenth of what remains, then grades the
-  /// level.
+  /// Counts the bonuses onto the display in steps of a tenth of what remains, until done or
+  /// skipped, then grades the level.
   /// </summary>
   private IEnumerator Count() {
     yield return new WaitForSeconds(1);
@@ -152,7 +152,7 @@ public class FirstWin : MonoBehaviour {
     int totalAddEnergy = PlayerScript.gainedenergyPoints;
     int multAddEnergy = PlayerScript.gainedenergyPoints * PlayerScript.maxmultiplier / 200;
     int barrierAddEnergy = (int)(PlayerScript.gainedenergyPoints * (LevelManager.remHealth / 100) / 20);
-    while (multAdd != 0 || barrierAdd != 0 || multAddEnergy != 0 || barrierAddEnergy != 0) {
+    while ((multAdd != 0 || barrierAdd != 0 || multAddEnergy != 0 || barrierAddEnergy != 0) && !clickedFirst) {
       int val;
       if (multAdd > 0) {
         val = multAdd / 10;
@@ -400,16 +400,18 @@ public class FirstWin : MonoBehaviour {
   }
 
   private void AnimateButton(GameObject btn, int Onoff) {
-      // The press effect copies the material and drops its alpha to 0.6; release puts the saved
-      // copy back.
+      // The press effect copies the material and drops its alpha to 0.6; release puts the
+      // button's own material back and destroys the copy.
       if (btn.name != "achivments valranex") {
           if (Onoff == 1) {
-              save = new Material(btn.renderer.sharedMaterial);
+              save = btn.renderer.sharedMaterial;
               Material m = new Material(btn.renderer.sharedMaterial);
               m.color = new Color(save.color.r, save.color.g, save.color.b, .6f);
               btn.renderer.sharedMaterial = m;
           }
           else {
+              if (btn.renderer.sharedMaterial != save)
+                  Destroy(btn.renderer.sharedMaterial);
               btn.renderer.sharedMaterial = save;
           }
       }

@@ -594,7 +594,7 @@ public class StartScript : MonoBehaviour
                     }
                 }
             }
-            save = new Material(btn.renderer.sharedMaterial);
+            save = btn.renderer.sharedMaterial;
             
             Material temp = new Material(btn.renderer.sharedMaterial);
             temp.color = new Color(save.color.r, save.color.g, save.color.b, 0.8f);
@@ -604,6 +604,8 @@ public class StartScript : MonoBehaviour
         {
             if (btn != null && save != null)
             {
+                if (btn.renderer.sharedMaterial != save)
+                    Destroy(btn.renderer.sharedMaterial);
                 btn.renderer.sharedMaterial = save;
             }
             if (btn2 == "Upgrade")
@@ -647,9 +649,9 @@ public class StartScript : MonoBehaviour
                         StartCoroutine("PlayHover");
                     }
                 }
-                if (novv.Contains("aItem"))
+                if (novv.Contains("Item"))
                 {
-                    if (OnTop == "InApp")
+                    if (novv.Contains("aItem"))
                     {
 
                         save3 = GameObject.Find("BuyMenu").transform.FindChild(novv).gameObject.renderer.sharedMaterial;
@@ -764,9 +766,9 @@ public class StartScript : MonoBehaviour
                             }
                         }
                         GameObject.Find("BuyMenu").transform.FindChild(novv + "Sel").gameObject.renderer.enabled = true;
-                        Material tempMaterial = new Material(GameObject.Find("InvertoryMenu").transform.FindChild(novv).gameObject.renderer.sharedMaterial);
+                        Material tempMaterial = new Material(GameObject.Find("BuyMenu").transform.FindChild(novv).gameObject.renderer.sharedMaterial);
                         tempMaterial.color = new Color(tempMaterial.color.r, tempMaterial.color.g, tempMaterial.color.b, 0.6f);
-                        GameObject.Find("InvertoryMenu").transform.FindChild(novv).gameObject.renderer.sharedMaterial = tempMaterial;
+                        GameObject.Find("BuyMenu").transform.FindChild(novv).gameObject.renderer.sharedMaterial = tempMaterial;
                     }
                     else
                     {
@@ -921,7 +923,7 @@ public class StartScript : MonoBehaviour
             if (XCoordinate < 99)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text = ((int)PlayerScript.criticalChance).ToString("F0");
-                if (PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
+                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
                 {
                     GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Critical;
                     GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").renderer.enabled = true;
@@ -950,7 +952,7 @@ public class StartScript : MonoBehaviour
             GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText").renderer.enabled = true;
             GameObject.Find("upgradeMenu").transform.FindChild("Damage").GetComponentInChildren<TextMesh>().text = ((PlayerScript.playerDamage - 18) / 4).ToString("F0");
             GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").renderer.enabled = true;
-            if (PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
+            if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Damage / 4f;
                 GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled = true;
@@ -1032,15 +1034,15 @@ public class StartScript : MonoBehaviour
         }
 
 
-        XCoordinate = (int)((PlayerScript.fireRate - 2f) / 0.2f);
+        XCoordinate = (int)((PlayerScript.fireRate - 2f) / 0.2f + 0.5f);
         if (XCoordinate >= 1)
         {
             what = "Speed";
             GameObject.Find("upgradeMenuTextures").transform.FindChild(what).renderer.enabled = true;
             GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText").renderer.enabled = true;
-            GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate - 2) / 0.2f)).ToString("F0");
+            GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f)).ToString("F0");
             GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").renderer.enabled = true;
-            if (PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
+            if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].FireRate / 0.2f;
                 GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled = true;
@@ -1063,7 +1065,7 @@ public class StartScript : MonoBehaviour
             if (XCoordinate < 99)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = PlayerScript.stunChance.ToString("F0");
-                if (PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
+                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
                 {
                     GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Stun;
                     GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled = true;
@@ -1142,6 +1144,8 @@ public class StartScript : MonoBehaviour
                 GameObject.Find("BuyMenu").animation.Play("GoBackBig");
                 GameObject.Find("InAppBack").renderer.enabled = false;
                 GameObject.Find("InAppBack").collider.enabled = false;
+                GameObject.Find("InApp").renderer.enabled = true;
+                GameObject.Find("InApp").collider.enabled = true;
                 OnTop = "Skills";
             }
         }
@@ -1222,6 +1226,8 @@ public class StartScript : MonoBehaviour
                     GameObject.Find("upgradeMenuTextures").animation.Play("GoFrontBig");
                     GameObject.Find("InvertoryMenu").animation.Play("GoBackBig");
                     OnTop = "Skills";
+                    GameObject.Find("InApp").renderer.enabled = true;
+                    GameObject.Find("InApp").collider.enabled = true;
                 }
             }
         }
@@ -1619,7 +1625,7 @@ public class StartScript : MonoBehaviour
                         {
                                 AnimateButton(clickedOn2, 2);
                                 clickedOn2 = "";
-                                if (clickedOn != "" || clickedOn != "Play" || clickedOn != "Back")
+                                if (clickedOn != "" && clickedOn != "Play" && clickedOn != "Back")
                                 {
                                     if (OnTop == "Skills")
                                     {
@@ -1858,7 +1864,7 @@ public class StartScript : MonoBehaviour
                                                 GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText").renderer.enabled = true;
                                                 GameObject.Find("upgradeMenu").transform.FindChild("Damage").GetComponentInChildren<TextMesh>().text = ((PlayerScript.playerDamage - 18) / 4).ToString("F0");
                                                 GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").renderer.enabled = true;
-                                                if (PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
+                                                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
                                                 {
                                                     GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Damage / 4f;
                                                     GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled = true;
@@ -2118,9 +2124,9 @@ public class StartScript : MonoBehaviour
 
                                         if (clickedOn == "Speed")
                                         {
-                                            if (PlayerScript.money >= 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f))
+                                            if (PlayerScript.money >= 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f))
                                             {
-                                                PlayerScript.money -= 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f);
+                                                PlayerScript.money -= 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f);
 
                                                 PlayerScript.fireRate += 0.2f;
                                                 try
@@ -2135,7 +2141,7 @@ public class StartScript : MonoBehaviour
                                                 }
                                                 catch (System.Exception e) {
                                                 }
-                                                if (PlayerScript.money < 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f))
+                                                if (PlayerScript.money < 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f))
                                                 {
                                                     costText.color = Color.red;
                                                 }
@@ -2143,11 +2149,11 @@ public class StartScript : MonoBehaviour
                                                 {
                                                     costText.color = Color.green;
                                                 }
-                                                costText.text = (500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f)).ToString("F0");
+                                                costText.text = (500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f)).ToString("F0");
                                                 GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText").renderer.enabled = true;
-                                                GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate - 2) / 0.2f)).ToString("F0");
+                                                GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f)).ToString("F0");
                                                 GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").renderer.enabled = true;
-                                                if (PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
+                                                if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
                                                 {
                                                     GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].FireRate / 0.2f;
                                                     GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled = true;
@@ -2211,7 +2217,7 @@ public class StartScript : MonoBehaviour
                                                     if ((int)PlayerScript.criticalChance < 99)
                                                     {
                                                         GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text = ((int)PlayerScript.criticalChance).ToString("F0");
-                                                        if (PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
+                                                        if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
                                                         {
                                                             GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Critical;
                                                             GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").renderer.enabled = true;
@@ -2281,7 +2287,7 @@ public class StartScript : MonoBehaviour
                                                     if (PlayerScript.stunChance < 99)
                                                     {
                                                         GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = (PlayerScript.stunChance).ToString("F0");
-                                                        if (PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
+                                                        if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
                                                         {
                                                             GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Stun;
                                                             GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled = true;
@@ -2411,7 +2417,7 @@ public class StartScript : MonoBehaviour
                                             }
                                         }
 
-                                        if (PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
+                                        if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Damage > 0)
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Damage / 4f;
                                             GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled = true;
@@ -2420,7 +2426,7 @@ public class StartScript : MonoBehaviour
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled = false;
                                         }
-                                        if (PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
+                                        if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Stun;
                                             GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled = true;
@@ -2429,7 +2435,7 @@ public class StartScript : MonoBehaviour
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled = false;
                                         }
-                                        if (PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
+                                        if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate > 0)
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].FireRate / 0.2f;
                                             GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled = true;
@@ -2438,7 +2444,7 @@ public class StartScript : MonoBehaviour
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled = false;
                                         }
-                                        if (PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
+                                        if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
                                         {
                                             GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text = "+" + PlayerScript.Invertory[PlayerScript.equipped].Critical;
                                             GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").renderer.enabled = true;
@@ -2904,7 +2910,7 @@ public class StartScript : MonoBehaviour
                     Line1Text.text = (PlayerScript.gunNumber) + " shots max damage!";
                 }
 
-                if (PlayerScript.ScatterLevel < 36)
+                if (PlayerScript.ScatterLevel < 35)
                 {
                     Line22Text.text = "Next:";
                     if (PlayerScript.ScatterLevel % 5 == 0 || PlayerScript.gunNumber == 1)
@@ -3243,7 +3249,7 @@ public class StartScript : MonoBehaviour
         if (text == "Speed")
         {
             UpgradeIcon.renderer.sharedMaterial = iconMoney;
-            if (PlayerScript.money < 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f))
+            if (PlayerScript.money < 500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f))
             {
                 costText.color = Color.red;
             }
@@ -3251,7 +3257,7 @@ public class StartScript : MonoBehaviour
             {
                 costText.color = Color.green;
             }
-            costText.text = (500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f)).ToString("F0");
+            costText.text = (500 + 200 * (int)((PlayerScript.fireRate - 2) / 0.2f + 0.5f)).ToString("F0");
             DescriptionText.text = "Increases fire rate";
             CategoryText.text = "Speed";
             Line11Text.color = cyanish;

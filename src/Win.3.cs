@@ -53,8 +53,8 @@ public partial class Win : MonoBehaviour {
 					}
 
 
-		if (novv.Contains ("aItem")) {
-										if (OnTop == "InApp") {
+		if (novv.Contains ("Item")) {
+										if (novv.Contains ("aItem")) {
 												save3 = GameObject.Find ("BuyMenu").transform.FindChild (novv).gameObject.renderer.sharedMaterial;
 												
 							
@@ -108,8 +108,9 @@ public partial class Win : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Onoff 1 is press and anything else is release. Pressing keeps a copy of the material in save
-	/// and shows a 0.8-alpha copy; releasing puts save back if both it and the button exist.
+	/// Onoff 1 is press and anything else is release. Pressing keeps the button's material in save
+	/// and shows a 0.8-alpha copy; releasing puts save back and destroys the copy if both it and
+	/// the button exist.
 	/// </summary>
 	void AnimateButton(string btn2, int Onoff){
 		GameObject b7 = GameObject.Find (btn2);
@@ -132,7 +133,7 @@ public partial class Win : MonoBehaviour {
 
 											}
 										
-										save = new Material (b7.renderer.sharedMaterial);
+										save = b7.renderer.sharedMaterial;
 										Material f = new Material (b7.renderer.sharedMaterial);
 
 
@@ -142,6 +143,8 @@ public partial class Win : MonoBehaviour {
 					
 
 				} else {
+										if (b7 != null && save != null && b7.renderer.sharedMaterial != save)
+												Destroy (b7.renderer.sharedMaterial);
 										if (b7 != null && save != null)
 												b7.renderer.sharedMaterial = save;
 
@@ -497,11 +500,11 @@ public partial class Win : MonoBehaviour {
 									// A fresh Material copy is assigned so the 0.6 alpha applies
 									// to this button only, not to every renderer sharing the
 									// original material.
-									Material t2 = new Material (GameObject.Find ("InvertoryMenu").transform.FindChild (novv).gameObject.renderer.sharedMaterial);
+									Material t2 = new Material (GameObject.Find ("BuyMenu").transform.FindChild (novv).gameObject.renderer.sharedMaterial);
 
 									t2.color = new Color (t2.color.r, t2.color.g, t2.color.b, 0.6f);
 						
-								GameObject.Find ("InvertoryMenu").transform.FindChild (novv).gameObject.renderer.sharedMaterial = t2;
+								GameObject.Find ("BuyMenu").transform.FindChild (novv).gameObject.renderer.sharedMaterial = t2;
 							} else {
 									save2 = GameObject.Find ("InvertoryMenu").transform.FindChild (novv).gameObject.renderer.sharedMaterial;
 									foreach (Renderer u in GameObject.Find("InvertoryMenu").GetComponentsInChildren<Renderer>()) {

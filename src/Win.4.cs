@@ -93,7 +93,7 @@ public partial class Win : MonoBehaviour {
 				GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text=((int)(PlayerScript.criticalChance)).ToString("F0");
 				// CriticalText2 shows the bonus of the equipped inventory item and is hidden when
 				// that bonus is zero, so switching gear clears a stale bonus.
-				if (PlayerScript.Invertory[PlayerScript.equipped].Critical>0){
+				if (PlayerScript.equipped>-1 && PlayerScript.Invertory[PlayerScript.equipped].Critical>0){
 					GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").GetComponent<TextMesh>().text="+"+PlayerScript.Invertory[PlayerScript.equipped].Critical;
 					GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText2").renderer.enabled=true;
 				}
@@ -105,7 +105,7 @@ public partial class Win : MonoBehaviour {
 				GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text="max";
 			}
 		}
-		else if ((int)((PlayerScript.fireRate-2f)/0.2f)>=3){
+		else if ((int)((PlayerScript.fireRate-2f)/0.2f+0.5f)>=3){
 			GameObject.Find("upgradeMenu").transform.FindChild("Critical").renderer.material=enabledMenu;
 		}
 		// playerDamage of 30 gives (30-18)/4 = 3 Damage levels.
@@ -116,11 +116,14 @@ public partial class Win : MonoBehaviour {
 			GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText").renderer.enabled=true;
 			GameObject.Find("upgradeMenu").transform.FindChild("Damage").GetComponentInChildren<TextMesh>().text=((int)((PlayerScript.playerDamage-18)/4)).ToString("F0");
 			GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").renderer.enabled=true;
-			// The item bonus is shown in levels, Damage / 4. DamageText2 is never hidden here when
-			// the bonus is zero.
-			if (PlayerScript.Invertory[PlayerScript.equipped].Damage>0){
+			// The item bonus is shown in levels, Damage / 4, and DamageText2 is hidden when there is
+			// none.
+			if (PlayerScript.equipped>-1 && PlayerScript.Invertory[PlayerScript.equipped].Damage>0){
 				GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").GetComponent<TextMesh>().text="+"+PlayerScript.Invertory[PlayerScript.equipped].Damage/4;
 				GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled=true;
+			}
+			else{
+				GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText2").renderer.enabled=false;
 			}
 		}
 		// cloneDuration of 6.0 gives (6.0-4.5)/0.5 = 3 DualTime levels.
@@ -176,16 +179,16 @@ public partial class Win : MonoBehaviour {
 		else if ((int)(PlayerScript.iceDur/0.5f)>=3 && (int)((PlayerScript.cloneDuration-4.5f)/0.5f)>=3){
 			GameObject.Find("upgradeMenu").transform.FindChild("Mega").renderer.material=enabledMenu;
 		}
-		// fireRate of 2.6 gives (2.6-2)/0.2 = 3 Speed levels; float rounding can make the cast
-		// land one lower.
-		UnlockedScatter=(int)((PlayerScript.fireRate-2f)/0.2f);
+		// fireRate of 2.6 gives (2.6-2)/0.2 = 3 Speed levels; the quotient is rounded, since
+		// repeated 0.2 steps can leave it just below the whole level.
+		UnlockedScatter=(int)((PlayerScript.fireRate-2f)/0.2f+0.5f);
 		if (UnlockedScatter>=1){
 			ObjectName="Speed";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(ObjectName).renderer.enabled=true;
 			GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText").renderer.enabled=true;
-			GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text=((int)((PlayerScript.fireRate-2f)/0.2f)).ToString("F0");
+			GameObject.Find("upgradeMenu").transform.FindChild("Speed").GetComponentInChildren<TextMesh>().text=((int)((PlayerScript.fireRate-2f)/0.2f+0.5f)).ToString("F0");
 			GameObject.Find("upgradeMenuTextures").transform.FindChild("Speed").renderer.enabled=true;
-			if (PlayerScript.Invertory[PlayerScript.equipped].FireRate>0){
+			if (PlayerScript.equipped>-1 && PlayerScript.Invertory[PlayerScript.equipped].FireRate>0){
 				// The bonus is shown in Speed levels, FireRate / 0.2.
 				GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").GetComponent<TextMesh>().text="+"+PlayerScript.Invertory[PlayerScript.equipped].FireRate/0.2f;
 				GameObject.Find("upgradeMenu").transform.FindChild("Speed").FindChild("SpeedText2").renderer.enabled=true;
@@ -202,7 +205,7 @@ public partial class Win : MonoBehaviour {
 			GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText").renderer.enabled=true;
 			if (UnlockedScatter<99){
 				GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text=(PlayerScript.stunChance).ToString("F0");
-				if (PlayerScript.Invertory[PlayerScript.equipped].Stun>0){
+				if (PlayerScript.equipped>-1 && PlayerScript.Invertory[PlayerScript.equipped].Stun>0){
 					GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").GetComponent<TextMesh>().text="+"+PlayerScript.Invertory[PlayerScript.equipped].Stun;
 					GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText2").renderer.enabled=true;
 				}
@@ -277,6 +280,8 @@ public partial class Win : MonoBehaviour {
 				GameObject.Find("BuyMenu").animation.Play("GoBackBig");
 				GameObject.Find("InAppBack").renderer.enabled=false;
 				GameObject.Find("InAppBack").collider.enabled=false;
+				GameObject.Find("InApp").renderer.enabled=true;
+				GameObject.Find("InApp").collider.enabled=true;
 				OnTop = "Skills";
 			}
 		}
@@ -355,6 +360,8 @@ public partial class Win : MonoBehaviour {
 					GameObject.Find("upgradeMenuTextures").animation.Play("GoFrontBig");
 					GameObject.Find("InvertoryMenu").animation.Play("GoBackBig");
 					OnTop = "Skills";
+					GameObject.Find("InApp").renderer.enabled=true;
+					GameObject.Find("InApp").collider.enabled=true;
 				}
 			}
 		}

@@ -44,9 +44,9 @@ public partial class Win : MonoBehaviour
 				// shown.
 				if(PlayerScript.ScatterLevel < 35)Line1Text.text = PlayerScript.gunNumber + ((PlayerScript.gunNumber > 1) ? " shots" : " shot")+
 					(((PlayerScript.ScatterLevel-1)%5 > 0) ? " + "+(PlayerScript.ScatterLevel-1)%5*20+"% dmg": string.Empty);
-				else Line2Text.text = PlayerScript.gunNumber + " shots max damage!";
+				else Line1Text.text = PlayerScript.gunNumber + " shots max damage!";
 				
-				if(PlayerScript.ScatterLevel < 36)
+				if(PlayerScript.ScatterLevel < 35)
 				{
 					Line22Text.text = "Next:";
 					// Every fifth level, or while only one gun fires, the next step adds a shot.
@@ -290,9 +290,9 @@ public partial class Win : MonoBehaviour
 		{
 			 UpgradeIcon.renderer.sharedMaterial = iconMoney;
 			// fireRate counts 0.2 steps from 2, so 2.4 costs 500+200*2 = 900.
-			if(PlayerScript.money < 500+(200*(int)((PlayerScript.fireRate-2)/0.2f)))costText.color = Color.red;
+			if(PlayerScript.money < 500+(200*(int)((PlayerScript.fireRate-2)/0.2f+0.5f)))costText.color = Color.red;
 			else costText.color = Color.green;
-			costText.text = (500+(200*(int)((PlayerScript.fireRate-2)/0.2f))).ToString("F0");
+			costText.text = (500+(200*(int)((PlayerScript.fireRate-2)/0.2f+0.5f))).ToString("F0");
 			DescriptionText.text = "Increases fire rate";
 			CategoryText.text = "Speed";
 			Line11Text.color = cyanish;

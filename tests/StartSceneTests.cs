@@ -18,7 +18,7 @@ public class StartSceneTests
     }
 
     static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
-    static string Tile(string skill) { return GameObject.Find("upgradeMenu").transform.FindChild(skill).GetComponentInChildren<TextMesh>().text; }
+    internal static string Tile(string skill) { return GameObject.Find("upgradeMenu").transform.FindChild(skill).GetComponentInChildren<TextMesh>().text; }
 
     [Fact]
     public void BuyingSkillsWithMoneyAndEnergy()
@@ -98,6 +98,65 @@ public class StartSceneTests
         Assert.True(GameObject.Find("Item2Equip").animation.isPlaying);
         Transform speed = GameObject.Find("upgradeMenu").transform.FindChild("Speed");
         Assert.Equal("+2", speed.FindChild("SpeedText2").GetComponent<TextMesh>().text);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void NothingEquippedShowsNoItemBonus()
+    {
+        // A slot saved with no item equipped (-1), and levels in the skills that show an item's bonus.
+        Shop(() => { PlayerScript.equipped = -1; PlayerScript.money = 5000; PlayerScript.criticalChance = 1; PlayerScript.stunChance = 1; PlayerScript.playerDamage = 26; PlayerScript.fireRate = 2.2f; });
+        Assert.Equal("1", Tile("Stun"));
+        Host.Tap("Damage");
+        Host.Tap("Upgrade");
+        Assert.Equal("30 ", Text("Line1Text"));
+        Host.Tap("Invertory");
+        Host.Tap("Item3");
+        Host.Tap("Equip");
+        Assert.Equal(-1, PlayerScript.equipped);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void AnInventoryItemUnderTheFingerWhileTheInAppPanelIsOnTopIsHighlighted()
+    {
+        Shop();
+        Host.Tap("InApp");
+        Engine.PointAt("Item3");
+        Engine.PressPointer();
+        Host.Frame();
+        Assert.Equal(0.6f, GameObject.Find("Item3").renderer.sharedMaterial.color.a);
+        Engine.ReleasePointer();
+        Host.Frame();
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void SpeedPastTwelveStepsShowsAndCostsItsWholeLevel()
+    {
+        // Thirteen Speed upgrades, each adding 0.2 to the fire rate as the shop does.
+        Shop(() => { PlayerScript.money = 5000; for (int i = 0; i < 13; i++) PlayerScript.fireRate += 0.2f; });
+        Assert.Equal("13", Tile("Speed"));
+        Host.Tap("Speed");
+        Assert.Equal("3100", Text("CostText"));
+        Host.Tap("Upgrade");
+        Assert.Equal("14", Tile("Speed"));
+        Assert.Equal(5000 - 3100, PlayerScript.money);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void TheInAppPanelOpensAgainBackFromItOrFromTheInventory()
+    {
+        Shop();
+        Host.Tap("InApp");
+        Host.Tap("InAppBack");
+        Host.Tap("InApp");
+        Host.Tap("InAppBack");
+        Host.Tap("Invertory");
+        Host.Tap("Skills");
+        Host.Tap("InApp");
+        Assert.Equal(3, AndroidJavaObject.calls.FindAll(c => c == "OpenInapp()").Count);
         Game.NoErrors();
     }
 

@@ -135,6 +135,70 @@ public class WinSceneTests
     }
 
     [Fact]
+    public void NothingEquippedShowsNoItemBonus()
+    {
+        // A slot saved with no item equipped (-1), Intense Shooter and Swift Shooter at 2.
+        Game.Start("WinScene", () => { AfterTutorial(3); PlayerScript.equipped = -1; PlayerScript.money = 5000; PlayerScript.playerDamage = 26; PlayerScript.fireRate = 2.4f; });
+        Assert.Equal(4, LevelManager.Level);
+        Material unlocked = Camera.main.GetComponent<Win>().enabledMenu;
+        Host.Tap("Damage");
+        Host.Tap("Upgrade");
+        Assert.Equal("30 ", Text("Line1Text").text);
+        Assert.Same(unlocked, GameObject.Find("Stun").renderer.sharedMaterial);
+        Host.Tap("Speed");
+        Host.Tap("Upgrade");
+        Assert.Same(unlocked, GameObject.Find("Critical").renderer.sharedMaterial);
+        Host.Tap("Invertory");
+        Host.Tap("Item3");
+        Host.Tap("Equip");
+        Assert.Equal(-1, PlayerScript.equipped);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void AnInventoryItemUnderTheFingerWhileTheInAppPanelIsOnTopIsHighlighted()
+    {
+        Game.Start("WinScene", () => AfterTutorial(3));
+        Host.Tap("InApp");
+        Engine.PointAt("Item3");
+        Engine.PressPointer();
+        Host.Frame();
+        Assert.Equal(0.6f, GameObject.Find("Item3").renderer.sharedMaterial.color.a);
+        Engine.ReleasePointer();
+        Host.Frame();
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void SpeedPastTwelveStepsShowsAndCostsItsWholeLevel()
+    {
+        // Thirteen Speed upgrades, each adding 0.2 to the fire rate as the shop does.
+        Game.Start("WinScene", () => { AfterTutorial(3); PlayerScript.money = 5000; for (int i = 0; i < 13; i++) PlayerScript.fireRate += 0.2f; });
+        Assert.Equal("13", StartSceneTests.Tile("Speed"));
+        Host.Tap("Speed");
+        Assert.Equal("3100", Text("CostText").text);
+        Host.Tap("Upgrade");
+        Assert.Equal("14", StartSceneTests.Tile("Speed"));
+        Assert.Equal(5000 - 3100, PlayerScript.money);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void TheInAppPanelOpensAgainBackFromItOrFromTheInventory()
+    {
+        Game.Start("WinScene", () => AfterTutorial(3));
+        Host.Tap("InApp");
+        Host.Tap("InAppBack");
+        Host.Tap("InApp");
+        Host.Tap("InAppBack");
+        Host.Tap("Invertory");
+        Host.Tap("Skills");
+        Host.Tap("InApp");
+        Assert.Equal(3, AndroidJavaObject.calls.FindAll(c => c == "OpenInapp()").Count);
+        Game.NoErrors();
+    }
+
+    [Fact]
     public void GatedSkillsWaitAndShortMoneyOpensTheInAppPanel()
     {
         Game.Start("WinScene", () => AfterTutorial(3));
