@@ -17,6 +17,8 @@ public class SwarmerScript : EnemyScript
 
     public override void AnimateHit(float val)
     {
+        if (myTransform.FindChild(body).renderer.sharedMaterial != originalMat)
+            Destroy(myTransform.FindChild(body).renderer.sharedMaterial);
         if (val != -1)
         {
             // As the charger: val 0 gives a brightness of 5, fading to 0 at 0.25.
