@@ -121,6 +121,12 @@ public class StartSceneTests
     public void AnInventoryItemUnderTheFingerWhileTheInAppPanelIsOnTopIsHighlighted()
     {
         Shop();
+        ItemUnderTheInAppPanelIsHighlighted();
+    }
+
+    // Shared with the win screen's shop.
+    internal static void ItemUnderTheInAppPanelIsHighlighted()
+    {
         Host.Tap("InApp");
         Engine.PointAt("Item3");
         Engine.PressPointer();
@@ -149,6 +155,12 @@ public class StartSceneTests
     public void TheInAppPanelOpensAgainBackFromItOrFromTheInventory()
     {
         Shop();
+        InAppPanelOpensAgain();
+    }
+
+    // Shared with the win screen's shop.
+    internal static void InAppPanelOpensAgain()
+    {
         Host.Tap("InApp");
         Host.Tap("InAppBack");
         Host.Tap("InApp");

@@ -159,14 +159,7 @@ public class WinSceneTests
     public void AnInventoryItemUnderTheFingerWhileTheInAppPanelIsOnTopIsHighlighted()
     {
         Game.Start("WinScene", () => AfterTutorial(3));
-        Host.Tap("InApp");
-        Engine.PointAt("Item3");
-        Engine.PressPointer();
-        Host.Frame();
-        Assert.Equal(0.6f, GameObject.Find("Item3").renderer.sharedMaterial.color.a);
-        Engine.ReleasePointer();
-        Host.Frame();
-        Game.NoErrors();
+        StartSceneTests.ItemUnderTheInAppPanelIsHighlighted();
     }
 
     [Fact]
@@ -187,15 +180,7 @@ public class WinSceneTests
     public void TheInAppPanelOpensAgainBackFromItOrFromTheInventory()
     {
         Game.Start("WinScene", () => AfterTutorial(3));
-        Host.Tap("InApp");
-        Host.Tap("InAppBack");
-        Host.Tap("InApp");
-        Host.Tap("InAppBack");
-        Host.Tap("Invertory");
-        Host.Tap("Skills");
-        Host.Tap("InApp");
-        Assert.Equal(3, AndroidJavaObject.calls.FindAll(c => c == "OpenInapp()").Count);
-        Game.NoErrors();
+        StartSceneTests.InAppPanelOpensAgain();
     }
 
     [Fact]
