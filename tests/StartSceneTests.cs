@@ -18,7 +18,7 @@ public class StartSceneTests
     }
 
     static string Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
-    internal static string Tile(string skill) { return GameObject.Find("upgradeMenu").transform.FindChild(skill).GetComponentInChildren<TextMesh>().text; }
+    static string Tile(string skill) { return GameObject.Find("upgradeMenu").transform.FindChild(skill).GetComponentInChildren<TextMesh>().text; }
 
     [Fact]
     public void BuyingSkillsWithMoneyAndEnergy()
@@ -141,7 +141,15 @@ public class StartSceneTests
     public void SpeedPastTwelveStepsShowsAndCostsItsWholeLevel()
     {
         // Thirteen Speed upgrades, each adding 0.2 to the fire rate as the shop does.
-        Shop(() => { PlayerScript.money = 5000; for (int i = 0; i < 13; i++) PlayerScript.fireRate += 0.2f; });
+        Shop(ThirteenSpeedSteps);
+        SpeedShowsAndCostsItsWholeLevel();
+    }
+
+    internal static void ThirteenSpeedSteps() { PlayerScript.money = 5000; for (int i = 0; i < 13; i++) PlayerScript.fireRate += 0.2f; }
+
+    // Shared with the win screen's shop.
+    internal static void SpeedShowsAndCostsItsWholeLevel()
+    {
         Assert.Equal("13", Tile("Speed"));
         Host.Tap("Speed");
         Assert.Equal("3100", Text("CostText"));

@@ -166,14 +166,8 @@ public class WinSceneTests
     public void SpeedPastTwelveStepsShowsAndCostsItsWholeLevel()
     {
         // Thirteen Speed upgrades, each adding 0.2 to the fire rate as the shop does.
-        Game.Start("WinScene", () => { AfterTutorial(3); PlayerScript.money = 5000; for (int i = 0; i < 13; i++) PlayerScript.fireRate += 0.2f; });
-        Assert.Equal("13", StartSceneTests.Tile("Speed"));
-        Host.Tap("Speed");
-        Assert.Equal("3100", Text("CostText").text);
-        Host.Tap("Upgrade");
-        Assert.Equal("14", StartSceneTests.Tile("Speed"));
-        Assert.Equal(5000 - 3100, PlayerScript.money);
-        Game.NoErrors();
+        Game.Start("WinScene", () => { AfterTutorial(3); StartSceneTests.ThirteenSpeedSteps(); });
+        StartSceneTests.SpeedShowsAndCostsItsWholeLevel();
     }
 
     [Fact]
