@@ -110,6 +110,12 @@ public class StartSceneTests
         Host.Tap("Damage");
         Host.Tap("Upgrade");
         Assert.Equal("30 ", Text("Line1Text"));
+        EquipWithNothingEquipped();
+    }
+
+    // Shared with the win screen's shop: Equip on Item3 leaves nothing equipped.
+    internal static void EquipWithNothingEquipped()
+    {
         Host.Tap("Invertory");
         Host.Tap("Item3");
         Host.Tap("Equip");

@@ -148,11 +148,7 @@ public class WinSceneTests
         Host.Tap("Speed");
         Host.Tap("Upgrade");
         Assert.Same(unlocked, GameObject.Find("Critical").renderer.sharedMaterial);
-        Host.Tap("Invertory");
-        Host.Tap("Item3");
-        Host.Tap("Equip");
-        Assert.Equal(-1, PlayerScript.equipped);
-        Game.NoErrors();
+        StartSceneTests.EquipWithNothingEquipped();
     }
 
     [Fact]
