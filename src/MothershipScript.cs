@@ -838,10 +838,10 @@ public class MothershipScript : EnemyScript
 				{
 					myTransform.position = Vector3.MoveTowards(myTransform.position, Vector3.zero, Speed * Time.deltaTime);
 					
-					// 57.2957795 converts radians to degrees. The next two lines map the angle to
+					// Rad2Deg converts radians to degrees. The next two lines map the angle to
 					// [0, 360) and then turn it by -90 so the ship faces the origin; example: a
 					// position straight above (90°) gives 0.
-					angle = Mathf.Atan2 (myTransform.position.y, myTransform.position.x) * 57.2957795f;
+					angle = Mathf.Atan2 (myTransform.position.y, myTransform.position.x) * Mathf.Rad2Deg;
 					if (angle < 0){angle = 360 + angle;}
 					if ( angle >= 90 ){angle = angle - 90;} else {angle = 270 + angle;}
 					myTransform.rotation = Quaternion.RotateTowards(myTransform.rotation, Quaternion.Euler(0, 0, angle), 360);
@@ -856,7 +856,7 @@ public class MothershipScript : EnemyScript
 							currentPoint = 0;
 							GetNewPoints();
 						}
-						angle = Mathf.Atan2 (myTransform.position.y, myTransform.position.x) * 57.2957795f;
+						angle = Mathf.Atan2 (myTransform.position.y, myTransform.position.x) * Mathf.Rad2Deg;
 						if (angle < 0){angle = 360 + angle;}
 						if ( angle >= 90 ){angle = angle - 90;} else {angle = 270 + angle;}
 						myTransform.rotation = Quaternion.RotateTowards(myTransform.rotation, Quaternion.Euler(0, 0, angle), 360);
@@ -894,7 +894,7 @@ public class MothershipScript : EnemyScript
 								}
 								else {helperr = false; }
 							}
-							angle = Mathf.Atan2 (myTransform.position.y, myTransform.position.x) * 57.2957795f;
+							angle = Mathf.Atan2 (myTransform.position.y, myTransform.position.x) * Mathf.Rad2Deg;
 							if ( angle < 0 ){angle = 360 + angle; }
 							if ( angle >= 90){ angle = angle - 90;} else {angle = 270 + angle;}
 							myTransform.position = new Vector3(CurveX, CurveY, 0);
@@ -1534,7 +1534,7 @@ public class MothershipScript : EnemyScript
 				{
 					spawnPosition = spawnR.position;
 					rott = spawnR.rotation;
-					angle = Mathf.Atan2 (myTransform.FindChild("SpawnR").position.y, myTransform.FindChild("SpawnR").position.x) * 57.2957795f;
+					angle = Mathf.Atan2 (myTransform.FindChild("SpawnR").position.y, myTransform.FindChild("SpawnR").position.x) * Mathf.Rad2Deg;
 					if (myTransform.FindChild("SpawnR").position.x > 0)
 					{
 						if (myTransform.FindChild("SpawnR").position.y > 0)
@@ -1572,7 +1572,7 @@ public class MothershipScript : EnemyScript
 				SpawnerRight.enabled = false;
 				if (myTransform.FindChild("SpawnL") != null)
 				{
-					angle = Mathf.Atan2 (myTransform.FindChild("SpawnL").position.y, myTransform.FindChild("SpawnL").position.x) * 57.2957795f;
+					angle = Mathf.Atan2 (myTransform.FindChild("SpawnL").position.y, myTransform.FindChild("SpawnL").position.x) * Mathf.Rad2Deg;
 					spawnPosition = spawnL.position;
 					rott = spawnL.rotation;
 					if (myTransform.FindChild("SpawnL").position.x > 0)
@@ -1626,7 +1626,7 @@ public class MothershipScript : EnemyScript
 			{
 				if (myTransform.FindChild("SpawnR") != null)
 				{
-					angle = Mathf.Atan2 (myTransform.FindChild("SpawnR").position.y, myTransform.FindChild("SpawnR").position.x) * 57.2957795f;
+					angle = Mathf.Atan2 (myTransform.FindChild("SpawnR").position.y, myTransform.FindChild("SpawnR").position.x) * Mathf.Rad2Deg;
 					if (angle < 0){angle = 360 + angle;}
 					if ( angle >= 90 ){angle = angle - 90;} else {angle = 270 + angle;}
 					pathChargR.transform.rotation = Quaternion.RotateTowards(pathChargR.transform.rotation, Quaternion.Euler(0, 0, angle), 360);
@@ -1638,7 +1638,7 @@ public class MothershipScript : EnemyScript
 			{
 				if (myTransform.FindChild("SpawnL") != null)
 				{
-					angle = Mathf.Atan2 (myTransform.FindChild("SpawnL").position.y, myTransform.FindChild("SpawnL").position.x) * 57.2957795f;
+					angle = Mathf.Atan2 (myTransform.FindChild("SpawnL").position.y, myTransform.FindChild("SpawnL").position.x) * Mathf.Rad2Deg;
 					if (angle < 0){angle = 360 + angle;}
 					if ( angle >= 90 ){angle = angle - 90;} else {angle = 270 + angle;}
 					pathChargL.transform.rotation = Quaternion.RotateTowards(pathChargL.transform.rotation, Quaternion.Euler(0, 0, angle), 360);

@@ -570,11 +570,11 @@ public class MothershipScriptHard : EnemyScript {
             if (!LevelManager.paused) {
                 if (DefPath == null) {
                     this.myTransform.position = Vector3.MoveTowards(this.myTransform.position, Vector3.zero, this.Speed * Time.deltaTime);
-                    // 57.29578 is 180/π, which converts radians to degrees. The two branches below
+                    // Rad2Deg (180/π) converts radians to degrees. The two branches below
                     // map the polar angle of the position to (angle - 90) wrapped into 0..360. For
                     // example, position (0, 5) gives 90, which becomes 0. Position (5, 0) gives 0,
                     // which becomes 270.
-                    float irot2 = Mathf.Atan2(this.myTransform.position.y, this.myTransform.position.x) * 57.29578f;
+                    float irot2 = Mathf.Atan2(this.myTransform.position.y, this.myTransform.position.x) * Mathf.Rad2Deg;
                     if (irot2 < 0f) {
                         irot2 = 360f + irot2;
                     }
@@ -593,7 +593,7 @@ public class MothershipScriptHard : EnemyScript {
                         this.currentPoint = 0;
                         this.GetNewPoints();
                     }
-                    float num4 = Mathf.Atan2(this.myTransform.position.y, this.myTransform.position.x) * 57.29578f;
+                    float num4 = Mathf.Atan2(this.myTransform.position.y, this.myTransform.position.x) * Mathf.Rad2Deg;
                     if (num4 < 0f) {
                         num4 = 360f + num4;
                     }
@@ -631,7 +631,7 @@ public class MothershipScriptHard : EnemyScript {
                             flag = false;
                         }
                     }
-                    float irot = Mathf.Atan2(this.myTransform.position.y, this.myTransform.position.x) * 57.29578f;
+                    float irot = Mathf.Atan2(this.myTransform.position.y, this.myTransform.position.x) * Mathf.Rad2Deg;
                     if (irot < 0f) {
                         irot = 360f + irot;
                     }
@@ -1098,7 +1098,7 @@ public class MothershipScriptHard : EnemyScript {
                     this.SpawnerLeft.enabled = false;
                     spawnPosition = this.spawnR.position;
                     rott = this.spawnR.rotation;
-                    angle = Mathf.Atan2(this.myTransform.FindChild("SpawnR").position.y, this.myTransform.FindChild("SpawnR").position.x) * 57.29578f;
+                    angle = Mathf.Atan2(this.myTransform.FindChild("SpawnR").position.y, this.myTransform.FindChild("SpawnR").position.x) * Mathf.Rad2Deg;
                     // The follow path depends on the quadrant the pod is in.
                     if (this.myTransform.FindChild("SpawnR").position.x > 0f) {
                         if (this.myTransform.FindChild("SpawnR").position.y > 0f)
@@ -1125,7 +1125,7 @@ public class MothershipScriptHard : EnemyScript {
                 this.StartCoroutine("ChargeSpawn", this.SpawnerLeft);
                 if (this.myTransform.FindChild("SpawnL") != null) {
                     this.SpawnerRight.enabled = false;
-                    angle = Mathf.Atan2(this.myTransform.FindChild("SpawnL").position.y, this.myTransform.FindChild("SpawnL").position.x) * 57.29578f;
+                    angle = Mathf.Atan2(this.myTransform.FindChild("SpawnL").position.y, this.myTransform.FindChild("SpawnL").position.x) * Mathf.Rad2Deg;
                     spawnPosition = spawnL.position;
                     rott = this.spawnL.rotation;
                     if (this.myTransform.FindChild("SpawnL").position.x > 0f) {
@@ -1169,7 +1169,7 @@ public class MothershipScriptHard : EnemyScript {
             GameObject pathtoBe;
             if (Number > 5f) {
                 if (this.myTransform.FindChild("SpawnR") != null) {
-                    this.angle = Mathf.Atan2(this.myTransform.FindChild("SpawnR").position.y, this.myTransform.FindChild("SpawnR").position.x) * 57.29578f;
+                    this.angle = Mathf.Atan2(this.myTransform.FindChild("SpawnR").position.y, this.myTransform.FindChild("SpawnR").position.x) * Mathf.Rad2Deg;
 
                     if (this.angle < 0f) {
                         this.angle = 360f + this.angle;
@@ -1189,7 +1189,7 @@ public class MothershipScriptHard : EnemyScript {
             }
             else {
                 if (this.myTransform.FindChild("SpawnL") != null) {
-                    this.angle = Mathf.Atan2(this.myTransform.FindChild("SpawnL").position.y, this.myTransform.FindChild("SpawnL").position.x) * 57.29578f;
+                    this.angle = Mathf.Atan2(this.myTransform.FindChild("SpawnL").position.y, this.myTransform.FindChild("SpawnL").position.x) * Mathf.Rad2Deg;
 
                     if (this.angle < 0f) {
                         this.angle = 360f + this.angle;
