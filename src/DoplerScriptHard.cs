@@ -583,7 +583,7 @@ public class DoplerScriptHard : EnemyScript
     }
     float calculateDistance()
     {
-        float x1;
+        float t;
         int maxLenght;
         int j;
         float x;
@@ -596,9 +596,9 @@ public class DoplerScriptHard : EnemyScript
         // not used by SetPoints.
         for (j = 0; j <= maxLenght; j++)
         {
-            x1 = (float)j / (float)maxLenght;
-            x = Mathf.Pow((1 - x1), 3) * StartX + 3 * Mathf.Pow((1 - x1), 2) * x1 * ControlX + 3 * (1 - x1) * Mathf.Pow(x1, 2) * ControlX2 + Mathf.Pow(x1, 3) * EndX;
-            newy = Mathf.Pow((1 - x1), 3) * StartY + 3 * Mathf.Pow((1 - x1), 2) * x1 * ControlY + 3 * (1 - x1) * Mathf.Pow(x1, 2) * ControlY2 + Mathf.Pow(x1, 3) * EndY;
+            t = (float)j / (float)maxLenght;
+            x = Mathf.Pow((1 - t), 3) * StartX + 3 * Mathf.Pow((1 - t), 2) * t * ControlX + 3 * (1 - t) * Mathf.Pow(t, 2) * ControlX2 + Mathf.Pow(t, 3) * EndX;
+            newy = Mathf.Pow((1 - t), 3) * StartY + 3 * Mathf.Pow((1 - t), 2) * t * ControlY + 3 * (1 - t) * Mathf.Pow(t, 2) * ControlY2 + Mathf.Pow(t, 3) * EndY;
             if (j > 0)
             {
                 float distx = x - lastx;

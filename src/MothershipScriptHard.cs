@@ -145,11 +145,11 @@ public class MothershipScriptHard : EnemyScript {
         this.myTransform.FindChild("BAM1_group").GetChild(0).GetComponent<Collider>().enabled = true;
         // Random.Range with int arguments excludes the upper bound, so this waits 1, 2 or 3 whole
         // seconds before firing resumes.
-        yield return new WaitForSeconds((float)UnityEngine.Random.Range(1, 4));
+        yield return new WaitForSeconds(UnityEngine.Random.Range(1, 4));
         this.StartCoroutine("FireWeapon");
         this.vurnable = "BodyHead";
         PlayerScript.waitImMirroring = false;
-        yield return new WaitForSeconds((float)UnityEngine.Random.Range(1, 4));
+        yield return new WaitForSeconds(UnityEngine.Random.Range(1, 4));
         this.vurnable = "BodyHead";
     }
 
@@ -168,11 +168,11 @@ public class MothershipScriptHard : EnemyScript {
             // originalMat. Both pod meshes get the same instance; the one it replaces is destroyed.
             if (this.myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().sharedMaterial != this.originalMat) Destroy(this.myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().sharedMaterial);
                 if (val != -1f) {
-                    Material materialx = new Material(this.originalMat);
+                    Material mat = new Material(this.originalMat);
                     float n = 5f - 20f * val;
-                    materialx.SetColor("_Color", new Color(n, n, n, 1f));
-                    this.myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().material = materialx;
-                    this.myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodySideLeft").GetComponent<Renderer>().material = materialx;
+                    mat.SetColor("_Color", new Color(n, n, n, 1f));
+                    this.myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().material = mat;
+                    this.myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodySideLeft").GetComponent<Renderer>().material = mat;
                 } else {
                     this.myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodyBackLeft").GetComponent<Renderer>().material = this.originalMat;
                     this.myTransform.FindChild("BAM1_group").FindChild("leftSide1").FindChild("bodySideLeft").GetComponent<Renderer>().material = this.originalMat;
@@ -180,11 +180,11 @@ public class MothershipScriptHard : EnemyScript {
         } else if (this.What == "rightSide1") {
             if (this.myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().sharedMaterial != this.originalMat) Destroy(this.myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().sharedMaterial);
                 if (val != -1f) {
-                    Material material2x = new Material(this.originalMat);
+                    Material mat = new Material(this.originalMat);
                     float n = 5f - 20f * val;
-                    material2x.SetColor("_Color", new Color(n, n, n, 1f));
-                    this.myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().material = material2x;
-                    this.myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodySideRight").GetComponent<Renderer>().material = material2x;
+                    mat.SetColor("_Color", new Color(n, n, n, 1f));
+                    this.myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().material = mat;
+                    this.myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodySideRight").GetComponent<Renderer>().material = mat;
                 } else {
                     this.myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodyBackRight").GetComponent<Renderer>().material = this.originalMat;
                     this.myTransform.FindChild("BAM1_group").FindChild("rightSide1").FindChild("bodySideRight").GetComponent<Renderer>().material = this.originalMat;
@@ -194,10 +194,10 @@ public class MothershipScriptHard : EnemyScript {
             // assaultBot mesh using originalMat2.
             if (this.myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().sharedMaterial != this.originalMat2) Destroy(this.myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().sharedMaterial);
                 if (val != -1f) {
-                    Material material3 = new Material(this.originalMat2);
+                    Material mat = new Material(this.originalMat2);
                     float n = 5f - 20f * val;
-                    material3.SetColor("_Color", new Color(n, n, n, 1f));
-                    this.myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().material = material3;
+                    mat.SetColor("_Color", new Color(n, n, n, 1f));
+                    this.myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().material = mat;
                 } else {
                     this.myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().material = this.originalMat2;
                 }
@@ -228,10 +228,10 @@ public class MothershipScriptHard : EnemyScript {
                 // Damage is iceDmg * chargedBlast. Every part named in vurnable takes this full
                 // amount. While spawning, vurnable is "leftSide1rightSide1", so both pods are hit,
                 // a pod already destroyed excepted.
-                float a = 1f * PlayerScript.iceDmg * PlayerScript.chargedBlast;
+                float Damage = 1f * PlayerScript.iceDmg * PlayerScript.chargedBlast;
                 if (this.vurnable.Contains("leftSide1") && this.lifePointsL > 0f)
                 {
-                    this.lifePointsL -= a;
+                    this.lifePointsL -= Damage;
                     if (((this.lifePointsL <= 0f) && (this.myTransform.FindChild("SpawnL") != null)))
                     {
                         // Killing the second pod while the first is already at zero starts
@@ -257,7 +257,7 @@ public class MothershipScriptHard : EnemyScript {
                 if (this.vurnable.Contains("rightSide1") && this.lifePointsR > 0f)
                 {
 
-                    this.lifePointsR -= a;
+                    this.lifePointsR -= Damage;
                     if (((this.lifePointsR <= 0f) && (this.myTransform.FindChild("SpawnR") != null)))
                     {
                         if (this.lifePointsL <= 0f)
@@ -281,7 +281,7 @@ public class MothershipScriptHard : EnemyScript {
                 if (this.vurnable.Contains("BodyHead"))
                 {
 
-                    this.lifePointsB -= a;
+                    this.lifePointsB -= Damage;
                     if (this.lifePointsB <= 0f)
                     {
                         SpawnerLeft.enabled = false;
@@ -593,24 +593,24 @@ public class MothershipScriptHard : EnemyScript {
                         this.currentPoint = 0;
                         this.GetNewPoints();
                     }
-                    float num4 = Mathf.Atan2(this.myTransform.position.y, this.myTransform.position.x) * Mathf.Rad2Deg;
-                    if (num4 < 0f) {
-                        num4 = 360f + num4;
+                    float irot = Mathf.Atan2(this.myTransform.position.y, this.myTransform.position.x) * Mathf.Rad2Deg;
+                    if (irot < 0f) {
+                        irot = 360f + irot;
                     }
-                    if (num4 >= 90f) {
-                        num4 -= 90f;
+                    if (irot >= 90f) {
+                        irot -= 90f;
                     } else {
-                        num4 = 270f + num4;
+                        irot = 270f + irot;
                     }
 
-                    this.myTransform.rotation = Quaternion.RotateTowards(this.myTransform.rotation, Quaternion.Euler(0f, 0f, num4), 360f);
+                    this.myTransform.rotation = Quaternion.RotateTowards(this.myTransform.rotation, Quaternion.Euler(0f, 0f, irot), 360f);
                 } else if (!this.stop) {
                     // Advances the curve parameter in small steps until the curve point is at
                     // least Speed * dt - 0.005 away from the current position. This gives roughly
                     // constant on-screen speed regardless of segment length. Each step adds dt² *
                     // Speed to BezierTime.
-                    bool flag = true;
-                    while (flag) {
+                    bool helperr = true;
+                    while (helperr) {
                         this.BezierTime = this.BezierTime + Time.deltaTime * this.Speed * Time.deltaTime;
                         // Reaching t = 1 resets t and loads the next segment. The ship continues
                         // from the new segment's start point.
@@ -626,9 +626,9 @@ public class MothershipScriptHard : EnemyScript {
                         // With Speed or deltaTime at zero, the threshold is negative, so the loop
                         // exits after one pass.
                         if (magnitude < this.Speed * Time.deltaTime - 0.005f) {
-                            flag = true;
+                            helperr = true;
                         } else {
-                            flag = false;
+                            helperr = false;
                         }
                     }
                     float irot = Mathf.Atan2(this.myTransform.position.y, this.myTransform.position.x) * Mathf.Rad2Deg;
@@ -660,7 +660,7 @@ public class MothershipScriptHard : EnemyScript {
         yield return new WaitForSeconds(4f);
         while (true) {
             // Integer Random.Range(2, 3) always returns 2.
-            yield return new WaitForSeconds((float)UnityEngine.Random.Range(2, 3));
+            yield return new WaitForSeconds(UnityEngine.Random.Range(2, 3));
             // With || this test fails only when the ship is both frozen and stunned.
             if (!this.freezed || !this.stunned) {
 
@@ -676,7 +676,7 @@ public class MothershipScriptHard : EnemyScript {
                         yield return new WaitForSeconds(0.01f);
                     }
                     // This extra pause is 3, 4 or 5 seconds.
-                    yield return new WaitForSeconds((float)UnityEngine.Random.Range(3, 6));
+                    yield return new WaitForSeconds(UnityEngine.Random.Range(3, 6));
                 } else {
                     this.firing = true;
                     this.StartCoroutine("FireWeapon");
