@@ -14,17 +14,15 @@ public class BeginScript : MonoBehaviour
 	GameObject MenuSound;
     private void Awake()
     {
-        // The names are swapped relative to their values: sirina holds half the height and visina
-        // half the width. The formula below relies on that.
-        var sirina = Screen.height / 2;
-        var visina = Screen.width / 2;
+        var center_y = Screen.height / 2;
+        var center_x = Screen.width / 2;
         // Screen pixels per world unit for an orthographic camera. For example, 1080 px high with
         // orthographicSize 5 gives 108.
         var pixelPerUnit = Screen.height / (camera.orthographicSize * 2);
        
         // Places moreApps at 7.5% from the left and 12% from the bottom of the screen, converted
         // from pixels to world units about the screen centre.
-        GameObject.Find("moreApps").transform.position = new Vector3(((Screen.width * 0.075f) - visina) / pixelPerUnit, ((Screen.height *0.12f) - sirina) / pixelPerUnit, 3.5f);
+        GameObject.Find("moreApps").transform.position = new Vector3(((Screen.width * 0.075f) - center_x) / pixelPerUnit, ((Screen.height *0.12f) - center_y) / pixelPerUnit, 3.5f);
 
 		// -1 marks rate and rate2 as unset until Start reads any stored values.
 		PlayerScript.rate = -1;
@@ -42,9 +40,7 @@ public class BeginScript : MonoBehaviour
         int b = (int)(color.b * 255);
 
 
-        string x = "#" + r.ToString("X2") + g.ToString("X2") + b.ToString("X2");
-
-        return x;
+        return "#" + r.ToString("X2") + g.ToString("X2") + b.ToString("X2");
 
     }
     void Start()

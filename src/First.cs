@@ -19,11 +19,11 @@ public class First : MonoBehaviour
 	void Start () 
 	{
 		GameObject.Find("LogoLoopSounds").audio.Stop();
-		// k is pixels per world unit for the orthographic camera. The Back button is pinned at
-		// 9.5% of width and 13% of height from the bottom-left, e.g. k=40 on a 1280x800 screen
+		// pixelPerUnit is pixels per world unit for the orthographic camera. The Back button is pinned at
+		// 9.5% of width and 13% of height from the bottom-left, e.g. pixelPerUnit=40 on a 1280x800 screen
 		// gives x=(121.6-640)/40≈-12.96.
-		float x = Screen.height/2, y = Screen.width/2, k = Screen.height/(camera.orthographicSize*2);
-		GameObject.Find("Back").transform.position = new Vector3((Screen.width*0.095f-y)/k, (Screen.height*0.13f-x)/k, 3.5f);
+		float center_y = Screen.height/2, center_x = Screen.width/2, pixelPerUnit = Screen.height/(camera.orthographicSize*2);
+		GameObject.Find("Back").transform.position = new Vector3((Screen.width*0.095f-center_x)/pixelPerUnit, (Screen.height*0.13f-center_y)/pixelPerUnit, 3.5f);
 		if(!Back)
 			animation.Play("MovLeft1");
 		else

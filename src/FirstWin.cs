@@ -69,8 +69,8 @@ public class FirstWin : MonoBehaviour {
       GameObject.Find("Barrier").GetComponent<TextMesh>().text = "0%";
       GameObject.Find("TotalPoints").GetComponent<TextMesh>().text = PlayerScript.gainedPoints.ToString("F0");
       GameObject.Find("TotalEnergy").GetComponent<TextMesh>().text = PlayerScript.gainedenergyPoints.ToString("F0");
-      PlayerScript.money += (int)(PlayerScript.gainedPoints );
-      PlayerScript.energyPoints += (int)(PlayerScript.gainedenergyPoints );
+      PlayerScript.money += PlayerScript.gainedPoints;
+      PlayerScript.energyPoints += PlayerScript.gainedenergyPoints;
       // Shows the F grade after a one second delay, since Count is never started on this path.
       Invoke("Ajmooo", 1);
       try {

@@ -387,10 +387,10 @@ public class StartScript : MonoBehaviour
     {
         if (MogaCursorScript.simulateMouseButtonUp || MogaCursorScript.simulateMouseButtonDown || MogaCursorScript.simulateMouseButton)
         {
-            RaycastHit ray;
-            if (Physics.Raycast(GameObject.Find("cursor").transform.position, Vector3.forward, out ray, (30)))
+            RaycastHit hit;
+            if (Physics.Raycast(GameObject.Find("cursor").transform.position, Vector3.forward, out hit, (30)))
             {
-                return ray.transform.name;               
+                return hit.transform.name;               
             }
             return "";
         }
@@ -836,9 +836,9 @@ public class StartScript : MonoBehaviour
     //Unlocking the next category
     private void UnlockStuff()
     {
-        int XCoordinate = PlayerScript.ScatterLevel;
+        int UnlockedScatter = PlayerScript.ScatterLevel;
         string what;
-        if (XCoordinate >= 1)
+        if (UnlockedScatter >= 1)
         {
             what = "Scatter";
             GameObject.Find("upgradeMenuTextures").transform.FindChild(what).renderer.enabled = true;
@@ -873,8 +873,8 @@ public class StartScript : MonoBehaviour
             }
         }
 
-        XCoordinate = (int)((PlayerScript.MaxHP - 100f) / 10f);
-        if (XCoordinate >= 1)
+        UnlockedScatter = (int)((PlayerScript.MaxHP - 100f) / 10f);
+        if (UnlockedScatter >= 1)
         {
             what = "Barrier";
             GameObject.Find("upgradeMenuTextures").transform.FindChild(what).renderer.enabled = true;
@@ -893,8 +893,8 @@ public class StartScript : MonoBehaviour
             }
         }
 
-        XCoordinate = (int)((PlayerScript.MaxMana - 100f) / 20f);
-        if (XCoordinate >= 1)
+        UnlockedScatter = (int)((PlayerScript.MaxMana - 100f) / 20f);
+        if (UnlockedScatter >= 1)
         {
             what = "Capacity";
             GameObject.Find("upgradeMenuTextures").transform.FindChild(what).renderer.enabled = true;
@@ -913,14 +913,14 @@ public class StartScript : MonoBehaviour
             }
         }
 
-        XCoordinate = (int)PlayerScript.criticalChance;
-        if (XCoordinate >= 1)
+        UnlockedScatter = (int)PlayerScript.criticalChance;
+        if (UnlockedScatter >= 1)
         {
             what = "Critical";
             GameObject.Find("upgradeMenu").transform.FindChild(what).renderer.material = enabledMenu;
             GameObject.Find("upgradeMenuTextures").transform.FindChild(what).renderer.enabled = true;
             GameObject.Find("upgradeMenu").transform.FindChild("Critical").FindChild("CriticalText").renderer.enabled = true;
-            if (XCoordinate < 99)
+            if (UnlockedScatter < 99)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Critical").GetComponentInChildren<TextMesh>().text = ((int)PlayerScript.criticalChance).ToString("F0");
                 if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Critical > 0)
@@ -944,8 +944,8 @@ public class StartScript : MonoBehaviour
             }
         }
 
-        XCoordinate = (int)(PlayerScript.playerDamage - 18) / 4;
-        if (XCoordinate >= 1)
+        UnlockedScatter = (PlayerScript.playerDamage - 18) / 4;
+        if (UnlockedScatter >= 1)
         {
             what = "Damage";
             GameObject.Find("upgradeMenuTextures").transform.FindChild(what).renderer.enabled = true;
@@ -963,8 +963,8 @@ public class StartScript : MonoBehaviour
             }
         }
 
-        XCoordinate = (int)((PlayerScript.cloneDuration - 4.5f) / 0.5f);
-        if (XCoordinate >= 1)
+        UnlockedScatter = (int)((PlayerScript.cloneDuration - 4.5f) / 0.5f);
+        if (UnlockedScatter >= 1)
         {
             what = "DualTime";
             GameObject.Find("upgradeMenu").transform.FindChild(what).renderer.material = enabledMenu;
@@ -980,8 +980,8 @@ public class StartScript : MonoBehaviour
             }
         }
 
-        XCoordinate = (int)(PlayerScript.cloneDmg - 99);
-        if (XCoordinate >= 1)
+        UnlockedScatter = (int)(PlayerScript.cloneDmg - 99);
+        if (UnlockedScatter >= 1)
         {
 
             what = "Dual";
@@ -989,8 +989,8 @@ public class StartScript : MonoBehaviour
             GameObject.Find("upgradeMenu").transform.FindChild("Dual").FindChild("DualText").renderer.enabled = true;
             GameObject.Find("upgradeMenu").transform.FindChild("Dual").GetComponentInChildren<TextMesh>().text = (PlayerScript.cloneDmg - 99f).ToString("F0");
         }
-        XCoordinate = (int)((PlayerScript.iceDmg - 60f) / 5f);
-        if (XCoordinate >= 1)
+        UnlockedScatter = (int)((PlayerScript.iceDmg - 60f) / 5f);
+        if (UnlockedScatter >= 1)
         {
             what = "EnergyBlast";
             GameObject.Find("upgradeMenuTextures").transform.FindChild(what).renderer.enabled = true;
@@ -998,8 +998,8 @@ public class StartScript : MonoBehaviour
             GameObject.Find("upgradeMenu").transform.FindChild("EnergyBlast").GetComponentInChildren<TextMesh>().text = ((int)((PlayerScript.iceDmg - 60f) / 5f)).ToString("F0");
         }
 
-        XCoordinate = (int)(PlayerScript.iceDur / 0.5f);
-        if (XCoordinate >= 1)
+        UnlockedScatter = (int)(PlayerScript.iceDur / 0.5f);
+        if (UnlockedScatter >= 1)
         {
             what = "Freeze";
             GameObject.Find("upgradeMenu").transform.FindChild(what).renderer.material = enabledMenu;
@@ -1016,8 +1016,8 @@ public class StartScript : MonoBehaviour
         }
 
 
-        XCoordinate = (int)((PlayerScript.chargedBlast * 10f) - 4f);
-        if (XCoordinate > 0)
+        UnlockedScatter = (int)((PlayerScript.chargedBlast * 10f) - 4f);
+        if (UnlockedScatter > 0)
         {
             what = "Mega";
             GameObject.Find("upgradeMenu").transform.FindChild(what).renderer.material = enabledMenu;
@@ -1034,8 +1034,8 @@ public class StartScript : MonoBehaviour
         }
 
 
-        XCoordinate = (int)((PlayerScript.fireRate - 2f) / 0.2f + 0.5f);
-        if (XCoordinate >= 1)
+        UnlockedScatter = (int)((PlayerScript.fireRate - 2f) / 0.2f + 0.5f);
+        if (UnlockedScatter >= 1)
         {
             what = "Speed";
             GameObject.Find("upgradeMenuTextures").transform.FindChild(what).renderer.enabled = true;
@@ -1053,8 +1053,8 @@ public class StartScript : MonoBehaviour
             }
         }
 
-        XCoordinate = (int)PlayerScript.stunChance;
-        if (XCoordinate >= 1)
+        UnlockedScatter = (int)PlayerScript.stunChance;
+        if (UnlockedScatter >= 1)
         {
 
             what = "Stun";
@@ -1062,7 +1062,7 @@ public class StartScript : MonoBehaviour
             GameObject.Find("upgradeMenu").transform.FindChild(what).renderer.material = enabledMenu;
             GameObject.Find("upgradeMenuTextures").transform.FindChild(what).renderer.enabled = true;
             GameObject.Find("upgradeMenu").transform.FindChild("Stun").FindChild("StunText").renderer.enabled = true;
-            if (XCoordinate < 99)
+            if (UnlockedScatter < 99)
             {
                 GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text = PlayerScript.stunChance.ToString("F0");
                 if (PlayerScript.equipped > -1 && PlayerScript.Invertory[PlayerScript.equipped].Stun > 0)
@@ -1346,8 +1346,8 @@ public class StartScript : MonoBehaviour
 
                     PlayerPrefs.SetInt(PlayerScript.loadedSave + "Level", LevelManager.Level);
 
-                    string what = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
-                    PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, what);
+                    string saveString = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
+                    PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, saveString);
 
                     PlayerPrefs.SetString(PlayerScript.loadedSave + "Invertory", PlayerScript.saveInvertory());
                     PlayerPrefs.SetInt(PlayerScript.loadedSave + "Equipped", PlayerScript.equipped);
@@ -1503,8 +1503,8 @@ public class StartScript : MonoBehaviour
 
                                 PlayerPrefs.SetInt(PlayerScript.loadedSave + "Level", LevelManager.Level);
 
-                                string what = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
-                                PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, what);
+                                string saveString = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
+                                PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, saveString);
 
                                 PlayerPrefs.SetString(PlayerScript.loadedSave + "Invertory", PlayerScript.saveInvertory());
                                 PlayerPrefs.SetInt(PlayerScript.loadedSave + "Equipped", PlayerScript.equipped);
@@ -1608,8 +1608,8 @@ public class StartScript : MonoBehaviour
 
                                 PlayerPrefs.SetInt(PlayerScript.loadedSave + "Level", LevelManager.Level);
 
-                                string what = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
-                                PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, what);
+                                string saveString = "Level: " + LevelManager.Level + "\n\n" + PlayerScript.money + "\n\n" + PlayerScript.energyPoints;
+                                PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, saveString);
 
                                 PlayerPrefs.SetString(PlayerScript.loadedSave + "Invertory", PlayerScript.saveInvertory());
                                 PlayerPrefs.SetInt(PlayerScript.loadedSave + "Equipped", PlayerScript.equipped);
@@ -1890,10 +1890,9 @@ public class StartScript : MonoBehaviour
                                         {
                                             if (PlayerScript.energyPoints >= 150 + 50 * (int)(PlayerScript.cloneDmg - 99f))
                                             {
-                                                float tem = 1;
                                                 PlayerScript.energyPoints -= 150 + 50 * (int)(PlayerScript.cloneDmg - 99f);
 
-                                                PlayerScript.cloneDmg += tem;
+                                                PlayerScript.cloneDmg += 1;
                                                 try
                                                 {
 
@@ -2250,7 +2249,7 @@ public class StartScript : MonoBehaviour
                                         {
                                             if (PlayerScript.money >= 500 + 300 * (int)PlayerScript.stunChance && PlayerScript.stunChance < 99)
                                             {
-                                                if ((int)((PlayerScript.playerDamage - 18) / 4) >= 3)
+                                                if ((PlayerScript.playerDamage - 18) / 4 >= 3)
                                                 {
                                                     PlayerScript.money -= 500 + 300 * (int)PlayerScript.stunChance;
 
@@ -2309,7 +2308,7 @@ public class StartScript : MonoBehaviour
                                             }
                                             else
                                             {
-                                                if ((int)((PlayerScript.playerDamage - 18) / 4) >= 3)
+                                                if ((PlayerScript.playerDamage - 18) / 4 >= 3)
                                                 {
                                                     StartCoroutine("Transition2", "InApp");
                                                 }
@@ -2523,7 +2522,7 @@ public class StartScript : MonoBehaviour
                         {
                             foreach (MeshRenderer rend in GameObject.Find("upgradeMenuSelection").transform.GetComponentsInChildren<MeshRenderer>())
                             {
-                                if (((Component)rend).gameObject.name != objects)
+                                if (rend.gameObject.name != objects)
                                 {
                                     rend.enabled = false;
                                 }
@@ -3273,7 +3272,7 @@ public class StartScript : MonoBehaviour
             UpgradeIcon.renderer.sharedMaterial = iconMoney;
             if ((int)PlayerScript.stunChance < 99)
             {
-                if (PlayerScript.money < 500 + 300 * (int)PlayerScript.stunChance || (int)((PlayerScript.playerDamage - 18) / 4) < 3)
+                if (PlayerScript.money < 500 + 300 * (int)PlayerScript.stunChance || (PlayerScript.playerDamage - 18) / 4 < 3)
                 {
                     costText.color = Color.red;
                 }
@@ -3289,7 +3288,7 @@ public class StartScript : MonoBehaviour
             }
             DescriptionText.text = "Chance to stun enemy";
             CategoryText.text = "Shock";
-            if ((int)((PlayerScript.playerDamage - 18) / 4) < 3)
+            if ((PlayerScript.playerDamage - 18) / 4 < 3)
             {
                 Line11Text.color = Color.red;
                 Line11Text.text = "Needed:";

@@ -113,7 +113,7 @@ public partial class Win : MonoBehaviour {
 	/// the button exist.
 	/// </summary>
 	void AnimateButton(string btn2, int Onoff){
-		GameObject b7 = GameObject.Find (btn2);
+		GameObject btn = GameObject.Find (btn2);
 
 		
 		if (Onoff == 1) {
@@ -133,20 +133,20 @@ public partial class Win : MonoBehaviour {
 
 											}
 										
-										save = b7.renderer.sharedMaterial;
-										Material f = new Material (b7.renderer.sharedMaterial);
+										save = btn.renderer.sharedMaterial;
+										Material f = new Material (btn.renderer.sharedMaterial);
 
 
 										f.color = new Color (save.color.r, save.color.g, save.color.b, 0.8f);
 
-										b7.renderer.sharedMaterial = f;
+										btn.renderer.sharedMaterial = f;
 					
 
 				} else {
-										if (b7 != null && save != null && b7.renderer.sharedMaterial != save)
-												Destroy (b7.renderer.sharedMaterial);
-										if (b7 != null && save != null)
-												b7.renderer.sharedMaterial = save;
+										if (btn != null && save != null && btn.renderer.sharedMaterial != save)
+												Destroy (btn.renderer.sharedMaterial);
+										if (btn != null && save != null)
+												btn.renderer.sharedMaterial = save;
 
 						// The upgrade sound plays on release, not on press.
 						if (btn2 == "Upgrade" && BeginScript.soundOn)

@@ -109,12 +109,12 @@ public partial class Win : MonoBehaviour {
 			GameObject.Find("upgradeMenu").transform.FindChild("Critical").renderer.material=enabledMenu;
 		}
 		// playerDamage of 30 gives (30-18)/4 = 3 Damage levels.
-		UnlockedScatter=(int)((PlayerScript.playerDamage-18)/4);
+		UnlockedScatter=(PlayerScript.playerDamage-18)/4;
 		if (UnlockedScatter>=1){
 			ObjectName="Damage";
 			GameObject.Find("upgradeMenuTextures").transform.FindChild(ObjectName).renderer.enabled=true;
 			GameObject.Find("upgradeMenu").transform.FindChild("Damage").FindChild("DamageText").renderer.enabled=true;
-			GameObject.Find("upgradeMenu").transform.FindChild("Damage").GetComponentInChildren<TextMesh>().text=((int)((PlayerScript.playerDamage-18)/4)).ToString("F0");
+			GameObject.Find("upgradeMenu").transform.FindChild("Damage").GetComponentInChildren<TextMesh>().text=((PlayerScript.playerDamage-18)/4).ToString("F0");
 			GameObject.Find("upgradeMenuTextures").transform.FindChild("Damage").renderer.enabled=true;
 			// The item bonus is shown in levels, Damage / 4, and DamageText2 is hidden when there is
 			// none.
@@ -217,7 +217,7 @@ public partial class Win : MonoBehaviour {
 				GameObject.Find("upgradeMenu").transform.FindChild("Stun").GetComponentInChildren<TextMesh>().text="max";
 			}
 		}
-		else if ((int)((PlayerScript.playerDamage-18)/4)>=3){
+		else if ((PlayerScript.playerDamage-18)/4>=3){
 			GameObject.Find("upgradeMenu").transform.FindChild("Stun").renderer.material=enabledMenu;
 		}
 	}

@@ -24,8 +24,8 @@ public partial class Win : MonoBehaviour {
 			else if (Input.GetMouseButtonUp (0) || MogaCursorScript.simulateMouseButtonUp) {
 
 				StartY = EndY = 0;
-				string a = RaycastFunct (Input.mousePosition);
-				if (a == rezzz && rezzz == "Close") {
+				string rez = RaycastFunct (Input.mousePosition);
+				if (rez == rezzz && rezzz == "Close") {
 						StartCoroutine ("Unflicker");
 				} 
 			}
@@ -250,11 +250,11 @@ public partial class Win : MonoBehaviour {
 						// Native calls fail outside an Android build or when the activity lacks
 						// the method. The exception is dropped so the menu keeps working.
 						try{
-							using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+							using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 							{
-								using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+								using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 								{
-									androidJavaObject.Call("ShowAchievements");
+									unityActivity.Call("ShowAchievements");
 								}
 							}
 						}
@@ -267,11 +267,11 @@ public partial class Win : MonoBehaviour {
 						
 						
 						try{
-							using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+							using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 							{
-								using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+								using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 								{
-									androidJavaObject.Call("moreapps");
+									unityActivity.Call("moreapps");
 								}
 							}
 						}
@@ -379,11 +379,11 @@ public partial class Win : MonoBehaviour {
 										if(PlayerScript.criticalChance >=3 && PlayerScript.stunChance >= 3 ){
 											PlayerScript.money-= (1000+500*PlayerScript.ScatterLevel);
 											try{
-												using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+												using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 												{
-													using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+													using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 													{
-														androidJavaObject.Call("UpgradeSkill", "Scatter");
+														unityActivity.Call("UpgradeSkill", "Scatter");
 													}
 												}
 											}
@@ -446,11 +446,11 @@ public partial class Win : MonoBehaviour {
 									if(PlayerScript.energyPoints >= 400+100*(int)(PlayerScript.MaxHP/10-9)){
 										PlayerScript.energyPoints -= (400+100*(int)(PlayerScript.MaxHP/10-9));
 										try{
-											using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+											using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 											{
-												using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+												using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 												{
-													androidJavaObject.Call("UpgradeSkill", "Barrier");
+													unityActivity.Call("UpgradeSkill", "Barrier");
 												}
 											}
 										}
@@ -510,11 +510,11 @@ public partial class Win : MonoBehaviour {
 									if(PlayerScript.energyPoints >= 400+100*(1+(int)((PlayerScript.MaxMana-100)/20))){
 										PlayerScript.energyPoints -=  400+100*(1+(int)((PlayerScript.MaxMana-100)/20));
 										try{
-											using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+											using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 											{
-												using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+												using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 												{
-													androidJavaObject.Call("UpgradeSkill", "Battery");
+													unityActivity.Call("UpgradeSkill", "Battery");
 												}
 											}
 										}
@@ -574,11 +574,11 @@ public partial class Win : MonoBehaviour {
 										// Any successful purchase ends the buy tutorial step.
 										tutorialBuy = false;
 										try{
-											using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+											using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 											{
-												using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+												using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 												{
-													androidJavaObject.Call("UpgradeSkill", "IntenseShooter");
+													unityActivity.Call("UpgradeSkill", "IntenseShooter");
 												}
 											}
 										}
@@ -619,15 +619,14 @@ public partial class Win : MonoBehaviour {
 								if(clickedOn == "Dual"){
 									// The Dual cost is 150+50*(cloneDmg-99). At 100 it is 200.
 									if(PlayerScript.energyPoints >= 150+50*((int)(PlayerScript.cloneDmg-99))){
-										float ff = 1;
 										PlayerScript.energyPoints -= (150+50*(int)(PlayerScript.cloneDmg-99));
-										PlayerScript.cloneDmg+= ff;
+										PlayerScript.cloneDmg+= 1;
 										try{
-											using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+											using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 											{
-												using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+												using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 												{
-													androidJavaObject.Call("UpgradeSkill", "Salvo");
+													unityActivity.Call("UpgradeSkill", "Salvo");
 												}
 											}
 										}
@@ -662,11 +661,11 @@ public partial class Win : MonoBehaviour {
 											PlayerScript.cloneDuration+=0.5f;
 
 											try{
-												using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+												using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 												{
-													using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+													using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 													{
-														androidJavaObject.Call("UpgradeSkill", "SalvoTime");
+														unityActivity.Call("UpgradeSkill", "SalvoTime");
 													}
 												}
 											}
@@ -711,11 +710,11 @@ public partial class Win : MonoBehaviour {
 										PlayerScript.iceDmg+=5;
 										tutorialBuy = false;
 										try{
-											using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+											using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 											{
-												using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+												using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 												{
-													androidJavaObject.Call("UpgradeSkill", "EnergyBlast");
+													unityActivity.Call("UpgradeSkill", "EnergyBlast");
 												}
 											}
 										}
@@ -752,11 +751,11 @@ public partial class Win : MonoBehaviour {
 											PlayerScript.energyPoints -= 500+100*((int)(PlayerScript.iceDur/0.5f));
 											PlayerScript.iceDur+=0.5f;
 											try{
-												using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+												using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 												{
-													using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+													using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 													{
-														androidJavaObject.Call("UpgradeSkill", "EMP");
+														unityActivity.Call("UpgradeSkill", "EMP");
 													}
 												}
 											}
@@ -792,11 +791,11 @@ public partial class Win : MonoBehaviour {
 											PlayerScript.energyPoints -= 1000+300*((int)(PlayerScript.chargedBlast*10-4));
 											PlayerScript.chargedBlast+=0.1f;
 											try{
-												using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+												using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 												{
-													using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+													using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 													{
-														androidJavaObject.Call("UpgradeSkill", "Mayhem");
+														unityActivity.Call("UpgradeSkill", "Mayhem");
 													}
 												}
 											}
@@ -829,11 +828,11 @@ public partial class Win : MonoBehaviour {
 										PlayerScript.fireRate+=0.2f;
 
 										try{
-											using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+											using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 											{
-												using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+												using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 												{
-													androidJavaObject.Call("UpgradeSkill", "SwiftShooter");
+													unityActivity.Call("UpgradeSkill", "SwiftShooter");
 												}
 											}
 										}
@@ -879,11 +878,11 @@ public partial class Win : MonoBehaviour {
 											PlayerScript.money -= 500+300*(int)(PlayerScript.criticalChance);
 											PlayerScript.criticalChance++;
 											try{
-												using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+												using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 												{
-													using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+													using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 													{
-														androidJavaObject.Call("UpgradeSkill", "Surgeon");
+														unityActivity.Call("UpgradeSkill", "Surgeon");
 													}
 												}
 											}
@@ -938,11 +937,11 @@ public partial class Win : MonoBehaviour {
 											PlayerScript.money -= 500+300*(int)(PlayerScript.stunChance);
 											PlayerScript.stunChance++;
 											try{
-												using(var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+												using(var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 												{
-													using(var androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+													using(var unityActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))
 													{
-														androidJavaObject.Call("UpgradeSkill", "Shock");
+														unityActivity.Call("UpgradeSkill", "Shock");
 													}
 												}
 											}

@@ -116,9 +116,9 @@ public partial class Win : MonoBehaviour
         PlayerPrefs.SetInt(PlayerScript.loadedSave + "EnergyPoints", PlayerScript.energyPoints);
         PlayerPrefs.SetInt(PlayerScript.loadedSave + "Level", LevelManager.Level);
         // Slot summary text: level 3, money 120 and energy 5 give "Level: 3\n\n120\n\n5".
-        string save = "Level: " + LevelManager.Level + "\n" + "\n" + PlayerScript.money + "\n" + "\n" + PlayerScript.energyPoints;
+        string saveString = "Level: " + LevelManager.Level + "\n" + "\n" + PlayerScript.money + "\n" + "\n" + PlayerScript.energyPoints;
         // Unlike the other keys, this one puts the slot after the "Save" prefix.
-        PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, save);
+        PlayerPrefs.SetString("Save" + PlayerScript.loadedSave, saveString);
         PlayerPrefs.SetString(PlayerScript.loadedSave + "Invertory", PlayerScript.saveInvertory());
         PlayerPrefs.SetInt(PlayerScript.loadedSave + "Equipped", PlayerScript.equipped);
         PlayerPrefs.Save();
