@@ -1630,9 +1630,9 @@ public class LevelManager : MonoBehaviour
             {
                 if (swithc)
                 {
-                    // The bool cast of a UnityEngine.Object is false once the object is destroyed,
+                    // A UnityEngine.Object converts to false once the object is destroyed,
                     // which skips swarmers killed since the tag search.
-                    if ((bool)ts[i])
+                    if (ts[i])
                     {
                         TrailEmmiter1.transform.position = ts[i].transform.position;
                         TrailEmmiter1.Emit(1);
@@ -1642,7 +1642,7 @@ public class LevelManager : MonoBehaviour
                 }
                 else
                 {
-                    if ((bool)ts[i])
+                    if (ts[i])
                     {
                         TrailEmmiter2.transform.position = ts[i].transform.position;
                         TrailEmmiter2.Emit(1);

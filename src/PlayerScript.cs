@@ -554,7 +554,7 @@ public class PlayerScript : MonoBehaviour
 		
 		GameObject WhatToRot=GameObject.Find("WhatToRot");
 		
-		int num=0;
+		int spacing=0;
 		GameObject testa;
 		
 		// Each full 100 of MaxHP above 110 adds one generator and 0.2 regen, up to 5. MaxHP 330
@@ -567,11 +567,11 @@ public class PlayerScript : MonoBehaviour
 			{
 				// Spacing is 360 divided by the generator count; at 4 or more it stays at 72, the
 				// five-way spacing.
-				num=360/(((int)((MaxHP - 110)/100))+1);
+				spacing=360/(((int)((MaxHP - 110)/100))+1);
 			}
 			else
 			{
-				num=72;
+				spacing=72;
 			}
 		
 			regen=0f;
@@ -584,7 +584,7 @@ public class PlayerScript : MonoBehaviour
 				{
 					testa=Instantiate(WhatToRot) as GameObject;
 					testa.transform.position=generator.transform.position;
-					testa.transform.Rotate(0,0,num*genz);
+					testa.transform.Rotate(0,0,spacing*genz);
 					testa.transform.parent = generator.transform;
 				}
 					regen+=0.2f;

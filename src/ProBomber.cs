@@ -49,14 +49,14 @@ public class ProBomber : EnemyScript
 	}
 
 	protected override void SetVariables(){
-		// HorY becomes the x coordinate; a magnitude of 11 to 16 places the spawn off-screen to
+		// X is the x coordinate; a magnitude of 11 to 16 places the spawn off-screen to
 		// the left or right.
-		float HorY = Random.Range(11f, 16f);
+		float X = Random.Range(11f, 16f);
 		// Range(0, 10) returns 0 to 9, so values 5 to 9 flip the side: a 50% chance.
-		if (Random.Range(0, 10) > 4) HorY = -HorY;
-		float X = Random.Range(-11f, 11f);
+		if (Random.Range(0, 10) > 4) X = -X;
+		float Y = Random.Range(-11f, 11f);
 		
-		myTransform.position = new Vector3(HorY, X, 0f);
+		myTransform.position = new Vector3(X, Y, 0f);
 		
 
 		pointValue = Random.Range(15, 20);

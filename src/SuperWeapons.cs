@@ -1231,7 +1231,7 @@ public class SuperWeapons : MonoBehaviour
                 myTransform.GetChild(1).GetChild(2).transform.position.y, 0);
             foreach (GameObject alien in GameObject.FindGameObjectsWithTag("Enemy"))
             {
-                alien.BroadcastMessage("RegularBlast", (float)angle, SendMessageOptions.DontRequireReceiver);
+                alien.BroadcastMessage("RegularBlast", angle, SendMessageOptions.DontRequireReceiver);
             }
             yield return new WaitForSeconds(0.00001f);
         }
