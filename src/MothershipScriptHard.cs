@@ -789,7 +789,7 @@ public class MothershipScriptHard : EnemyScript {
             if (this.vurnable.Contains(who[0])) {
                 this.hiteffect = Time.time;
                 this.What = who[0];
-                float d = 1f;
+                float Damage = 1f;
                 if (who[1] == "Player") {
                     float shit = 1f;
                     if(BeginScript.soundOn)
@@ -804,17 +804,17 @@ public class MothershipScriptHard : EnemyScript {
                     // at least the roll, and a critical deals double damage.
                     int randnum = UnityEngine.Random.Range(1, 100);
                     if (PlayerScript.GetCritical() >= randnum) {
-                        d = PlayerScript.getDmg() * 2 * shit * PlayerScript.GetScater();
+                        Damage = PlayerScript.getDmg() * 2 * shit * PlayerScript.GetScater();
                         this.criticaltext.transform.position = base.transform.position;
                         Instantiate(this.criticaltext);
                     } else {
-                        d = PlayerScript.getDmg() * shit * PlayerScript.GetScater();
+                        Damage = PlayerScript.getDmg() * shit * PlayerScript.GetScater();
                     }
                     randnum = UnityEngine.Random.Range(1, 100);
                 }
                 this.hiteffectshield = false;
                 if (this.What == "leftSide1") {
-                    this.lifePointsL -= d;
+                    this.lifePointsL -= Damage;
                     if (this.lifePointsL <= 0f) {
                         // Destroying the last pod starts Transformation, which removes this ship.
                         if (this.lifePointsR <= 0f) {
@@ -839,7 +839,7 @@ public class MothershipScriptHard : EnemyScript {
                     }
                 }
                 if (this.What == "rightSide1") {
-                    this.lifePointsR -= d;
+                    this.lifePointsR -= Damage;
                     if (this.lifePointsR <= 0f) {
                         if (this.lifePointsL <= 0f) {
                             Speed = 2;
@@ -863,7 +863,7 @@ public class MothershipScriptHard : EnemyScript {
                     }
                 }
                 if (this.What == "BodyHead") {
-                    this.lifePointsB -= d;
+                    this.lifePointsB -= Damage;
                     if (this.lifePointsB <= 0f) {
                         this.lifePointsB = 0f;
                         this.myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().enabled = false;
@@ -889,7 +889,7 @@ public class MothershipScriptHard : EnemyScript {
                 this.Speed = 2f + ((float)LevelManager.Level) / 40;
                 this.hiteffect = Time.time;
                 this.What = who[0];
-                float d = 1f;
+                float Damage = 1f;
                 if (who[1] == "Player") {
                     float shit = 1f;
                     if(BeginScript.soundOn)
@@ -899,17 +899,17 @@ public class MothershipScriptHard : EnemyScript {
                     }
                     int randnum = UnityEngine.Random.Range(1, 100);
                     if (PlayerScript.GetCritical() >= randnum) {
-                        d = PlayerScript.getDmg() * 2 * shit * PlayerScript.GetScater();
+                        Damage = PlayerScript.getDmg() * 2 * shit * PlayerScript.GetScater();
                         this.criticaltext.transform.position = base.transform.position;
                         Instantiate(this.criticaltext);
                     } else {
-                        d = PlayerScript.getDmg() * shit * PlayerScript.GetScater();
+                        Damage = PlayerScript.getDmg() * shit * PlayerScript.GetScater();
                     }
                     randnum = UnityEngine.Random.Range(1, 100);
                 }
                 this.hiteffectshield = false;
                 if (this.What == "leftSide1") {
-                    this.lifePointsL -= d;
+                    this.lifePointsL -= Damage;
                     if (this.lifePointsL <= 0f) {
                         if (this.lifePointsR <= 0f && this.lifePointsL <= 0f)
                         {
@@ -924,7 +924,7 @@ public class MothershipScriptHard : EnemyScript {
                     }
                 }
                 if (this.What == "rightSide1") {
-                    this.lifePointsR -= d;
+                    this.lifePointsR -= Damage;
                     if (this.lifePointsR <= 0f) {
                         if (this.lifePointsR <= 0f && this.lifePointsL <= 0f)
                         {
@@ -939,7 +939,7 @@ public class MothershipScriptHard : EnemyScript {
                     }
                 }
                 if (this.What == "BodyHead") {
-                    this.lifePointsB -= d;
+                    this.lifePointsB -= Damage;
                     if (this.lifePointsB <= 0f) {
                         this.lifePointsB = 0f;
                         this.myTransform.FindChild("Holder").FindChild("assaultBot").GetComponent<Renderer>().enabled = false;
@@ -1209,9 +1209,9 @@ public class MothershipScriptHard : EnemyScript {
             nov.GetComponent<ChargerScriptHard>().SettPath(pathtoBe,rott);
             yield return new WaitForSeconds(0.01f);
 
-            GameObject n = UnityEngine.Object.Instantiate(this.biggerennemy) as GameObject;
-            n.transform.position = spawnPosition;
-            n.SendMessage("SetPath", pathCopter);
+            GameObject bigger = UnityEngine.Object.Instantiate(this.biggerennemy) as GameObject;
+            bigger.transform.position = spawnPosition;
+            bigger.SendMessage("SetPath", pathCopter);
 
             yield return new WaitForSeconds(1.2f);
         }

@@ -184,12 +184,12 @@ public class SuperWeapons : MonoBehaviour
             renderer3.mesh = fullTextureMega;
             renderer3.transform.collider.enabled = true;
         }
-        // alpha counts the unlocked powers among salvo and blast, dropping from 2 for each locked
+        // unlockedPowers counts the unlocked powers among salvo and blast, dropping from 2 for each locked
         // one. The mana HUD is shown only when at least one of them is unlocked.
-        int alpha = 2;
+        int unlockedPowers = 2;
         if (PlayerScript.cloneDmg < 100)
         {
-            alpha--;
+            unlockedPowers--;
             renderer1.transform.collider.enabled = false;
             renderer1.mesh = fillingTextureSalvo;
             renderer1.transform.GetChild(0).animation.Stop();
@@ -201,7 +201,7 @@ public class SuperWeapons : MonoBehaviour
         }
         if (PlayerScript.iceDmg <= 60)
         {
-            alpha--;
+            unlockedPowers--;
             renderer2.transform.collider.enabled = false;
             renderer2.mesh = fillingTextureBlast;
             renderer2.transform.GetChild(0).animation.Stop();
@@ -211,7 +211,7 @@ public class SuperWeapons : MonoBehaviour
         {
             renderer2.transform.collider.enabled = true;
         }
-        if (alpha > 0)
+        if (unlockedPowers > 0)
         {
             GameObject.Find("ManaText").renderer.enabled = true;
             GameObject.Find("EnergyHolder").transform.GetChild(0).renderer.enabled = true;
